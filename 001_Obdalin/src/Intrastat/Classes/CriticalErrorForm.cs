@@ -1,0 +1,67 @@
+using System;
+
+using System.Drawing;
+using System.Windows.Forms;
+
+using System.IO;
+using Obdalin.Intrastat.Classes;
+using Obdalin.Intrastat.Interface;
+
+namespace Intrastat.Classes
+{
+    public partial class CriticalErrorForm : Form, IWBTranslate
+    {
+        private CheckIntrastatData checkData;
+        private SharedProperties properties;
+
+        /// <summary>
+        /// Shows the blocking errors of a check. CheckData runs only if it has not run yet, to
+        /// avoid duplicated messages; with no fault the text box stays empty.
+        /// </summary>
+        internal CriticalErrorForm(CheckIntrastatData checkData)
+        {
+            this.checkData = checkData;
+            this.properties = checkData.properties;
+
+            InitializeComponent();
+            this.Icon = System.Drawing.SystemIcons.Error;
+
+            UpdateLanguage();
+            if (!checkData.isChecked)
+                checkData.CheckData();
+
+            if (checkData.haveFault)
+                textBoxMessage.Text = checkData.GetFaultsMessage();
+
+        }
+
+        #region IWBTranslate
+        public string GetText(string key)
+        {
+            return Obdalin.Intrastat.Program.GetLanguageText(key, properties.cultureInfo);
+        }
+
+        public void UpdateLanguage()
+        {
+            this.Text = GetText(this.Name);
+            Obdalin.Intrastat.Program.SetLanguageText(this.tableLayoutPanel, properties.cultureInfo);
+        }
+        #endregion
+
+
+        private void bOpenLogFile_Click(object sender, EventArgs e)
+        {
+            // The log is rewritten on each click under CompagnyPath\intrastat, which must already
+            // exist or WriteAllText throws.
+            string str = Path.Combine(properties.CompagnyPath, "intrastat", "log.txt");
+            if (File.Exists(str)) File.Delete(str);
+            File.WriteAllText(str, checkData.GetFaultsMessage());
+            System.Diagnostics.Process.Start("notepad.exe", str);
+        }
+
+        private void bContinue_Click(object sender, EventArgs e)
+        {
+            this.Close();
+        }
+    }
+}

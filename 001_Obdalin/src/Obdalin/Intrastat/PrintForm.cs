@@ -1,0 +1,92 @@
+using System;
+using System.Drawing;
+using System.Drawing.Printing;
+using System.Globalization;
+using System.Text;
+using System.Windows.Forms;
+using Obdalin.Intrastat.Classes;
+using Obdalin.Intrastat.Interface;
+using Obdalin.Intrastat.Report;
+
+namespace Obdalin.Intrastat
+{
+    public partial class PrintForm : Form, IWBTranslate
+    {
+        private CultureInfo cultureInfo;
+        private WbReport report;
+
+        internal PrintForm(WbReport report, CultureInfo cultureInfo)
+        {
+            Icon = SystemIcons.GetStockIcon(StockIconId.Printer, StockIconOptions.Default);
+            this.report = report;
+            this.cultureInfo = cultureInfo;
+            InitializeComponent();
+            label.Text = report.reportName;
+            UpdateLanguage();
+        }
+
+        public void UpdateLanguage()
+        {
+            Text = GetText("PrintForm");
+            // The panel is passed rather than the form itself, because the form implements
+            // IWBTranslate and would call back into this method forever.
+            Program.SetLanguageText(tableLayoutPanel, cultureInfo);
+        }
+
+        /// <summary>
+        /// Each click builds a new preview dialog, so the print-button hook below is attached only
+        /// once per dialog.
+        /// </summary>
+        private void bPreview_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                PrintPreviewDialog ppd = new PrintPreviewDialog();
+                ppd.SetDesktopLocation(0, 0);
+                ppd.Document = report.printDocument;
+                ppd.PrintPreviewControl.Zoom = 1.0;
+
+                //  Hook the toolbar print button to the print dialog for setting all print properties.
+                ToolStrip ts = (ToolStrip)ppd.Controls[1];
+                ts.Items[0].Click += (s, ev) => bPrint_Click(s, ev);
+
+                ppd.ShowDialog();
+            }
+            catch (Exception ex)
+            {
+                CenterMessageBox.Show(this, ex.Message, "", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
+            }
+        }
+
+        private void bPrint_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                PrintDialog pd = new PrintDialog();
+                pd.Document = report.printDocument;
+                if (pd.ShowDialog() == DialogResult.OK)
+                {
+                    report.printDocument.Print();
+                    // The form closes only after printing is confirmed; cancelling the dialog or a
+                    // failed print leaves it open.
+                    Close();
+                }
+            }
+            catch (Exception ex)
+            {
+                CenterMessageBox.Show(this, ex.Message, "", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
+            }
+        }
+
+        private void bQuit_Click(object sender, EventArgs e)
+        {
+            Close();
+        }
+
+        internal string GetText(string key)
+        {
+            return Program.rm.GetString(key, cultureInfo);
+        }
+        string IWBTranslate.GetText(string key) => GetText(key);
+    }
+}

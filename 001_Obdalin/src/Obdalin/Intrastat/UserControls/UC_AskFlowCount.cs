@@ -1,0 +1,29 @@
+using Obdalin.Intrastat.Classes;
+using Obdalin.Intrastat.Interface;
+
+namespace Obdalin.Intrastat.UserControls {
+    public partial class UC_AskFlowCount : UserControl, IWBTranslate {
+        private SharedProperties properties;
+        public UC_AskFlowCount(SharedProperties prop) {
+            // Assigned first because UpdateLanguage reads the culture from it.
+            properties = prop;
+            InitializeComponent();
+            UpdateLanguage();
+
+            //Default radio button
+            if (properties.flowCount == 2) {
+                // Any flowCount other than 2, including 0, preselects the one-flow option.
+                rbTwoFlow.Checked = true;
+            } else
+                rbOneFlow.Checked = true;
+        }
+
+        public string GetText(string key) {
+            return Program.GetLanguageText(key, properties.cultureInfo);
+        }
+
+        public void UpdateLanguage() {
+            Program.SetLanguageText(groupSubmitToTheDeclaration, properties.cultureInfo);
+        }
+    }
+}
