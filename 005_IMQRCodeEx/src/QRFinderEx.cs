@@ -23,6 +23,7 @@ namespace IMQRCodeEx {
 
 		public void Load(string path, string extention = "") {
 			_strFileName = path;
+			_bmp = null;
 			// A supplied extension is compared as given, so only exactly "PDF" takes the PDF path;
 			// a derived one is upper-cased first.
 			if (string.IsNullOrEmpty(extention)) {
