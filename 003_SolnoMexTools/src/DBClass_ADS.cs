@@ -404,7 +404,7 @@ namespace SolnoMex.Tools
         protected string StrFieldsDef = "";
         protected string m_MainPath = "";
         public string MainPath { get => m_MainPath; set => m_MainPath = value; }
-        internal Ini CurrentIniFile { get; set; }
+        internal Ini CurrentIniFile { get; set; } = new Ini();
         protected User m_User = null;
         public User USER { get => m_User; set => m_User = value; }
 
@@ -605,7 +605,7 @@ namespace SolnoMex.Tools
             // "c:\data\x.dbf" gives "C:\DATA\X.CDX", so a ".dbf" in any case is matched.
             var strFileIndex = FileName.ToUpper().Replace(".DBF", ".CDX");
 
-            long Result = OpenFile(FileName, strFileIndex, AliasName, sOpenMode, bReturnOrder, bTryToFixCorruptedTable, false);
+            long Result = OpenFile(FileName, strFileIndex, AliasName, sOpenMode, false, bReturnOrder, bTryToFixCorruptedTable);
             if (Result.Equals(0))
             {
                 ObdalinObject64.Log.SetDBInformation("", "", "", "", "", FileName, AliasName, WhichMode);
@@ -1080,7 +1080,7 @@ namespace SolnoMex.Tools
                 }
                 else
                 {
-                    CurrentSelectedFileHandle = CursorIndexHandle(pvHandle);
+                    CurrentSelectedIndexHandle = CursorIndexHandle(pvHandle);
                 }
             }
         }
@@ -1224,7 +1224,7 @@ namespace SolnoMex.Tools
 
         public virtual void MoveTop(IntPtr hTable)
         {
-            int MoveTo = AdsGotoTop(hTable.Equals(IntPtr.Zero) ? CurrentSelectedFileHandle : CurrentSelectedIndexHandle);
+            int MoveTo = AdsGotoTop(hTable.Equals(IntPtr.Zero) ? CurrentSelectedFileHandle : hTable);
             if (MoveTo != 0)
             {
                 ObdalinObject64.Log.Error = ConvertADSErrNumToString(MoveTo);
@@ -1596,8 +1596,8 @@ namespace SolnoMex.Tools
                 if (!strAlias.Equals("USERS")) // if not system table
                 {
                     // USERS is never closed here, and PARAM is closed only when DontCloseParam is
-                    // true.
-                    if (DontCloseParam || !strAlias.Equals("PARAM"))
+                    // false.
+                    if (!DontCloseParam || !strAlias.Equals("PARAM"))
                         CloseAlias(strAlias);
                 }
             }
@@ -2603,7 +2603,7 @@ namespace SolnoMex.Tools
                             ObdalinObject64.Log.Error = ConvertADSErrNumToString(lRet);
                         }
 
-                        break;
+                        return lRet.Equals(0);
 
                     case ADS_STRING: // case 4 'Char, String Fixed Length
                         IntPtr ppdwValue = IntPtr.Zero;
@@ -2611,7 +2611,7 @@ namespace SolnoMex.Tools
                         var ulLen = ppdwValue.ToInt32();
 
                         var szBuff = new Byte[ulLen];
-                        szBuff = new ASCIIEncoding().GetBytes((string)fielvalue);
+                        szBuff = dbfEncoding.GetBytes((string)fielvalue);
 
                         // The length passed is the string's own length, so a shorter value is
                         // written without extra padding from here.
@@ -2687,7 +2687,7 @@ namespace SolnoMex.Tools
             {
                 AdsPropertyClass dbComtable = new AdsPropertyClass();
                 dbComtable.Alias = filestructure.Alias.Trim();
-                dbComtable.Base = filestructure.Path.Trim();
+                dbComtable.Base = cFilePath;
                 dbComtable.ActiveIndexHandle = IntPtr.Zero;
                 dbComtable.Order = 0;
                 dbComtable.Handle = HandleTable;
@@ -2814,7 +2814,7 @@ namespace SolnoMex.Tools
 
         public virtual void Flush()
         {
-            Flush(CurrentSelectedIndexHandle);
+            Flush(CurrentSelectedFileHandle);
         }
 
         public virtual void Flush(string alias)
@@ -3347,7 +3347,7 @@ namespace SolnoMex.Tools
                             sUserPath = CurrentIniFile.UserDbfPath;
                             if (File.Exists(sUserPath + "\\obdalin.ini"))
                             {
-                                CurrentIniFile.SetFileName = sUserPath + "\\obdalin.ini";
+                                CurrentIniFile.FileName = sUserPath + "\\obdalin.ini";
                             }
 
                             strPasswordUsed = CurrentIniFile.ReadValue("Install", "Serial");
@@ -5368,7 +5368,7 @@ namespace SolnoMex.Tools
                 // Append a record into the empty table.
                 for (int j = 0; j < hRecordCount1.ToInt32(); j++)
                 {
-                    strFieldName1 = sx_Fieldname(j);
+                    strFieldName1 = sx_Fieldname(j + 1);
                     usFieldLen1 = FieldLength(strFieldName1);
                     strFieldType1 = sx_FieldType(strFieldName1);
                     usFieldDec1 = FieldDecimals(strFieldName1);
@@ -5503,6 +5503,7 @@ namespace SolnoMex.Tools
                     int* pLDim = &plDim;
 
                     AdsGetString(HandleATable, BytFldName, RetChaine, pLDim, 3);
+                    lRet = plDim;
                     titleStruc = dbfEncoding.GetString(RetChaine);
                     if (titleStruc.Length > 0) titleStruc = titleStruc.Substring(0, titleStruc.Length - 1);
 

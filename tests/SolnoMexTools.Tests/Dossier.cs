@@ -1,0 +1,107 @@
+using System;
+using System.Diagnostics;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using Xunit;
+
+// The engine keeps one set of open tables and settings per process, and the slip test of Flush
+// listens to the log: the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace SolnoMex.Tools.Tests
+{
+    /// <summary>
+    /// A dossier ACME in a fresh temp folder, with the engine started in local mode.
+    /// </summary>
+    public sealed class Dossier : IDisposable
+    {
+        public readonly string Folder;
+        public readonly SocParam Soc;
+        public readonly Db Db;
+
+        public Dossier()
+        {
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("fr-BE");
+            Folder = Path.Combine(Path.GetTempPath(), "smx-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Folder);
+            Soc = new SocParam(glZones: new[,] { { "NAME31", "Zone libre" } }) { PathName = Folder, Name = "ACME", SocShortName = "ACME" };
+            Db = new Db(Soc, new SocParamAnalytical(false));
+            Assert.True(Db.Initialize(Folder, "LOCAL"));
+        }
+
+        public string AcfFile => Path.Combine(Folder, "ACME_ACF.DBF");
+
+        /// <summary>
+        /// Creates ACME_ACF (open and selected as ACF) with one record per number.
+        /// </summary>
+        public void CreateAcf(bool activate = true, params string[] numbers)
+        {
+            var fs = new DBClass_ADS.FileStructure { Name = "ACME_ACF", Alias = "ACF", Path = Folder };
+            fs.sx_CreateField("NUMBER", "C", 10, 0);
+            fs.sx_CreateField("NAME11", "C", 40, 0);
+            fs.sx_CreateField("ISLOCKED", "L", 1, 0);
+            fs.sx_CreateField("TOTDEB1", "N", 15, 2);
+            fs.sx_CreateField("DATE", "D", 8, 0);
+            Assert.True(Db.CreateNewTable(fs, activate));
+            foreach (var n in numbers)
+            {
+                Assert.True(Db.RecordAdd());
+                Assert.True(Db.PutFieldValue("NUMBER", n));
+            }
+        }
+
+        /// <summary>
+        /// Creates ACME_PARAM (ID, VALUE), closed.
+        /// </summary>
+        public void CreateParam()
+        {
+            var fs = new DBClass_ADS.FileStructure { Name = "ACME_PARAM", Alias = "P", Path = Folder };
+            fs.sx_CreateField("ID", "C", 10, 0);
+            fs.sx_CreateField("VALUE", "C", 40, 0);
+            Assert.True(Db.CreateNewTable(fs, true));
+            Db.FileClose("P");
+        }
+
+        public void Dispose()
+        {
+            Db.FileCloseAll();
+            Db.Disconnect(true);
+            try { Directory.Delete(Folder, true); } catch (IOException) { }
+        }
+    }
+
+    /// <summary>
+    /// DBClass_ADS with its open-table list readable.
+    /// </summary>
+    public class Db : DBClass_ADS
+    {
+        public Db(SocParam soc, SocParamAnalytical analytical) : base(soc, analytical) { }
+
+        public string BaseOf(string alias) => colAdsTable.First(t => t.Alias == alias).Base;
+    }
+
+    /// <summary>
+    /// Collects the ERROR lines the log writes to Trace.
+    /// </summary>
+    public sealed class ErrorLog : TraceListener
+    {
+        public readonly System.Collections.Generic.List<string> Errors = new System.Collections.Generic.List<string>();
+
+        public ErrorLog() { Trace.Listeners.Add(this); }
+
+        public override void Write(string message) { }
+
+        public override void WriteLine(string message)
+        {
+            if (message.Contains(" ERROR ")) Errors.Add(message);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            Trace.Listeners.Remove(this);
+            base.Dispose(disposing);
+        }
+    }
+}
