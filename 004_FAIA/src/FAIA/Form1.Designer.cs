@@ -270,6 +270,7 @@ namespace FAIA
             this.MinimumSize = new System.Drawing.Size(351, 499);
             this.Name = "Form1";
             this.Text = "Exact ObdaLin FAIA";
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.Form_Closed);
             this.groupBox1.ResumeLayout(false);
             this.groupBox1.PerformLayout();
             this.ResumeLayout(false);

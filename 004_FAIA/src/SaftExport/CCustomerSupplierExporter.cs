@@ -530,7 +530,7 @@ namespace SaftExport
                                         }
                                         else
                                         {
-                                            interval.AccountNumberTo = strPartInterval;
+                                            interval.AccountNumberFrom = strPartInterval;
                                             if (interval.AccountNumberFrom.Length < 8)
                                                 interval.AccountNumberFrom += "00";
                                         }
@@ -571,7 +571,7 @@ namespace SaftExport
                                         }
                                         else
                                         {
-                                            interval.AccountNumberTo = Interval;
+                                            interval.AccountNumberFrom = Interval;
                                             if (interval.AccountNumberFrom.Length < 8)
                                                 interval.AccountNumberFrom += "00";
                                         }
@@ -637,12 +637,12 @@ namespace SaftExport
                                         }
                                         else
                                         {
-                                            interval.AccountNumberTo = strPartInterval;
+                                            interval.AccountNumberFrom = strPartInterval;
                                             if (interval.AccountNumberFrom.Length < 8)
                                                 interval.AccountNumberFrom += "00";
                                         }
 
-                                        account.AccountInInterval.Add(interval);
+                                        account.AccountOutInterval.Add(interval);
 
 
 
@@ -674,7 +674,7 @@ namespace SaftExport
                                         }
                                         else
                                         {
-                                            interval.AccountNumberTo = IntervalOut;
+                                            interval.AccountNumberFrom = IntervalOut;
                                             if (interval.AccountNumberFrom.Length < 8)
                                             {
                                                 interval.AccountNumberFrom += "00";
@@ -683,7 +683,7 @@ namespace SaftExport
                                             }
                                         }
 
-                                        account.AccountInInterval.Add(interval);
+                                        account.AccountOutInterval.Add(interval);
                                     }
                                 }
 

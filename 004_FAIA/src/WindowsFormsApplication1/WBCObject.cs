@@ -375,7 +375,7 @@ namespace WindowsFormsApplication1
 
 													case "IN":
 														try
-														{ bMissingWB = listConditionsParam[2].IndexOf(listConditionsParam[0]) != -1; }
+														{ bMissingWB = listConditionsParam[2].IndexOf(strFirstValue) != -1; }
 														catch { }
 														break;
 												}
