@@ -76,7 +76,12 @@ namespace WbLinkInterfaceNet8.View.Popup
 
         private void bSave_Click(object sender, RoutedEventArgs e)
         {
-
+            // The chosen lists stay in the parameters: left lists are the origin, right lists the destination
+            Parameters.ListCustomerOrigin = EqualsParam.List1;
+            Parameters.ListCustomerDest = EqualsParam.List3;
+            Parameters.ListSupplierOrigin = EqualsParam.List2;
+            Parameters.ListSupplierDest = EqualsParam.List4;
+            Close();
         }
         /// <summary>
         /// The move buttons are shared by both tabs. SelectedIndex 0 acts on the customer lists, 1

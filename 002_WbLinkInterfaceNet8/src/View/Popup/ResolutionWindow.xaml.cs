@@ -164,6 +164,7 @@ namespace WbLinkInterfaceNet8.View.Popup
             switch (txtSoluce.ToUpper())
             {
                 case "WBTORESOLVE":
+                case "TO RESOLVE":
                     return 0;
                 case "WBACCEPT":
                     return 1;

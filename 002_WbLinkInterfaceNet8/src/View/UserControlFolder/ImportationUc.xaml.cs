@@ -306,7 +306,7 @@ namespace WbLinkInterfaceNet8.View.UserControlFolder
                     Parameters.LogMessage(msgError);
 
                     // Affichage de votre message personnalisé
-                    CenterMessageBox.ShowMessage(ResourceHelpers.GetLanguageText(msgErrorLang, Parameters.CultureInfoUsed), "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+                    CenterMessageBox.ShowMessage(msgErrorLang, "Error", MessageBoxButton.OK, MessageBoxImage.Error);
 
                     Cursor = Cursors.Arrow;
                     return false;
@@ -346,9 +346,9 @@ namespace WbLinkInterfaceNet8.View.UserControlFolder
                     items.Add(ResourceHelpers.GetLanguageText("errResolution", Parameters.CultureInfoUsed));
 
                     // Affichage de votre message personnalisé
-                    CenterMessageBox.ShowMessage(ResourceHelpers.GetLanguageText("errTest", Parameters.CultureInfoUsed), "Critical", MessageBoxButton.OK, MessageBoxImage.Error);
+                    CenterMessageBox.ShowMessage(ResourceHelpers.GetLanguageText("err_test", Parameters.CultureInfoUsed), "Critical", MessageBoxButton.OK, MessageBoxImage.Error);
 
-                    listWarn.Add(new Error_Warning { Message = Parameters.Wb.LastErrorMessage, Resolution = items, IsEnabled = false, SelectedIndex = 0, Source = "pack://application:,,,/avertissement.png", TypeError = 0 });
+                    listWarn.Add(new Error_Warning { Message = Parameters.Wb.LastErrorMessage, Resolution = items, IsEnabled = false, SelectedIndex = 0, Source = "pack://application:,,,/Images/avertissement.png", TypeError = 0 });
 
 
                     Cursor = Cursors.Arrow;
@@ -531,6 +531,7 @@ namespace WbLinkInterfaceNet8.View.UserControlFolder
             switch (txtSoluce.ToUpper())
             {
                 case "WBTORESOLVE":
+                case "TO RESOLVE":
                     return 0;
                 case "WBACCEPT":
                     return 1;
@@ -636,7 +637,7 @@ namespace WbLinkInterfaceNet8.View.UserControlFolder
                     Parameters.ListErrorAndWarning = Parameters.ListErrorAndWarning.OrderByDescending(x => x.TypeError == 0).ToList();
                 }
             }
-            Parameters.FilteredErrorAndWarning.Refresh();
+            SetupCollectionView();
         }
         // Méthode pour afficher ou non les avertissements - Method to display or not the warnings
         private void CbShowOnlyWarning_Checked(object sender, RoutedEventArgs e)
@@ -657,7 +658,7 @@ namespace WbLinkInterfaceNet8.View.UserControlFolder
                 }
             }
 
-            Parameters.FilteredErrorAndWarning.Refresh();
+            SetupCollectionView();
         }
         #region Translate
         public string GetText(string key)

@@ -5,16 +5,29 @@ using FensaRia;
 using WbLinkInterfaceNet8.View.Popup;
 using WbLinkInterfaceNet8.Resources;
 using WbLinkInterfaceNet8.View;
+using Microsoft.Win32;
+using WbLinkInterfaceNet8.Helpers;
+using WbLinkInterfaceNet8.Model;
+using WbLinkInterfaceNet8.View.UserControlFolder;
 
 namespace WbLinkInterfaceNet8
 {
     /// <summary>
-    /// Logique d'interaction pour MainWindowBis.xaml
+    /// Logique d'interaction pour MainWindow.xaml
     /// </summary>
-    public partial class MainWindowBis : Window
+    public partial class MainWindow : Window
     {
         private ObdalinObject _wb;
         private string LanguageInUse;
+
+        /// <summary>
+        /// Shared by every screen; set before InitializeComponent and before the pages read it.
+        /// </summary>
+        internal ParamPropertie Parameters { get; set; }
+
+        // The two pages shown in SwitchableFrame: connection, then the import test
+        private readonly ConnectionUc ConnectionPage;
+        private readonly ImportationUc ImportationPage;
 
         public ObdalinObject Wb 
         {
@@ -28,16 +41,32 @@ namespace WbLinkInterfaceNet8
             }
         }
         /// <summary>
-        /// InitializeComponent must run before BtnPrevious is touched, because the button is
+        /// InitializeComponent must run before bPrevious is touched, because the button is
         /// created from the XAML.
         /// </summary>
-        public MainWindowBis()
+        public MainWindow()
         {
             LanguageInUse = "en-US";
-            Wb = new ObdalinObject();
+            Parameters = new ParamPropertie();
+            Wb = Parameters.Wb;
+            Parameters.LanguageInUse = LanguageInUse;
+            DataContext = Parameters;
             this.InitializeComponent();
             // Previous stays disabled until BtnNext_Click enables it.
-            BtnPrevious.IsEnabled = false;
+            bPrevious.IsEnabled = false;
+            ConnectionPage = new ConnectionUc();
+            ImportationPage = new ImportationUc();
+            SwitchableFrame.Navigate(ConnectionPage);
+            Loaded += MainWindow_Loaded;
+        }
+
+        /// <summary>
+        /// The messages below need a shown owner window, so they run once the window is loaded.
+        /// </summary>
+        private void MainWindow_Loaded(object sender, RoutedEventArgs e)
+        {
+            // Selecting the language translates every text
+            cmb_language.SelectedIndex = Parameters.SelectedIndexLanguage;
 
             // Initialize Obdalin
             int result = Wb.Init();
@@ -60,7 +89,7 @@ namespace WbLinkInterfaceNet8
                 case 4: // Failed to initialize, prompt for local initialization
                     MessageBoxResult msgboxResult = CenterMessageBox.ShowMessage(CollSentence("Init_Local", LanguageInUse), "Question", MessageBoxButton.YesNo, MessageBoxImage.Question, MessageBoxResult.Yes);
 
-                    if (msgboxResult == MessageBoxResult.OK)
+                    if (msgboxResult == MessageBoxResult.Yes)
                     {
                         // Try to initialize local Obdalin
                         int resultLocal = Wb.InitLocal();
@@ -84,16 +113,65 @@ namespace WbLinkInterfaceNet8
         {
             if(this.Title == "InformationPage") 
             {
-                BtnPrevious.IsEnabled = false;
+                bPrevious.IsEnabled = false;
+                SwitchableFrame.Navigate(ConnectionPage);
+                Title = "ConnectionPage";
             }
         }
 
         private void BtnNext_Click(object sender, RoutedEventArgs e)
         {
-            if (this.Title == "ConnectionPage")
+            // Log in, run the import test, then show its result (also the row of a failed test)
+            if (this.Title == "ConnectionPage"
+                && ConnectionPage.Login()
+                && (ImportationPage.Test() || Parameters.ListErrorAndWarning.Count > 0))
             {
-                BtnPrevious.IsEnabled = true;
+                bPrevious.IsEnabled = true;
+                SwitchableFrame.Navigate(ImportationPage);
+                Title = "InformationPage";
             }
+        }
+
+        // English, French, Dutch in the order of cmbEnglish, cmbFrench, cmbDutch
+        private void CmbLanguage_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            string[] languages = ["en-US", "fr-FR", "nl-NL"];
+            Parameters.SelectedIndexLanguage = cmb_language.SelectedIndex;
+            LanguageInUse = languages[cmb_language.SelectedIndex];
+            Parameters.LanguageInUse = LanguageInUse;
+            ResourceHelpers.SetLanguageText(MainGrid, Parameters.CultureInfoUsed);
+            ConnectionPage.UpdateLanguage();
+            ImportationPage.UpdateLanguage();
+        }
+
+        private void BtnOpenWorkingDir_Click(object sender, RoutedEventArgs e)
+        {
+            var openFolderDialog = new OpenFolderDialog { InitialDirectory = Parameters.WorkingDirectory };
+            if (openFolderDialog.ShowDialog(this) == true)
+            {
+                Parameters.WorkingDirectory = openFolderDialog.FolderName;
+                Parameters.LogMessage("Working directory: " + Parameters.WorkingDirectory);
+            }
+        }
+
+        private void BParam_Click(object sender, RoutedEventArgs e)
+        {
+            new ParamWindow(Parameters) { Owner = this }.ShowDialog();
+        }
+
+        private void BResolution_Click(object sender, RoutedEventArgs e)
+        {
+            new ResolutionWindow(Parameters) { Owner = this }.ShowDialog();
+        }
+
+        private void BEquals_Click(object sender, RoutedEventArgs e)
+        {
+            new EqualsPopup(Parameters) { Owner = this }.ShowDialog();
+        }
+
+        private void CbConv_Click(object sender, RoutedEventArgs e)
+        {
+            new TransformCubicPopup(Parameters) { Owner = this }.ShowDialog();
         }
 
         /// <summary>
