@@ -24,6 +24,12 @@
 #define AE_TABLE_IN_USE         7030
 #define AE_BAD_TABLE            7021
 #define AE_IO_ERROR             7010
+#define AE_TAG_NOT_FOUND        7022
+#define AE_NO_INDEX             5004
+#define AE_NO_AOF               5037
+#define AE_LOGIN_FAILED         7078
+#define AE_NOT_IN_DICTIONARY    5132
+#define AE_SQL_ERROR            7200
 
 /* server types */
 #define ADS_LOCAL_SERVER   1
@@ -42,6 +48,11 @@
 #define ADS_MEMO    5
 #define ADS_DOUBLE  10
 #define ADS_INTEGER 11
+
+/* index options */
+#define ADS_UNIQUE     1
+#define ADS_COMPOUND   2
+#define ADS_DESCENDING 8
 
 /* record count options */
 #define ADS_RESPECTFILTERS 1
@@ -66,10 +77,11 @@ typedef struct dbf_file {
     int nfields;
     dbf_field *fields;
     int encrypted;          /* header byte 15 */
+    uint32_t gen;           /* counts writes: index orders are rebuilt when it moves */
     struct dbf_file *next;
 } dbf_file;
 
-enum obj_kind { OBJ_FREE = 0, OBJ_CONN, OBJ_TABLE };
+enum obj_kind { OBJ_FREE = 0, OBJ_CONN, OBJ_TABLE, OBJ_INDEX, OBJ_STMT };
 
 typedef struct ace_obj {
     int kind;
@@ -77,6 +89,7 @@ typedef struct ace_obj {
     /* connection */
     char *server;
     int server_type;
+    char *dict;             /* data dictionary file (AdsConnect60) */
     /* table */
     dbf_file *dbf;
     intptr_t conn;
@@ -87,6 +100,25 @@ typedef struct ace_obj {
     int bof, eof;
     char *key;              /* encryption key once set: records stay unreadable */
     char *locate_expr;      /* for AdsContinue */
+    char *filter, *aof;     /* AdsSetFilter and AdsSetAOF conditions */
+    intptr_t *ix;           /* open index orders, in tag order */
+    int nix;
+    intptr_t stmt;          /* SQL cursor: the statement that made it */
+    /* index order: keys built in memory from the expression */
+    intptr_t table;
+    char tag[32];
+    char *expr;
+    int options;            /* ADS_UNIQUE, ADS_DESCENDING */
+    uint32_t n;             /* positions in the order */
+    uint32_t *order;        /* record at each position */
+    uint32_t *pos_of;       /* position of each record (by record number - 1) */
+    char **keys;            /* key at each position */
+    int built;
+    uint32_t built_gen, built_nrec;
+    char *scope[2];         /* top and bottom scope */
+    int scope_len[2];
+    /* SQL statement */
+    char *sql;
 } ace_obj;
 
 /* handles.c */
@@ -121,16 +153,29 @@ int dbf_field_index(dbf_file *f, const char *name);
 int dbf_is_deleted(dbf_file *f, uint32_t rec);
 
 /* ace_table.c */
-ace_obj *ace_table(intptr_t h);
+ace_obj *ace_table(intptr_t h);                 /* a table or cursor; an index handle gives its table */
+ace_obj *ace_table_order(intptr_t h, ace_obj **ix);   /* the table, and the index when h is one */
 int ace_visible(ace_obj *t, uint32_t rec);
-void ace_go_top(ace_obj *t);
-void ace_skip(ace_obj *t, int32_t n);
+int ace_visible_opt(ace_obj *t, uint32_t rec, int filters);
+void ace_go_top(ace_obj *t, ace_obj *ix);
+void ace_skip(ace_obj *t, ace_obj *ix, int32_t n);
+int ace_new_table(intptr_t hConnect, dbf_file *f, const char *given, const char *alias, int readonly, intptr_t *phTable);
+
+/* ace_index.c */
+int ix_refresh(ace_obj *ix);
+int ix_in_scope(ace_obj *ix, uint32_t pos);
+int ix_add(intptr_t hTable, const char *tag, const char *expr, int options, intptr_t *phIndex);
+void ix_load_tags(intptr_t hTable, const char *dbf_path);
+void ix_close_all(ace_obj *t);
 
 /* ace_field.c */
 int ace_field_text(ace_obj *t, const uint8_t *rec, int fi, char *out, size_t outsz);
 int ace_format_date(const char *yyyymmdd, char *out);
+int ace_parse_date(const char *s, size_t n, char *ymd);
 
 /* expr.c: xBase expressions evaluated against one record */
 int expr_eval_bool(ace_obj *t, uint32_t recno, const uint8_t *rec, const char *expr, int *result);
+int expr_eval_key(ace_obj *t, uint32_t recno, const uint8_t *rec, const char *expr, char *out, size_t outsz, int *len);
+int expr_check(ace_obj *t, const char *expr, int want_bool);
 
 #endif

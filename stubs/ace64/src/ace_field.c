@@ -64,7 +64,7 @@ static int valid_date(int y, int m, int d)
 }
 
 /* text in the date format -> "YYYYMMDD", or 8 spaces for a blank date */
-static int parse_date(const char *s, size_t n, char *ymd)
+int ace_parse_date(const char *s, size_t n, char *ymd)
 {
     const char *f = g_date_format;
     size_t i = 0, k;
@@ -299,7 +299,7 @@ static int put_number(ace_obj *t, uint8_t *rec, int fi, double v)
 static int put_date(ace_obj *t, uint8_t *rec, int fi, const char *s, size_t n)
 {
     char ymd[9];
-    int rc = parse_date(s, n, ymd);
+    int rc = ace_parse_date(s, n, ymd);
     if (!rc) memcpy(rec + t->dbf->fields[fi].offset, ymd, 8);
     return rc;
 }

@@ -1,53 +1,91 @@
 /* Stand-in for the Advantage Client Engine (ace64.dll): tables (open, create, close, look-ups),
- * navigation in record order, append/delete, Locate. Deleted records are hidden when
- * AdsShowDeleted(0) is in force. Index orders, scopes and filters are not part of this file. */
+ * navigation in record order or in an index order (with its scopes), append/delete, Locate,
+ * filters (AdsSetFilter) and AOFs. Deleted records are hidden when AdsShowDeleted(0) is in force. */
 #include "ace64.h"
 #include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
 #include <unistd.h>
 
+ace_obj *ace_table_order(intptr_t h, ace_obj **ix)
+{
+    ace_obj *t = ace_get(h, OBJ_TABLE), *i = NULL;
+    if (!t && (i = ace_get(h, OBJ_INDEX)) != NULL) t = ace_get(i->table, OBJ_TABLE);
+    if (!t) ace_error(AE_INVALID_HANDLE, "table %ld", (long)h);
+    if (ix) *ix = t ? i : NULL;
+    return t;
+}
+
 ace_obj *ace_table(intptr_t h)
 {
-    ace_obj *t = ace_get(h, OBJ_TABLE);
-    if (!t) ace_error(AE_INVALID_HANDLE, "table %ld", (long)h);
-    return t;
+    return ace_table_order(h, NULL);
+}
+
+/* filters: 0 only the deleted flag, 1 also the filter and the AOF */
+int ace_visible_opt(ace_obj *t, uint32_t rec, int filters)
+{
+    uint8_t *buf;
+    int a = 1, b = 1;
+    if (!g_show_deleted && dbf_is_deleted(t->dbf, rec)) return 0;
+    if (!filters || (!t->filter && !t->aof)) return 1;
+    buf = malloc(t->dbf->reclen);
+    if (!buf || dbf_read(t->dbf, rec, buf)) { free(buf); return 0; }
+    if (t->filter && expr_eval_bool(t, rec, buf, t->filter, &a)) a = 0;
+    if (a && t->aof && expr_eval_bool(t, rec, buf, t->aof, &b)) b = 0;
+    free(buf);
+    return a && b;
 }
 
 int ace_visible(ace_obj *t, uint32_t rec)
 {
-    return g_show_deleted || !dbf_is_deleted(t->dbf, rec);
+    return ace_visible_opt(t, rec, 1);
 }
 
-void ace_go_top(ace_obj *t)
+/* positions: record order (ix NULL) or the index order */
+static uint32_t nav_count(ace_obj *t, ace_obj *ix) { return ix ? ix->n : t->dbf->nrec; }
+static uint32_t nav_rec(ace_obj *ix, uint32_t i) { return ix ? ix->order[i] : i + 1; }
+static int nav_ok(ace_obj *t, ace_obj *ix, uint32_t i) { return ace_visible(t, nav_rec(ix, i)) && (!ix || ix_in_scope(ix, i)); }
+
+/* position of the current record; the count at EOF */
+static uint32_t nav_pos(ace_obj *t, ace_obj *ix)
 {
-    uint32_t r;
-    for (r = 1; r <= t->dbf->nrec; r++)
-        if (ace_visible(t, r)) { t->recno = r; t->bof = t->eof = 0; return; }
+    if (t->eof || t->recno < 1 || t->recno > t->dbf->nrec) return nav_count(t, ix);
+    return ix ? ix->pos_of[t->recno - 1] : t->recno - 1;
+}
+
+void ace_go_top(ace_obj *t, ace_obj *ix)
+{
+    uint32_t i, n;
+    if (ix) ix_refresh(ix);
+    n = nav_count(t, ix);
+    for (i = 0; i < n; i++)
+        if (nav_ok(t, ix, i)) { t->recno = nav_rec(ix, i); t->bof = t->eof = 0; return; }
     t->recno = t->dbf->nrec + 1;
     t->bof = t->eof = 1;
 }
 
-void ace_skip(ace_obj *t, int32_t n)
+void ace_skip(ace_obj *t, ace_obj *ix, int32_t n)
 {
-    uint32_t r;
+    uint32_t i, cnt;
+    int64_t j;
+    if (ix) ix_refresh(ix);
+    cnt = nav_count(t, ix);
     if (n > 0) {
         t->bof = 0;
         while (n-- > 0 && !t->eof) {
-            for (r = t->recno + 1; r <= t->dbf->nrec && !ace_visible(t, r); r++) ;
-            t->recno = r;
-            if (r > t->dbf->nrec) { t->recno = t->dbf->nrec + 1; t->eof = 1; }
+            for (i = nav_pos(t, ix) + 1; i < cnt && !nav_ok(t, ix, i); i++) ;
+            if (i >= cnt) { t->recno = t->dbf->nrec + 1; t->eof = 1; }
+            else t->recno = nav_rec(ix, i);
         }
     } else if (n < 0) {
-        if (t->eof) t->recno = t->dbf->nrec + 1;
         while (n++ < 0) {
-            for (r = t->recno - 1; r >= 1 && !ace_visible(t, r); r--) ;
-            if (r < 1) {                       /* before the first record: BOF on the first one */
-                ace_go_top(t);
+            for (j = (int64_t)nav_pos(t, ix) - 1; j >= 0 && !nav_ok(t, ix, (uint32_t)j); j--) ;
+            if (j < 0) {                       /* before the first record: BOF on the first one */
+                ace_go_top(t, ix);
                 t->bof = 1;
                 return;
             }
-            t->recno = r;
+            t->recno = nav_rec(ix, (uint32_t)j);
             t->eof = 0;
         }
         t->bof = 0;
@@ -82,7 +120,7 @@ static void default_alias(char *alias, size_t sz, const char *given, const char 
     alias[n] = 0;
 }
 
-static int new_table(intptr_t hConnect, dbf_file *f, const char *given, const char *alias, int readonly, intptr_t *phTable)
+int ace_new_table(intptr_t hConnect, dbf_file *f, const char *given, const char *alias, int readonly, intptr_t *phTable)
 {
     ace_obj *t;
     intptr_t h = ace_new_handle(OBJ_TABLE, &t);
@@ -92,7 +130,7 @@ static int new_table(intptr_t hConnect, dbf_file *f, const char *given, const ch
     t->readonly = readonly || !f->writable;
     t->given_name = strdup(given);
     default_alias(t->alias, sizeof t->alias, alias, given);
-    ace_go_top(t);
+    ace_go_top(t, NULL);
     *phTable = h;
     return AE_SUCCESS;
 }
@@ -109,9 +147,10 @@ ACE_API int AdsOpenTable(intptr_t hConnect, const char *pucName, const char *puc
     path = table_path(hConnect, pucName, 1);
     if (!path) return ace_error(AE_FILE_NOT_FOUND, "%s", pucName ? pucName : "");
     rc = dbf_open(path, (ulOptions & ADS_EXCLUSIVE) != 0, (ulOptions & ADS_READONLY) != 0, &f);
+    if (!rc) rc = ace_new_table(hConnect, f, pucName, pucAlias, (ulOptions & ADS_READONLY) != 0, phTable);
+    if (!rc) ix_load_tags(*phTable, path);        /* the tags of its structural .CDX */
     free(path);
-    if (rc) return rc;
-    return new_table(hConnect, f, pucName, pucAlias, (ulOptions & ADS_READONLY) != 0, phTable);
+    return rc;
 }
 
 ACE_API int AdsCreateTable(intptr_t hConnect, const uint8_t *pucName, const uint8_t *pucAlias, int usTableType,
@@ -132,15 +171,26 @@ ACE_API int AdsCreateTable(intptr_t hConnect, const uint8_t *pucName, const uint
     rc = dbf_create(path, ace_barg(pucFields), usMemoSize, &f);
     free(path);
     if (rc) return rc;
-    return new_table(hConnect, f, name, alias, 0, phTable);
+    return ace_new_table(hConnect, f, name, alias, 0, phTable);
 }
 
 ACE_API int AdsCloseTable(intptr_t hTable)
 {
-    ace_obj *t = ace_table(hTable);
-    if (!t) return AE_INVALID_HANDLE;
+    ace_obj *t = ace_get(hTable, OBJ_TABLE);
+    if (!t) return ace_error(AE_INVALID_HANDLE, "table %ld", (long)hTable);
+    ix_close_all(t);
     dbf_release(t->dbf);
     ace_free_handle(hTable);
+    return AE_SUCCESS;
+}
+
+ACE_API int AdsCloseAllTables(void)
+{
+    int i;
+    for (i = 0; i < ace_handle_count(); i++) {
+        intptr_t h = ace_handle_at(i, OBJ_TABLE);
+        if (h) AdsCloseTable(h);
+    }
     return AE_SUCCESS;
 }
 
@@ -208,48 +258,60 @@ ACE_API int AdsSetHandleLong(intptr_t hObj, int ulVal)
     return AE_SUCCESS;
 }
 
-/* tables opened here come from no SQL statement */
+/* a SQL cursor names its statement; tables opened here come from none */
 ACE_API int AdsGetSQLStatementHandle(intptr_t hCursor, intptr_t *phStatement)
 {
+    ace_obj *t = ace_table(hCursor);
     if (phStatement) *phStatement = 0;
-    if (!ace_table(hCursor)) return AE_INVALID_HANDLE;
-    return ace_error(AE_INVALID_HANDLE, "not a SQL cursor");
-}
-
-/* no index orders yet: the list is empty */
-ACE_API int AdsGetAllIndexes(intptr_t hTable, intptr_t *ahIndex, int32_t *pusArrayLen)
-{
-    (void)ahIndex;
-    if (!ace_table(hTable)) { if (pusArrayLen) *pusArrayLen = 0; return AE_INVALID_HANDLE; }
-    if (pusArrayLen) *pusArrayLen = 0;
+    if (!t) return AE_INVALID_HANDLE;
+    if (!t->stmt) return ace_error(AE_INVALID_HANDLE, "not a SQL cursor");
+    if (phStatement) *phStatement = t->stmt;
     return AE_SUCCESS;
 }
 
-ACE_API int AdsGetRecordCount(intptr_t hTable, uint16_t usFilterOption, intptr_t *pulCount)
+ACE_API int AdsGetAllIndexes(intptr_t hTable, intptr_t *ahIndex, int32_t *pusArrayLen)
 {
     ace_obj *t = ace_table(hTable);
-    uint32_t r, n = 0;
+    int i;
+    if (!t) { if (pusArrayLen) *pusArrayLen = 0; return AE_INVALID_HANDLE; }
+    if (!pusArrayLen) return ace_error(AE_INVALID_OPTION, "no length");
+    if (*pusArrayLen < t->nix) { *pusArrayLen = t->nix; return ace_error(AE_INSUFFICIENT_BUFFER, NULL); }
+    for (i = 0; i < t->nix; i++) ahIndex[i] = t->ix[i];
+    *pusArrayLen = t->nix;
+    return AE_SUCCESS;
+}
+
+/* IGNOREFILTERS: every record in the file; RESPECTSCOPES: records not hidden as deleted, within
+ * the scopes of an index handle; RESPECTFILTERS: also those the filter and AOF let through */
+ACE_API int AdsGetRecordCount(intptr_t hTable, uint16_t usFilterOption, intptr_t *pulCount)
+{
+    ace_obj *ix, *t = ace_table_order(hTable, &ix);
+    uint32_t i, n = 0;
     if (pulCount) *pulCount = 0;
     if (!t) return AE_INVALID_HANDLE;
     if (usFilterOption == ADS_IGNOREFILTERS) n = t->dbf->nrec;
-    else for (r = 1; r <= t->dbf->nrec; r++) if (ace_visible(t, r)) n++;
+    else {
+        if (ix) ix_refresh(ix);
+        for (i = 0; i < nav_count(t, ix); i++)
+            if (ace_visible_opt(t, nav_rec(ix, i), usFilterOption == ADS_RESPECTFILTERS) && (!ix || ix_in_scope(ix, i))) n++;
+    }
     if (pulCount) *pulCount = n;
     return AE_SUCCESS;
 }
 
 ACE_API int AdsGotoTop(intptr_t hObj)
 {
-    ace_obj *t = ace_table(hObj);
+    ace_obj *ix, *t = ace_table_order(hObj, &ix);
     if (!t) return AE_INVALID_HANDLE;
-    ace_go_top(t);
+    ace_go_top(t, ix);
     return AE_SUCCESS;
 }
 
 ACE_API int AdsSkip(intptr_t hObj, int lRecs)
 {
-    ace_obj *t = ace_table(hObj);
+    ace_obj *ix, *t = ace_table_order(hObj, &ix);
     if (!t) return AE_INVALID_HANDLE;
-    ace_skip(t, lRecs);
+    ace_skip(t, ix, lRecs);
     return AE_SUCCESS;
 }
 
@@ -407,11 +469,52 @@ ACE_API int AdsEnableEncryption(intptr_t hTable, const char *pucPassword)
     return AE_SUCCESS;
 }
 
-/* no filter can be set on a table yet */
+/* the condition is tried on a blank record first: a wrong one is refused and the old one stays */
+static int set_condition(intptr_t hTable, const uint8_t *pucExpr, int aof)
+{
+    ace_obj *t = ace_table(hTable);
+    const char *e = ace_barg(pucExpr);
+    char **slot;
+    int rc;
+    if (!t) return AE_INVALID_HANDLE;
+    slot = aof ? &t->aof : &t->filter;
+    if (*e && (rc = expr_check(t, e, 1)) != 0) return rc;
+    free(*slot);
+    *slot = *e ? strdup(e) : NULL;
+    return AE_SUCCESS;
+}
+
+/* the filter belongs to the table, whichever of its handles is given; an empty one clears it */
+ACE_API int AdsSetFilter(intptr_t hTable, const uint8_t *pucFilter)
+{
+    return set_condition(hTable, pucFilter, 0);
+}
+
 ACE_API int AdsGetFilter(intptr_t hTable, uint8_t *pucFilter, int32_t *pusLen)
 {
-    if (pusLen) *pusLen = 0;
-    if (pucFilter) pucFilter[0] = 0;
-    if (!ace_table(hTable)) return AE_INVALID_HANDLE;
-    return ace_error(AE_NO_FILTER, NULL);
+    ace_obj *t = ace_table(hTable);
+    if (!t) { if (pusLen) *pusLen = 0; return AE_INVALID_HANDLE; }
+    if (!t->filter) {
+        if (pusLen) *pusLen = 0;
+        if (pucFilter) pucFilter[0] = 0;
+        return ace_error(AE_NO_FILTER, NULL);
+    }
+    return ace_put_string(t->filter, strlen(t->filter), pucFilter, pusLen);
+}
+
+/* the option (resolve immediately, ...) changes nothing here */
+ACE_API int AdsSetAOF(intptr_t hTable, const uint8_t *pucFilter, int usOptions)
+{
+    (void)usOptions;
+    return set_condition(hTable, pucFilter, 1);
+}
+
+ACE_API int AdsClearAOF(intptr_t hTable)
+{
+    ace_obj *t = ace_table(hTable);
+    if (!t) return AE_INVALID_HANDLE;
+    if (!t->aof) return ace_error(AE_NO_AOF, NULL);
+    free(t->aof);
+    t->aof = NULL;
+    return AE_SUCCESS;
 }

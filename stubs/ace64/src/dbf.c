@@ -251,6 +251,7 @@ int dbf_read(dbf_file *f, uint32_t rec, uint8_t *buf)
 int dbf_write(dbf_file *f, uint32_t rec, const uint8_t *buf)
 {
     if (!f->writable) return ace_error(AE_TABLE_READONLY, "%s", f->path);
+    f->gen++;
     if (pwrite(f->fd, buf, f->reclen, (off_t)f->hdrlen + (off_t)(rec - 1) * f->reclen) != f->reclen)
         return ace_error(AE_IO_ERROR, "%s: record %u", f->path, rec);
     return AE_SUCCESS;

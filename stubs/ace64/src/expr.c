@@ -1,7 +1,8 @@
 /* Stand-in for the Advantage Client Engine (ace64.dll): xBase expressions on one record, as
- * Locate uses them. Fields, 'text' and "text", numbers, .T./.F.; = (prefix compare for text),
- * == <> != # < > <= >= $, + and -, .AND. .OR. .NOT. !, and UPPER LOWER TRIM RTRIM LTRIM
- * ALLTRIM SUBSTR LEFT RIGHT VAL DTOS EMPTY DELETED() RECNO(). */
+ * Locate, filters and index keys use them. Fields, 'text' and "text", numbers, .T./.F.;
+ * = (prefix compare for text), == <> != # < > <= >= $, + - * /, .AND. .OR. .NOT. !, and UPPER
+ * LOWER TRIM RTRIM LTRIM ALLTRIM SUBSTR LEFT RIGHT STR VAL DTOS CTOD IIF EMPTY DELETED() RECNO().
+ * Dates are YYYYMMDD text. */
 #include "ace64.h"
 #include <ctype.h>
 #include <stdio.h>
@@ -129,6 +130,17 @@ static int call(parser *p, const char *fn, value *v)
         set_str(v, a[0].str + a[0].len - len, len);
     } else if (!strcasecmp(fn, "VAL") && n == 1 && a[0].type == V_STR) set_num(v, ace_strtod(a[0].str, NULL));
     else if (!strcasecmp(fn, "DTOS") && n == 1 && a[0].type == V_STR) *v = a[0];
+    else if (!strcasecmp(fn, "CTOD") && n == 1 && a[0].type == V_STR) {
+        char ymd[9];
+        if (ace_parse_date(a[0].str, a[0].len, ymd)) rc = fail(p);
+        else set_str(v, ymd, 8);
+    } else if (!strcasecmp(fn, "STR") && n >= 1 && a[0].type == V_NUM) {
+        int w = n >= 2 ? (int)a[1].num : 10, d = n == 3 ? (int)a[2].num : 0;
+        char txt[VMAX];
+        if (w < 1 || w >= 64 || d < 0 || d > 20) rc = fail(p);
+        else if (ace_fmt_fixed(txt, sizeof txt, w, d, a[0].num) > w) { memset(txt, '*', w); set_str(v, txt, w); }
+        else set_str(v, txt, w);
+    } else if (!strcasecmp(fn, "IIF") && n == 3 && a[0].type == V_LOG) *v = a[0].num ? a[1] : a[2];
     else if (!strcasecmp(fn, "EMPTY") && n == 1) {
         if (a[0].type == V_STR) { for (i = 0; i < a[0].len && a[0].str[i] == ' '; i++) ; set_log(v, i == a[0].len); }
         else set_log(v, a[0].num == 0);
@@ -178,11 +190,31 @@ static int primary(parser *p, value *v)
     return fail(p);
 }
 
+static int multiplicative(parser *p, value *v)
+{
+    value *r;
+    char op;
+    if (primary(p, v)) return p->err;
+    r = malloc(sizeof *r);
+    if (!r) return fail(p);
+    for (;;) {
+        skip_ws(p);
+        op = p->s[p->pos];
+        if (op != '*' && op != '/') break;
+        p->pos++;
+        if (primary(p, r)) break;
+        if (v->type != V_NUM || r->type != V_NUM || (op == '/' && r->num == 0)) { fail(p); break; }
+        set_num(v, op == '*' ? v->num * r->num : v->num / r->num);
+    }
+    free(r);
+    return p->err;
+}
+
 static int additive(parser *p, value *v)
 {
     value *r;
     int minus;
-    if (primary(p, v)) return p->err;
+    if (multiplicative(p, v)) return p->err;
     r = malloc(sizeof *r);
     if (!r) return fail(p);
     for (;;) {
@@ -191,7 +223,7 @@ static int additive(parser *p, value *v)
         else if (p->s[p->pos] == '-' && p->s[p->pos + 1] != '>') minus = 1;
         else break;
         p->pos++;
-        if (primary(p, r)) break;
+        if (multiplicative(p, r)) break;
         if (v->type == V_STR && r->type == V_STR && !minus) {
             int n = v->len + r->len < VMAX ? r->len : VMAX - 1 - v->len;
             memcpy(v->str + v->len, r->str, n);
@@ -288,23 +320,65 @@ static int expr_or(parser *p, value *v)
     return p->err;
 }
 
-int expr_eval_bool(ace_obj *t, uint32_t recno, const uint8_t *rec, const char *expr, int *result)
+/* evaluates expr on one record into v */
+static int eval(ace_obj *t, uint32_t recno, const uint8_t *rec, const char *expr, value *v)
 {
     parser p;
-    value *v = malloc(sizeof *v);
-    *result = 0;
-    if (!v) return ace_error(AE_IO_ERROR, "memory");
     memset(&p, 0, sizeof p);
     p.s = expr ? expr : "";
     p.t = t;
     p.recno = recno;
     p.rec = rec;
-    if (!*p.s) { *result = 1; free(v); return 0; }       /* an empty condition matches every record */
     if (!expr_or(&p, v)) {
         skip_ws(&p);
-        if (p.s[p.pos] || v->type != V_LOG) fail(&p);
-        else *result = v->num != 0;
+        if (p.s[p.pos]) fail(&p);
+    }
+    return p.err;
+}
+
+int expr_eval_bool(ace_obj *t, uint32_t recno, const uint8_t *rec, const char *expr, int *result)
+{
+    value *v;
+    int rc;
+    *result = 0;
+    if (!expr || !*expr) { *result = 1; return 0; }       /* an empty condition matches every record */
+    v = malloc(sizeof *v);
+    if (!v) return ace_error(AE_IO_ERROR, "memory");
+    rc = eval(t, recno, rec, expr, v);
+    if (!rc && v->type != V_LOG) rc = ace_error(AE_INVALID_OPTION, "not a condition: %s", expr);
+    if (!rc) *result = v->num != 0;
+    free(v);
+    return rc;
+}
+
+/* an index key: text as it is, numbers as 20 characters with 4 decimals, logicals T or F */
+int expr_eval_key(ace_obj *t, uint32_t recno, const uint8_t *rec, const char *expr, char *out, size_t outsz, int *len)
+{
+    value *v = malloc(sizeof *v);
+    int rc;
+    *len = 0;
+    out[0] = 0;
+    if (!v) return ace_error(AE_IO_ERROR, "memory");
+    rc = eval(t, recno, rec, expr, v);
+    if (!rc) {
+        if (v->type == V_STR) *len = v->len < (int)outsz ? v->len : (int)outsz - 1, memcpy(out, v->str, *len);
+        else if (v->type == V_NUM) *len = ace_fmt_fixed(out, outsz, 20, 4, v->num);
+        else *len = 1, out[0] = v->num ? 'T' : 'F';
+        out[*len] = 0;
     }
     free(v);
-    return p.err;
+    return rc;
+}
+
+/* tries expr on a blank record: a condition (want_bool) or a key */
+int expr_check(ace_obj *t, const char *expr, int want_bool)
+{
+    uint8_t *buf = malloc(t->dbf->reclen);
+    char key[VMAX];
+    int rc, b, n;
+    if (!buf) return ace_error(AE_IO_ERROR, "memory");
+    dbf_read(t->dbf, 0, buf);
+    rc = want_bool ? expr_eval_bool(t, 0, buf, expr, &b) : expr_eval_key(t, 0, buf, expr, key, sizeof key, &n);
+    free(buf);
+    return rc;
 }

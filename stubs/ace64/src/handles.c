@@ -9,7 +9,7 @@
 
 #define HANDLE_BASE 1000
 
-static ace_obj *objs;
+static ace_obj **objs;      /* objects never move: pointers stay valid while new handles are made */
 static int nobjs;
 
 int g_show_deleted = 1;
@@ -23,17 +23,19 @@ intptr_t ace_new_handle(int kind, ace_obj **out)
 {
     int i;
     for (i = 0; i < nobjs; i++)
-        if (objs[i].kind == OBJ_FREE) break;
+        if (objs[i]->kind == OBJ_FREE) break;
     if (i == nobjs) {
-        ace_obj *n = realloc(objs, sizeof(ace_obj) * (nobjs + 16));
+        ace_obj **n = realloc(objs, sizeof(ace_obj *) * (nobjs + 16));
+        int k;
         if (!n) return 0;
         objs = n;
-        memset(objs + nobjs, 0, sizeof(ace_obj) * 16);
+        for (k = nobjs; k < nobjs + 16; k++)
+            if (!(objs[k] = calloc(1, sizeof(ace_obj)))) return 0;
         nobjs += 16;
     }
-    memset(&objs[i], 0, sizeof(ace_obj));
-    objs[i].kind = kind;
-    *out = &objs[i];
+    memset(objs[i], 0, sizeof(ace_obj));
+    objs[i]->kind = kind;
+    *out = objs[i];
     return HANDLE_BASE + i;
 }
 
@@ -41,18 +43,31 @@ ace_obj *ace_get(intptr_t h, int kind)
 {
     intptr_t i = h - HANDLE_BASE;
     if (i < 0 || i >= nobjs) return NULL;
-    if (objs[i].kind == OBJ_FREE || (kind && objs[i].kind != kind)) return NULL;
-    return &objs[i];
+    if (objs[i]->kind == OBJ_FREE || (kind && objs[i]->kind != kind)) return NULL;
+    return objs[i];
 }
 
 void ace_free_handle(intptr_t h)
 {
     ace_obj *o = ace_get(h, 0);
+    uint32_t k;
     if (!o) return;
     free(o->server);
+    free(o->dict);
     free(o->given_name);
     free(o->key);
     free(o->locate_expr);
+    free(o->filter);
+    free(o->aof);
+    free(o->ix);
+    free(o->expr);
+    for (k = 0; o->keys && k < o->n; k++) free(o->keys[k]);
+    free(o->keys);
+    free(o->order);
+    free(o->pos_of);
+    free(o->scope[0]);
+    free(o->scope[1]);
+    free(o->sql);
     memset(o, 0, sizeof(*o));
 }
 
@@ -60,7 +75,7 @@ int ace_handle_count(void) { return nobjs; }
 
 intptr_t ace_handle_at(int i, int kind)
 {
-    if (i < 0 || i >= nobjs || objs[i].kind != kind) return 0;
+    if (i < 0 || i >= nobjs || objs[i]->kind != kind) return 0;
     return HANDLE_BASE + i;
 }
 
@@ -82,6 +97,12 @@ const char *ace_error_text(int code)
     case AE_TABLE_IN_USE: return "The table is in use";
     case AE_BAD_TABLE: return "The file is not a valid DBF table";
     case AE_IO_ERROR: return "Input/output error";
+    case AE_TAG_NOT_FOUND: return "Index tag not found";
+    case AE_NO_INDEX: return "No index order given";
+    case AE_NO_AOF: return "No filter to clear";
+    case AE_LOGIN_FAILED: return "Wrong user name or password";
+    case AE_NOT_IN_DICTIONARY: return "Not found in the data dictionary";
+    case AE_SQL_ERROR: return "SQL error";
     default: return "Unknown error";
     }
 }
@@ -182,7 +203,21 @@ ACE_API int AdsSetDateFormat(const uint8_t *pucFormat)
     return AE_SUCCESS;
 }
 
+ACE_API int AdsGetDateFormat(uint8_t *pucFormat, intptr_t *pusLen)
+{
+    int32_t n = pusLen ? (int32_t)*pusLen : 0;
+    int rc = ace_put_string(g_date_format, strlen(g_date_format), pucFormat, &n);
+    if (pusLen) *pusLen = n;
+    return rc;
+}
+
 ACE_API int AdsSetEpoch(int usCentury) { g_epoch = usCentury; return AE_SUCCESS; }
+
+ACE_API int AdsGetEpoch(intptr_t *pusCentury)
+{
+    if (pusCentury) *pusCentury = g_epoch;
+    return AE_SUCCESS;
+}
 
 ACE_API int AdsShowDeleted(int bShowDeleted) { g_show_deleted = bShowDeleted ? 1 : 0; return AE_SUCCESS; }
 
