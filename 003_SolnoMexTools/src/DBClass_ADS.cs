@@ -3572,7 +3572,7 @@ namespace SolnoMex.Tools
 
                     if (strSql != "")
                     {
-                        m_HandlePathSqlCursor = Marshal.StringToHGlobalAuto(Tools.GetItemFromList(strSql, 2));
+                        m_HandlePathSqlCursor = Tools.ConvertStringToIntPtr(Tools.GetItemFromList(strSql, 2));
                         
                     }
 

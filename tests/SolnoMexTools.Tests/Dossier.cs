@@ -53,6 +53,45 @@ namespace SolnoMex.Tools.Tests
         }
 
         /// <summary>
+        /// Adds an account to the current table.
+        /// </summary>
+        public void Add(string number, string name, double total)
+        {
+            Assert.True(Db.RecordAdd());
+            Assert.True(Db.PutFieldValue(new object[] { "NUMBER", number, "NAME11", name, "TOTDEB1", total }));
+        }
+
+        /// <summary>
+        /// The field of every record met from MoveTop to EOF, trimmed and comma-separated.
+        /// </summary>
+        public string Walk(string field = "NUMBER")
+        {
+            var seen = new System.Collections.Generic.List<string>();
+            for (Db.MoveTop(); !Db.SelectionEof(); Db.MoveNext()) seen.Add(Db.GetFieldValue(field).ToString().Trim());
+            return string.Join(",", seen);
+        }
+
+        public string UsersFile => Path.Combine(Folder, "USERS.DBF");
+
+        /// <summary>
+        /// Creates USERS (NAME, CODESOC = ACME, PATH) with one record per name, closed.
+        /// </summary>
+        public void CreateUsers(params string[] names)
+        {
+            var fs = new DBClass_ADS.FileStructure { Name = "USERS", Alias = "USERS", Path = Folder };
+            fs.sx_CreateField("NAME", "C", 15, 0);
+            fs.sx_CreateField("CODESOC", "C", 10, 0);
+            fs.sx_CreateField("PATH", "C", 40, 0);
+            Assert.True(Db.CreateNewTable(fs, true));
+            foreach (var n in names)
+            {
+                Assert.True(Db.RecordAdd());
+                Assert.True(Db.PutFieldValue(new object[] { "NAME", n, "CODESOC", "ACME", "PATH", Folder }));
+            }
+            Db.FileClose("USERS");
+        }
+
+        /// <summary>
         /// Creates ACME_PARAM (ID, VALUE), closed.
         /// </summary>
         public void CreateParam()
@@ -73,13 +112,17 @@ namespace SolnoMex.Tools.Tests
     }
 
     /// <summary>
-    /// DBClass_ADS with its open-table list readable.
+    /// DBClass_ADS with its open-table list and its two users cursors readable.
     /// </summary>
     public class Db : DBClass_ADS
     {
         public Db(SocParam soc, SocParamAnalytical analytical) : base(soc, analytical) { }
 
         public string BaseOf(string alias) => colAdsTable.First(t => t.Alias == alias).Base;
+
+        public string UserCursor => m_HandleUserSQLCusror;
+
+        public IntPtr PathCursor => m_HandlePathSqlCursor;
     }
 
     /// <summary>

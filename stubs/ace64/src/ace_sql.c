@@ -153,12 +153,12 @@ static int load_table(sqlite3 *db, const char *path, const char *name)
                 break;
             case 'L': sqlite3_bind_int(st, i + 2, *p && strchr("TtYy", *p) != NULL); break;
             case 'D':
-                if (*p == ' ' || !*p) sqlite3_bind_null(st, i + 1);
+                if (*p == ' ' || !*p) sqlite3_bind_null(st, i + 2);
                 else sqlite3_bind_text(st, i + 2, (const char *)p, 8, SQLITE_TRANSIENT);
                 break;
             case 'I': memcpy(&iv, p, 4); sqlite3_bind_int(st, i + 2, iv); break;
             case 'B': memcpy(&dv, p, 8); sqlite3_bind_double(st, i + 2, dv); break;
-            case 'M': sqlite3_bind_null(st, i + 1); break;
+            case 'M': sqlite3_bind_null(st, i + 2); break;
             default: sqlite3_bind_text(st, i + 2, (const char *)p, fd->len, SQLITE_TRANSIENT);
             }
         }

@@ -1,0 +1,84 @@
+using System;
+using System.IO;
+using Xunit;
+using Ix = SolnoMex.Tools.DBClass_ADS.IndexStructure;
+
+namespace SolnoMex.Tools.Tests
+{
+    /// <summary>
+    /// The rules the index, seek, filter, SQL and dictionary jobs rest on, and the slip mended in
+    /// LoadPathCursor.
+    /// </summary>
+    public class IndexSqlRuleTests : IDisposable
+    {
+        private readonly Dossier d = new Dossier();
+
+        public void Dispose() => d.Dispose();
+
+        [Fact]
+        public void A_seek_matches_the_start_of_a_key_and_a_miss_goes_to_EOF()
+        {
+            d.CreateAcf(true, "300", "100", "200");
+            Assert.True(d.Db.CreateNewIndexes(new Ix("ACF", "NUMBER", "", "NUMBER", Ix.IndexType.idxNone, Ix.IndexDirection.idxAscend)));
+            Assert.True(d.Db.SeekKey("3"));
+            Assert.Equal(1, d.Db.RecNo());
+            Assert.False(d.Db.SeekKey("250"));
+            Assert.True(d.Db.SelectionEof());
+        }
+
+        [Fact]
+        public void Scope_bounds_hold_keys_that_start_with_them_on_a_descending_index()
+        {
+            d.CreateAcf(true, "100", "150", "200", "250", "300");
+            Assert.True(d.Db.CreateNewIndexes(new Ix("ACF", "NUMBER", "", "NUMBER", Ix.IndexType.idxNone, Ix.IndexDirection.idxDescend)));
+            d.Db.sx_SetScope("1", "2");
+            Assert.Equal(4, d.Db.SelectionRecCount);
+            Assert.Equal("250,200,150,100", d.Walk());
+        }
+
+        [Fact]
+        public void Filtered_and_deleted_records_are_both_left_out()
+        {
+            d.CreateAcf(true);
+            d.Add("100", "A", 5);
+            d.Add("200", "B", 20);
+            d.Add("300", "C", 30);
+            Assert.True(d.Db.RecordDelete());
+            d.Db.SetFilterOnCurrentAlias("TOTDEB1>10");
+            Assert.Equal(1, d.Db.SelectionRecCount);
+            Assert.Equal("200", d.Walk());
+        }
+
+        [Fact]
+        public void Sql_compares_padded_text_without_its_blanks_and_orders_by_it()
+        {
+            d.CreateAcf(true);
+            d.Add("1", "CLIENTS", 0);
+            d.Add("2", "BANQUE", 0);
+            d.Add("3", "CAISSE", 0);
+            string[] ret = d.Db.ExecuteSQL("select NAME11 from [ACF] where NAME11 = 'CLIENTS' or NAME11 in ('BANQUE') order by NAME11").Split(',');
+            d.Db.ActivateAlias(ret[1]);
+            Assert.Equal("BANQUE,CLIENTS", d.Walk("NAME11"));
+        }
+
+        [Fact]
+        public void A_wrong_dictionary_password_is_refused()
+        {
+            string dict = Path.Combine(d.Folder, "DOSS.ADD");
+            File.WriteAllText(dict, "USER adssys pw\nVIEW V1 select 1\n");
+            Assert.NotEqual(0, d.Db.ConnectWithUser(dict, "adssys", "PW"));
+            string sql;
+            int len;
+            Assert.NotEqual(0, d.Db.GetViewProperty("V1", out sql, out len));
+        }
+
+        [Fact]
+        public void The_path_cursor_made_again_with_its_union_keeps_the_cursor_handle()   // S5
+        {
+            d.CreateUsers("BOB");
+            Assert.True(d.Db.OpenFileExternal("USERS", d.UsersFile, "SHARED"));
+            d.Db.LoadPathCursor();
+            Assert.Equal(1, d.Db.GetRecordCount(d.Db.PathCursor));
+        }
+    }
+}
