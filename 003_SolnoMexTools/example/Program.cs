@@ -7,7 +7,8 @@ namespace SolnoMex.Example
 {
     /// <summary>
     /// Creates the chart of accounts (ACF) of a dossier DEMO in a folder, adds and changes
-    /// records, then opens it again as a dossier table and prints the records in order.
+    /// records, indexes it by name, then opens it again as a dossier table, prints the records in
+    /// the order of that index, seeks one name and prints the result of an SQL query over it.
     /// Usage: SolnoMexExample.exe [data folder]
     /// </summary>
     internal static class Program
@@ -45,27 +46,56 @@ namespace SolnoMex.Example
             db.MoveAbsolute(2);
             db.PutFieldValue(new object[] { "NAME11", "Fournisseurs étrangers", "TOTDEB1", 310.2 });
             db.FlushAndUnLock();
+
+            // index tag NAME in DEMO_ACF.CDX: the first tag is the active order when the table opens
+            var byName = new DBClass_ADS.IndexStructure("ACF", "NAME", "", "UPPER(NAME11)",
+                DBClass_ADS.IndexStructure.IndexType.idxNone, DBClass_ADS.IndexStructure.IndexDirection.idxAscend);
+            if (!db.CreateNewIndexes(byName))
+            {
+                Console.WriteLine("The index was not created: " + db.GetError());
+                return 1;
+            }
             db.FileClose("ACF");
 
-            // open it again as a table of the dossier and read it in record order
+            // open it again as a table of the dossier and read it in the order of its index
             db.FileOpen("ACF", "1");
             db.ActivateAlias("ACF");
-            Console.WriteLine("{0} ({1} records)", db.BaseName("ACF"), db.GetRecordCount());
-            for (db.MoveTop(); !db.SelectionEof(); db.MoveNext())
+            Console.WriteLine("{0} ({1} records, order {2})", db.BaseName("ACF"), db.GetRecordCount(), db.sx_Tagname(IntPtr.Zero));
+            for (db.MoveTop(); !db.SelectionEof(); db.MoveNext()) Print(db);
+
+            // seek a name in that index
+            Console.WriteLine("Seek \"FOURNISSEURS\": {0}", db.SeekKey("FOURNISSEURS") ? "found" : "not found");
+            if (!db.SelectionEof()) Print(db);
+
+            // an SQL query over the table; its result is a cursor, read like a table
+            string sql = "select NUMBER, NAME11, TOTDEB1 from [ACF] where TOTDEB1 > 100 order by TOTDEB1 desc";
+            string[] handles = db.ExecuteSQL(sql).Split(',');   // "statement,cursor"
+            Console.WriteLine("SQL {0}:", sql);
+            if (handles.Length != 2)
             {
-                var date = db.GetFieldValue("DATE");
-                Console.WriteLine("{0,3} {1,-10} {2,-30} {3,-5} {4,12:0.00} {5}",
-                    db.RecNo(),
-                    db.GetFieldValue("NUMBER"),
-                    db.GetFieldValue("NAME11"),
-                    db.GetFieldValue("ISLOCKED"),
-                    db.GetFieldValue("TOTDEB1"),
-                    date is DateTime ? ((DateTime)date).ToString("dd/MM/yyyy", CultureInfo.InvariantCulture) : date);
+                Console.WriteLine("The query failed: " + db.GetError());
+                return 1;
             }
+            db.ActivateAlias(handles[1]);
+            for (db.MoveTop(); !db.SelectionEof(); db.MoveNext())
+                Console.WriteLine("    {0,-10} {1,-30} {2,12:0.00}", db.GetFieldValue("NUMBER"), db.GetFieldValue("NAME11"), db.GetFieldValue("TOTDEB1"));
+            db.CloseSqlStatement(new IntPtr(long.Parse(handles[0])));
 
             db.FileCloseAll();
             db.Disconnect(true);
             return 0;
+        }
+
+        private static void Print(DBClass_ADS db)
+        {
+            var date = db.GetFieldValue("DATE");
+            Console.WriteLine("{0,3} {1,-10} {2,-30} {3,-5} {4,12:0.00} {5}",
+                db.RecNo(),
+                db.GetFieldValue("NUMBER"),
+                db.GetFieldValue("NAME11"),
+                db.GetFieldValue("ISLOCKED"),
+                db.GetFieldValue("TOTDEB1"),
+                date is DateTime ? ((DateTime)date).ToString("dd/MM/yyyy", CultureInfo.InvariantCulture) : date);
         }
 
         private static void Add(DBClass_ADS db, string number, string name, bool locked, double total, string date)
