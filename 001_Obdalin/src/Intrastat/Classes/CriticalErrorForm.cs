@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 using System.IO;
 using Obdalin.Intrastat.Classes;
-using Obdalin.Intrastat.Interface;
+using WbLinkInterfaceNet8.Interface;
 
 namespace Intrastat.Classes
 {

@@ -1,6 +1,6 @@
 using Obdalin.Intrastat;
 using Obdalin.Intrastat.Classes;
-using Obdalin.Intrastat.Interface;
+using WbLinkInterfaceNet8.Interface;
 
 namespace Intrastat.UserControls {
     public partial class UC_IntrastatParams : UserControl, IWBTranslate {

@@ -5,7 +5,7 @@ using System.Globalization;
 using System.Text;
 using System.Windows.Forms;
 using Obdalin.Intrastat.Classes;
-using Obdalin.Intrastat.Interface;
+using WbLinkInterfaceNet8.Interface;
 using Obdalin.Intrastat.Report;
 
 namespace Obdalin.Intrastat

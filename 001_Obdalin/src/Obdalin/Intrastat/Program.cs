@@ -80,7 +80,7 @@ namespace Obdalin.Intrastat
         {
             // A control that translates itself is not walked further here, so it must handle its
             // own children.
-            if (c is Interface.IWBTranslate ct) ct.UpdateLanguage();
+            if (c is WbLinkInterfaceNet8.Interface.IWBTranslate ct) ct.UpdateLanguage();
             else
             {
                 if (c is System.Windows.Forms.DataGridView dgv)

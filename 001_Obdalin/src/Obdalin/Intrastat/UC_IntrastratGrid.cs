@@ -11,7 +11,7 @@ using System.Linq;
 
 using System.Windows.Forms;
 using System.Diagnostics;
-using Obdalin.Intrastat.Interface;
+using WbLinkInterfaceNet8.Interface;
 using System.Globalization;
 using System.Runtime.CompilerServices;
 

@@ -1,5 +1,5 @@
 using Obdalin.Intrastat.Classes;
-using Obdalin.Intrastat.Interface;
+using WbLinkInterfaceNet8.Interface;
 
 namespace Obdalin.Intrastat.UserControls {
     public partial class UC_AskFlowCount : UserControl, IWBTranslate {

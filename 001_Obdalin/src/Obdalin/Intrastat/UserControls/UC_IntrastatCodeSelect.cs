@@ -2,7 +2,7 @@ using System;
 using System.Text;
 using System.Windows.Forms;
 using Obdalin.Intrastat.Classes;
-using Obdalin.Intrastat.Interface;
+using WbLinkInterfaceNet8.Interface;
 
 namespace Obdalin.Intrastat.UserControls {
     public partial class UC_IntrastatCodeSelect : UserControl, IWBTranslate {
@@ -98,7 +98,7 @@ namespace Obdalin.Intrastat.UserControls {
         /// <summary>
         /// The unit is read from the grid column that kept its table name, UNIT.
         /// </summary>
-        public (string Code, string Unit) GetSelectedValue() {
+        public (string intraCode, string unit) GetSelectedValue() {
             if (dataGridIntrastatCodes.CurrentRow == null)
                 return (null, null);
 
