@@ -124,6 +124,7 @@ public class SharedProperties : INotifyPropertyChanged
     public bool useIntrastatCsv { get { return GetDicoValue<bool>("useCsv"); } set { SetDicoValue("useCsv", value); } }
     public string saveXmlDir { get { return GetDicoValue<string>("saveXmlDir"); } set { SetDicoValue("saveXmlDir", value); } }
     public bool disableCheckVat { get { return GetDicoValue<bool>("disableCheckVat"); } set { SetDicoValue("disableCheckVat", value); } }
+    public string viesUrl { get { return GetDicoValue<string>("viesUrl"); } set { SetDicoValue("viesUrl", value); } }
 
     #endregion Intrastat.ini file
     internal DataTable dtCountry = new();
@@ -189,7 +190,7 @@ public class SharedProperties : INotifyPropertyChanged
             obdalinData = new ObdalinData(this);
         }
         FillIntrastatCode();
-        VatCheck = new();
+        VatCheck = new(viesUrl);
     }
 
     #region Private Functions
@@ -410,6 +411,9 @@ public class SharedProperties : INotifyPropertyChanged
                     case "disablecheckvat":
                         disableCheckVat = splittedCfg[1].Equals("True", StringComparison.InvariantCultureIgnoreCase);
                         break;
+                    case "viesurl":
+                        viesUrl = splittedCfg[1];
+                        break;
                 }
             }
         }
@@ -421,7 +425,8 @@ public class SharedProperties : INotifyPropertyChanged
         sb.AppendLine("use_intrastatcsv=" + (useIntrastatCsv ? "True" : "False"));
         sb.AppendLine("savedir=" + saveXmlDir);
         sb.AppendLine("disablecheckvat=" + (disableCheckVat ? "True" : "False"));
-        // Rewrites the whole file with only these three keys.
+        sb.AppendLine("viesurl=" + viesUrl);
+        // Rewrites the whole file with only these four keys.
         File.WriteAllText(Path.Combine(Application.StartupPath, "Config.ini"), sb.ToString());
     }
 
