@@ -628,7 +628,7 @@ public class SharedProperties : INotifyPropertyChanged
 
         string dbFile;
         string strPath = Path.Combine(dir, "intrastat.xml");
-        if (string.IsNullOrEmpty(OrgPath) && !File.Exists(strPath))
+        if (!string.IsNullOrEmpty(OrgPath) && !File.Exists(strPath))
         {
             strPath = Path.Combine(OrgPath, "intrastat.xml");
         }
@@ -712,9 +712,10 @@ public class SharedProperties : INotifyPropertyChanged
         {
             dsCodeIntra.ReadXml(strPath, XmlReadMode.Auto);
             dtIntrastatCodes = dsCodeIntra.Tables["INTRASTAT"];
-            // Rows.Find in IsCodeWithWeight depends on CODE being the primary key.
-            dtIntrastatCodes.PrimaryKey = new DataColumn[] { dtIntrastatCodes.Columns["CODE"] };
         }
+        // Rows.Find in IsCodeWithWeight depends on CODE being the primary key, whether the table
+        // was just built or read from the cache.
+        if (dtIntrastatCodes != null) dtIntrastatCodes.PrimaryKey = new DataColumn[] { dtIntrastatCodes.Columns["CODE"] };
     }
 
     internal bool IsCodeWithWeight(string code)

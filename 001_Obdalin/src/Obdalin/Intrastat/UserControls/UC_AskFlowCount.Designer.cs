@@ -77,6 +77,7 @@ namespace Obdalin.Intrastat.UserControls {
             this.bContinue.TabIndex = 2;
             this.bContinue.Text = "bContinue";
             this.bContinue.UseVisualStyleBackColor = true;
+            this.bContinue.Click += new System.EventHandler(this.bContinue_Click);
             // 
             // rbOneFlow
             // 

@@ -25,5 +25,12 @@ namespace Obdalin.Intrastat.UserControls {
         public void UpdateLanguage() {
             Program.SetLanguageText(groupSubmitToTheDeclaration, properties.cultureInfo);
         }
+
+        private void bContinue_Click(object sender, EventArgs e) {
+            // The answer is saved at once, so the question is not asked again on the next start.
+            properties.flowCount = rbTwoFlow.Checked ? 2 : 1;
+            properties.SaveParamToFile();
+            (ParentForm as MainForm)?.ViewGrid();
+        }
     }
 }

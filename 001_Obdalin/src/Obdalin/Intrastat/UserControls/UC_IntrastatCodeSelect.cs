@@ -43,15 +43,16 @@ namespace Obdalin.Intrastat.UserControls {
             dataGridIntrastatCodes.AllowUserToResizeColumns = false;
             dataGridIntrastatCodes.AllowUserToResizeRows = false;
 
-            // Every lookup of "Code" in the grid must come before the rename below. The DataTable
-            // column and the RowFilter in SearchValue keep the name Code.
-            dataGridIntrastatCodes.Sort(dataGridIntrastatCodes.Columns["Code"], System.ComponentModel.ListSortDirection.Ascending);
+            // Every lookup of "CODE" in the grid must come before the rename below, in the column's own case
+            // (Mono matches grid column names case-sensitively). The DataTable column and the RowFilter in
+            // SearchValue keep the name Code.
+            dataGridIntrastatCodes.Sort(dataGridIntrastatCodes.Columns["CODE"], System.ComponentModel.ListSortDirection.Ascending);
 
             // Colonne visibles
-            dataGridIntrastatCodes.Columns["Code"].Visible = true;
-            dataGridIntrastatCodes.Columns["Code"].Width = 80;
+            dataGridIntrastatCodes.Columns["CODE"].Visible = true;
+            dataGridIntrastatCodes.Columns["CODE"].Width = 80;
             // From here on the grid column is found only as columnCode.
-            dataGridIntrastatCodes.Columns["Code"].Name = "columnCode";
+            dataGridIntrastatCodes.Columns["CODE"].Name = "columnCode";
 
             dataGridIntrastatCodes.Columns["NAME1"].AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
             dataGridIntrastatCodes.Columns["NAME1"].Name = "columnLib_FR";
