@@ -43,6 +43,28 @@ public sealed class Company : IDisposable
     }
 
     /// <summary>
+    /// Answers the next message box (shown modally by the code under test) with the result.
+    /// </summary>
+    public static void Answer(DialogResult result)
+    {
+        var timer = new System.Windows.Forms.Timer { Interval = 100 };
+        timer.Tick += (s, e) =>
+        {
+            Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+            if (box == null) return;
+            timer.Stop();
+            box.DialogResult = result;
+        };
+        timer.Start();
+    }
+
+    /// <summary>
+    /// Calls a private method of a window or control.
+    /// </summary>
+    public static object Call(object owner, string name, params object[] args)
+        => owner.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(owner, args);
+
+    /// <summary>
     /// A private field of a window or control (the designer keeps its controls private).
     /// </summary>
     public static T Get<T>(object owner, string name)

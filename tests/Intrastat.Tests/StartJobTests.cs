@@ -47,4 +47,91 @@ public class StartJobTests
         Assert.True(form.grid.Visible);
         Assert.False(form.askFlowCount.Visible);
     }
+
+    [Fact]
+    public void Grid_lines_are_picked_inserted_deleted_and_saved()
+    {
+        using var company = new Company();
+        SharedProperties sp = company.Start();
+        sp.flowCount = 1;
+        using MainForm form = new(sp);
+        form.Show();
+        DataGridView grid = Company.Get<DataGridView>(form.grid, "dataGridIntrastat");
+        DataTable table = form.grid.intrastatData.dataTable;
+        // the third line had no transaction, transport, region, terms: the parameters' defaults
+        Assert.Equal(new object[] { "11", "1", "1", "EXW" }, new[] { "TRANSACT", "EXPEDIT", "REGIO", "DLVTERM" }.Select(c => table.Rows[2][c]));
+
+        // goods code through the code picker: typed, filtered, taken with Enter
+        grid.CurrentCell = grid.Rows[0].Cells["columnGoods"];
+        TextBox tbGoods = Company.Get<TextBox>(form.grid, "tbGoods");
+        tbGoods.Text = "6109";
+        Assert.Equal(1, sp.dtIntrastatCodes.DefaultView.Count);
+        Company.Call(form.grid, "TbGoods_KeyDown", tbGoods, new KeyEventArgs(Keys.Enter));
+        Assert.Equal("61091000", table.Rows[0]["STATID"]);
+        Assert.Equal("p/st", table.Rows[0]["UNIT"]);
+
+        grid.CurrentCell = grid.Rows[1].Cells["columnJournal"];
+        Company.Get<Button>(form.grid, "bInsertRow").PerformClick();
+        Assert.Equal(new long[] { 1, 2, 3, 4 }, table.Rows.Cast<DataRow>().Select(r => (long)r["columnLine"]));
+        Assert.Equal(0m, table.Rows[2]["AMOUNT"]);
+
+        grid.CurrentCell = grid.Rows[0].Cells["columnJournal"];
+        Company.Answer(DialogResult.Yes);
+        Company.Get<Button>(form.grid, "bDeleteRow").PerformClick();
+        Assert.Equal(new long[] { 1, 2, 3 }, table.Rows.Cast<DataRow>().Select(r => (long)r["columnLine"]));
+        Assert.Equal("24002", table.Rows[0]["NUMBER"]);
+
+        form.grid.intrastatData.SaveDataToTable();
+        IntrastatData reloaded = new(sp);
+        reloaded.LoadIntrastat();
+        Assert.Equal(new[] { "24002", "24002", "24007" }, reloaded.dataTable.Rows.Cast<DataRow>().Select(r => (string)r["NUMBER"]));
+        Assert.Equal(2750m, reloaded.dataTable.Rows[0]["AMOUNT"]);
+    }
+
+    [Fact]
+    public void Parameters_are_saved_and_come_back_on_the_next_start()
+    {
+        using var company = new Company();
+        SharedProperties sp = company.Start();
+        sp.flowCount = 1;
+        using MainForm form = new(sp);
+        form.Show();
+        Company.Get<Button>(form.grid, "bParam").PerformClick();
+        Assert.True(form.paramsView.Visible);
+        // recovered from the company's PARAM table
+        Assert.Equal("0123456749", Company.Get<TextBox>(form.paramsView, "tbDeclarantEntrepriseNr").Text);
+        Assert.Equal("Fiduciaire Tiers SPRL", Company.Get<TextBox>(form.paramsView, "tbName_Third").Text);
+
+        Company.Get<TextBox>(form.paramsView, "tbName_Declarant").Text = "Compagnie Exemple";
+        Company.Get<TextBox>(form.paramsView, "tbEstablishmentNumber").Text = "2001";
+        Company.Get<ComboBox>(form.paramsView, "comboModeOfTransport").SelectedValue = "4";
+        Company.Get<CheckBox>(form.paramsView, "cbExpedition").Checked = true;
+        Company.Get<Button>(form.paramsView, "bOk").PerformClick();
+        Assert.True(form.grid.Visible);
+
+        // Cancel discards
+        form.ViewParams();
+        Company.Get<TextBox>(form.paramsView, "tbName_Declarant").Text = "Other";
+        Company.Get<Button>(form.paramsView, "bCancel").PerformClick();
+        Assert.Equal("Compagnie Exemple", sp.name);
+
+        SharedProperties again = company.Start();
+        Assert.Equal("Compagnie Exemple", again.name);
+        Assert.Equal("2001", again.officeId);
+        Assert.Equal("4", again.dtFret.Rows[again.fret]["Id"]);
+        Assert.True(again.completeExp);
+        Assert.Contains("<fret>4</fret>", File.ReadAllText(company.Intrastat("intra2.config")));
+    }
+
+    [Fact]
+    public void Cancel_closes_the_main_window()
+    {
+        using var company = new Company();
+        SharedProperties sp = company.Start();
+        sp.flowCount = 1;
+        MainForm form = new(sp);
+        form.Show();
+        Company.Get<Button>(form.grid, "bCancel").PerformClick();
+        Assert.True(form.IsDisposed);
+    }
 }

@@ -23,6 +23,9 @@ namespace Obdalin.Intrastat.UserControls {
         public UC_IntrastatCodeSelect(SharedProperties properties) {
             this.properties = properties;
             InitializeComponent();
+            // The grid's window is made before it is bound: Mono binds again, rebuilding the columns
+            // and losing the set-up below, when the window is made later (first shown).
+            _ = dataGridIntrastatCodes.Handle;
 
             // The data
             dataGridIntrastatCodes.DataSource = this.properties.dtIntrastatCodes;
