@@ -31,7 +31,7 @@ public class MainForm : Form, IWBTranslate
         if (sp.flowCount == 0)
         {
             grid.Visible = false;
-            askFlowCount = new UC_AskFlowCount(sp) { Anchor = AnchorStyles.None };
+            askFlowCount = new UC_AskFlowCount(sp) { Anchor = AnchorStyles.None, Size = new Size(400, 200) };
             askFlowCount.Location = new Point((ClientSize.Width - askFlowCount.Width) / 2, (ClientSize.Height - askFlowCount.Height) / 2);
             Controls.Add(askFlowCount);
         }
