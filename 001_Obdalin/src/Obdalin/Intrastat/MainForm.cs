@@ -21,7 +21,6 @@ public class MainForm : Form, IWBTranslate
         properties = sp;
         ClientSize = new Size(1200, 640);
         StartPosition = FormStartPosition.CenterScreen;
-        Icon = SystemIcons.Application;
 
         grid = new UC_IntrastratGrid(sp, new IntrastatData(sp)) { Dock = DockStyle.Fill };
         paramsView = new UC_IntrastatParams(sp) { Dock = DockStyle.Fill, Visible = false };
