@@ -134,4 +134,26 @@ public class StartJobTests
         Company.Get<Button>(form.grid, "bCancel").PerformClick();
         Assert.True(form.IsDisposed);
     }
+
+    [Fact]
+    public void Incomplete_declarant_is_saved_only_when_confirmed()
+    {
+        using var company = new Company();
+        SharedProperties sp = company.Start(software: "OTHER");
+        sp.flowCount = 1;
+        using MainForm form = new(sp);
+        form.Show();
+        form.ViewParams();
+        Company.Get<ComboBox>(form.paramsView, "comboModeOfTransport").SelectedValue = "4";
+
+        Company.Answer(DialogResult.No);
+        Company.Get<Button>(form.paramsView, "bOk").PerformClick();
+        Assert.True(form.paramsView.Visible);
+        Assert.Equal(0, sp.fret);
+
+        Company.Answer(DialogResult.Yes);
+        Company.Get<Button>(form.paramsView, "bOk").PerformClick();
+        Assert.True(form.grid.Visible);
+        Assert.Equal("4", sp.dtFret.Rows[sp.fret]["Id"]);
+    }
 }
