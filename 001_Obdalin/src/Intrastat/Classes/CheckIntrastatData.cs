@@ -279,7 +279,7 @@ namespace Intrastat.Classes
             if (!vatEmpty)
             {
                 sb.AppendLine(GetText("msgVatEmptyNotValid"));
-                sb.AppendLine(GetText("msgDontKnowCode"));
+                sb.AppendLine(string.Format(GetText("msgDontKnowCode"), VatCheck.K_UNKNOWN_COUNTERPARTY));
             }
 
 

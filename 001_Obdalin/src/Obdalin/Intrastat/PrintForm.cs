@@ -47,8 +47,8 @@ namespace Obdalin.Intrastat
                 ppd.PrintPreviewControl.Zoom = 1.0;
 
                 //  Hook the toolbar print button to the print dialog for setting all print properties.
-                ToolStrip ts = (ToolStrip)ppd.Controls[1];
-                ts.Items[0].Click += (s, ev) => bPrint_Click(s, ev);
+                if (ppd.Controls[1] is ToolStrip ts)
+                    ts.Items[0].Click += (s, ev) => bPrint_Click(s, ev);
 
                 ppd.ShowDialog();
             }

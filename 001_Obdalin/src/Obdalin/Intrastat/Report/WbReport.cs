@@ -38,6 +38,10 @@ abstract class WbReport {
 
     private void PrintPage(object sender, PrintPageEventArgs e) {
         graphics = e.Graphics;
+        // Mono lays a printer page out in points where .NET uses hundredths of an inch: without
+        // this scale the page would come out 1.39 times too large and cut on the right.
+        if (Type.GetType("Mono.Runtime") != null && !printDocument.PrintController.IsPreview)
+            graphics.ScaleTransform(0.72f, 0.72f);
         // Preview and print are separate runs: each starts again from the first row.
         if (startOfRun) {
             startOfRun = false;
