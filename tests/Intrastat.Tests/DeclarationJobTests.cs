@@ -127,6 +127,32 @@ public class DeclarationJobTests
         Assert.Equal("11", saved.dataTable.Rows[2]["TRANSACT"]);
     }
 
+    [Fact]
+    public void Continue_lists_the_critical_errors_and_writes_them_to_the_log()
+    {
+        using var company = new Company();
+        SharedProperties sp = company.Start();
+        sp.flowCount = 1;
+        using MainForm form = new(sp);
+        form.Show();
+        string listed = null;
+        using var dialogs = OnDialogs(new()
+        {
+            ["CriticalErrorForm"] = f =>
+            {
+                listed = Company.Get<TextBox>(f, "textBoxMessage").Text;
+                // the log is written, then notepad.exe, which Linux has not, fails to start
+                Assert.ThrowsAny<Exception>(() => Company.Call(f, "bOpenLogFile_Click", null, EventArgs.Empty));
+                f.Close();
+            },
+        });
+        Company.Get<Button>(form.grid, "bContinue").PerformClick();
+
+        Assert.Contains(Program.rm.GetString("msgEmptyEntrepriseNumber", sp.cultureInfo), listed);
+        Assert.Equal(listed, File.ReadAllText(Path.Combine(company.Folder, "intrastat", "log.txt")));
+        Assert.False(File.Exists(Path.Combine(company.Folder, "intrastat", "CIE_INTRAD_202403.xml")));
+    }
+
     /// <summary>
     /// Handles each modal window, by its type name, as it opens, until disposed.
     /// </summary>
