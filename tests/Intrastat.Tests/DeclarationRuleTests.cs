@@ -164,6 +164,8 @@ public class DeclarationRuleTests
         SharedProperties sp = company.Start();
         using PrintForm printForm = new(new IsCheckReport(Load(sp)), sp.cultureInfo);
         printForm.Show();
+        // the designer's height: Mono draws no text on a button under 22 pixels
+        Assert.Equal(23, Company.Get<Button>(printForm, "bPrint").Height);
         string shown = null;
         using var dialogs = DeclarationJobTests.OnDialogs(new()
         {

@@ -20,6 +20,9 @@ namespace Obdalin.Intrastat
             Icon = SystemIcons.GetStockIcon(StockIconId.Printer, StockIconOptions.Default);
             this.report = report;
             this.cultureInfo = cultureInfo;
+            // The font .NET 8 gives every form, which the designer sizes assume: with net48's smaller
+            // default the buttons shrink, and Mono draws no text on them.
+            Font = new Font("Segoe UI", 9F);
             InitializeComponent();
             label.Text = report.reportName;
             UpdateLanguage();
