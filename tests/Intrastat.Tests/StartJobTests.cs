@@ -38,6 +38,8 @@ public class StartJobTests
         form.Show();
         Assert.True(form.askFlowCount.Visible);
         Assert.False(form.grid.Visible);
+        // the designer's height: Mono draws no text on a button under 22 pixels
+        Assert.Equal(22, Company.Get<Button>(form.askFlowCount, "bContinue").Height);
 
         Company.Get<RadioButton>(form.askFlowCount, "rbTwoFlow").Checked = true;
         Company.Get<Button>(form.askFlowCount, "bContinue").PerformClick();

@@ -8,6 +8,9 @@ namespace Obdalin.Intrastat.UserControls {
             // Assigned first because UpdateLanguage reads the culture from it.
             properties = prop;
             InitializeComponent();
+            // Mono's table layout shrinks the button into its short designer row and never gives
+            // the height back, and draws no text on it then.
+            bContinue.Height = 22;
             UpdateLanguage();
 
             //Default radio button
