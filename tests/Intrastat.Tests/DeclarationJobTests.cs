@@ -88,12 +88,14 @@ public class DeclarationJobTests
         SharedProperties sp = company.Start();
         sp.flowCount = 1;
         sp.vatNr = "BE0123.456.749";
+        sp.askMode = true;
         using MainForm form = new(sp);
         form.Show();
         WbReport summary = null;
         int pages = 0;
         using var dialogs = OnDialogs(new()
         {
+            ["AskAppendOrReplaceXml"] = f => { Company.Get<RadioButton>(f, "rbAppend").Checked = true; Company.Get<Button>(f, "bOk").PerformClick(); },
             ["DialogForm"] = f => f.DialogResult = DialogResult.OK,
             ["PrintForm"] = f =>
             {
@@ -112,7 +114,7 @@ public class DeclarationJobTests
         XmlDocument xml = new();
         xml.Load(Path.Combine(company.Folder, "intrastat", "CIE_INTRAD_202403.xml"));
         XmlElement report = (XmlElement)xml.GetElementsByTagName("Report")[0];
-        Assert.Equal("replace", report.GetAttribute("action"));
+        Assert.Equal("append", report.GetAttribute("action"));
         Assert.Equal("INTRASTAT_X_S", report.GetAttribute("code"));
         Assert.Equal("2024-03", report.GetAttribute("date"));
         Assert.Equal("INTRASTAT_X_SF", ((XmlElement)xml.GetElementsByTagName("Data")[0]).GetAttribute("form"));

@@ -97,13 +97,13 @@ public class DeclarationRuleTests
         sp.completeArr = sp.completeExp = complete;
         sp.saveXmlDir = company.Folder;
         sp.vatNr = "BE0123456749";
-        IntrastatXml xml = new(Load(sp), IntrastatXml.ActionType.append);
+        IntrastatXml xml = new(Load(sp), IntrastatXml.ActionType.replace);
         Assert.Null(xml.Generate().error);
 
         XmlDocument written = new();
         written.Load(Path.Combine(company.Folder, xml.file));
         XmlElement report = (XmlElement)written.GetElementsByTagName("Report")[0];
-        Assert.Equal("append", report.GetAttribute("action"));
+        Assert.Equal("replace", report.GetAttribute("action"));
         Assert.Equal(code, report.GetAttribute("code"));
         Assert.Equal(form, ((XmlElement)written.GetElementsByTagName("Data")[0]).GetAttribute("form"));
         XmlNodeList items = written.GetElementsByTagName("Item");
