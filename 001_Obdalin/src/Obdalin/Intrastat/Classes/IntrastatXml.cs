@@ -41,10 +41,13 @@ internal class IntrastatXml
         try
         {
             bool complete = properties.IsCompleteRegime();
+            bool arrival = properties.regimeSelected == ComboItemEnum.RegimeEnum.ARRIVAL;
+            bool from2019 = properties.IsOlderThan2019();
+            bool belgium = properties.Legislation.Equals("BE", StringComparison.InvariantCultureIgnoreCase);
             string code, form;
-            if (properties.regimeSelected == ComboItemEnum.RegimeEnum.ARRIVAL)
+            if (arrival)
                 (code, form) = complete ? ("EX19E", "EXF19E") : ("EX19S", "EXF19S");
-            else if (properties.IsOlderThan2019())
+            else if (from2019)
                 (code, form) = complete ? ("INTRASTAT_X_E", "INTRASTAT_X_EF") : ("INTRASTAT_X_S", "INTRASTAT_X_SF");
             else
                 (code, form) = complete ? ("EX29E", "EXF29E") : ("EX29S", "EXF29S");
@@ -70,10 +73,10 @@ internal class IntrastatXml
                 foreach (DataRow row in data.dataTable.Rows)
                 {
                     XmlElement item = AddElement(reportData, "Item", null);
-                    AddDim(item, "EXTRF", properties.regimeSelected == ComboItemEnum.RegimeEnum.ARRIVAL ? "19" : "29");
+                    AddDim(item, "EXTRF", arrival ? "19" : "29");
                     AddDim(item, "EXCNT", row["country"]);
                     AddDim(item, "EXTTA", row["transact"]);
-                    if (properties.Legislation.Equals("BE", StringComparison.InvariantCultureIgnoreCase))
+                    if (belgium)
                         AddDim(item, "EXREG", row["regio"]);
                     AddDim(item, "EXTGO", row["statid"]);
                     AddDim(item, "EXWEIGHT", row["weight"]);
@@ -84,7 +87,7 @@ internal class IntrastatXml
                         AddDim(item, "EXTPC", row["expedit"]);
                         AddDim(item, "EXDELTRM", row["dlvterm"]);
                     }
-                    if (properties.IsOlderThan2019())
+                    if (from2019)
                     {
                         AddDim(item, "EXCNTORI", data.dataTable.Columns.Contains("origin") ? row["origin"] : "");
                         AddDim(item, "PARTNERID", properties.VatCheck.CleanVat(row["vatnumber"].ToString()));
