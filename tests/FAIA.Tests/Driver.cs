@@ -20,6 +20,7 @@ namespace FAIA.Tests
         static Form1 form;
         static int dialogs;
         static DialogResult answer = DialogResult.None;
+        static string message = "";
 
         [STAThread]
         static int Main(string[] args)
@@ -32,6 +33,7 @@ namespace FAIA.Tests
                     foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => !(f is Form1)).ToArray())
                     {
                         dialogs++;
+                        message = (string)f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(f);
                         if (answer != DialogResult.None)
                             f.DialogResult = answer;
                         else
@@ -117,6 +119,23 @@ namespace FAIA.Tests
             Call("CompanyLeaveFocus");
             Out("unknown.dialogs", dialogs);
             Out("unknown.fiscal", Items(form.ComboBoxFinancial));
+        }
+
+        // Start with no company (refused password), then with a company but no year.
+        static void missing(string dir)
+        {
+            Open("ADMIN", "wrong");
+            Call("CompanyDropDown");
+            form.TextBoxExportDirectory.Text = dir + "\\";
+            form.Button1.PerformClick();
+            Out("nocompany", message);
+            message = "";
+            form.TxtPwd.Text = "secret";
+            Pick("PARFILUX", "fiscal", "2024", dir);
+            form.ComboBoxFinancial.DataSource = null;  // as when the company's folder does not open
+            form.Button1.PerformClick();
+            Out("noyear", message);
+            Out("open", form.Visible);
         }
 
         // J3 and J4

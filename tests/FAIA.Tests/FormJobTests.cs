@@ -62,6 +62,16 @@ namespace FAIA.Tests
             Assert.Equal("", seen["unknown.fiscal"]);
         }
 
+        [Fact]
+        public void J3_StartWithoutACompanyOrAYearAsksForBoth()
+        {
+            Dictionary<string, string> seen = Run("missing", dir);
+            Assert.Equal("Please select a Company and a year", seen["nocompany"]);
+            Assert.Equal("Please select a Company and a year", seen["noyear"]);
+            Assert.Equal("True", seen["open"]);
+            Assert.Empty(Directory.GetFiles(dir));
+        }
+
         [Theory]
         [InlineData("fiscal", "2024", "100.00", "350.50", 4)]
         [InlineData("civil", "2023", "0.00", "100.00", 2)]

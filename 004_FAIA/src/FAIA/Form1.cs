@@ -125,7 +125,7 @@ namespace FAIA
                 return;
             }
 
-            if ((comboBoxCompany.GetItemText(comboBoxCompany.SelectedItem) == "") && (ComboBoxFinancial.GetItemText(comboBoxFinancial.SelectedItem) == ""))
+            if ((comboBoxCompany.SelectedItem == null) || (comboBoxFinancial.SelectedItem == null))
             {
                 MessageBoxEx.Show(this, "Please select a Company and a year");
                 return;
