@@ -5,6 +5,10 @@
 //   <data root>/Companies/<name>/dossier.ini   Key=Value lines: Socname, ShortName, Analytical (0/1),
 //                                         SQL (0/1), BookYear=name;period;period;...,
 //                                         Customer=FIELD;Caption, Supplier=FIELD;Caption
+//   <data root>/Companies/<name>/<ShortName>_ACT.DBF   chart of accounts (NUMBER, NAME)
+//   <data root>/Import/DBF, Import/Cubic  sample working folders for the import test
+// A book year is named after the calendar year it starts with; its periods but the last
+// (closing) share its twelve months equally.
 //   <data root>/Local/<name>/             local copies of companies
 // The data root is %FENSARIA_DATA%, else the Data folder beside this assembly.
 using System;
@@ -233,6 +237,10 @@ namespace FensaRia
         public Periods Periods => this;
 
         public short Count => (short)_periods.Count;
+
+        // A book year named after its calendar year ("2024") starts on 1 January; its periods but
+        // the last (closing) share its twelve months equally, and period Count - 1 starts the next year
+        internal DateTime PeriodStart(int index) => new DateTime(int.Parse(ShortName.Substring(0, 4)), 1, 1).AddMonths(index * 12 / (_periods.Count - 1));
 
         // Periods are numbered from 0
         public Period Item(short index) => new PeriodName(_periods[index]);

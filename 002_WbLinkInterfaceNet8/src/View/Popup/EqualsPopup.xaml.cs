@@ -81,6 +81,8 @@ namespace WbLinkInterfaceNet8.View.Popup
             Parameters.ListCustomerDest = EqualsParam.List3;
             Parameters.ListSupplierOrigin = EqualsParam.List2;
             Parameters.ListSupplierDest = EqualsParam.List4;
+            // The chosen fields, "Caption(Name)", reach the cubic link as their names: "ZON1,ZON2"
+            Parameters.CbCorr = string.Join(",", EqualsParam.List3.Concat(EqualsParam.List4).Select(x => x.Substring(x.LastIndexOf('(') + 1).TrimEnd(')')));
             Close();
         }
         /// <summary>

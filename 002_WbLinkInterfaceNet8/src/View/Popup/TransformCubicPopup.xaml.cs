@@ -70,6 +70,7 @@ namespace WbLinkInterfaceNet8.View.Popup
         {
             string genName;
             string txtName = "";
+            List<string> converted = new List<string>();
             try
             {
                 // With no files listed, the click does nothing and shows no message.
@@ -115,6 +116,7 @@ namespace WbLinkInterfaceNet8.View.Popup
                                 File.Create(TransformCubicModelParam.RepTxt + "\\" + txtName).Close();
                             }
 
+                            converted.Add(txtName);
                             // The template is copied over the target, so each import starts from
                             // the template's structure.
                             File.Copy(TransformCubicModelParam.RepGen + "\\" + genName,
@@ -153,8 +155,11 @@ namespace WbLinkInterfaceNet8.View.Popup
                             if (CenterMessageBox.ShowMessage(ResourceHelpers.GetLanguageText("mbMoove", Parameters.CultureInfoUsed),
                                 "Question", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                             {
-                                File.Copy(TransformCubicModelParam.RepTxt + "\\" + txtName, Parameters.WorkingDirectory + "\\" + txtName, true);
-                                File.Delete(TransformCubicModelParam.RepTxt + "\\" + txtName);
+                                foreach (string tmp in converted.Distinct())
+                                {
+                                    File.Copy(TransformCubicModelParam.RepTxt + "\\" + tmp, Parameters.WorkingDirectory + "\\" + tmp, true);
+                                    File.Delete(TransformCubicModelParam.RepTxt + "\\" + tmp);
+                                }
                             }
                         }
 

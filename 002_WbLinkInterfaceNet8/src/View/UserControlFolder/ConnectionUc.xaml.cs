@@ -135,8 +135,8 @@ public partial class ConnectionUc : UserControl, IWBTranslate
 
         Parameters.ListPeriod = listPeriodTmp;
 
-        //if default period is greater than periods available, set to 0
-        if (Parameters.DefaultPeriod > listPeriodTmp.Count)
+        //if default period is not among the periods available, set to 0
+        if (Parameters.DefaultPeriod >= listPeriodTmp.Count)
         {
             Parameters.DefaultPeriod = 0;
         }
@@ -284,6 +284,7 @@ public partial class ConnectionUc : UserControl, IWBTranslate
         {
             // Index matches because CmbSoc's ItemsSource is bound to ListSoc.
             Parameters.Society = Parameters.ListSoc[CmbSoc.SelectedIndex];
+            FillCmbBookyear();
         }
         else
         {

@@ -69,6 +69,7 @@ namespace WbLinkInterfaceNet8.View.UserControlFolder
                     // no longer empty, so the next time the control is shown the other branch
                     // runs.
                     Parameters.ListErrorAndWarning.Add(new Error_Warning {Message = ResourceHelpers.GetLanguageText("tNoError", Parameters.CultureInfoUsed), TypeError = 2});
+                    SetupCollectionView();
                 }
             }
         }
@@ -90,6 +91,9 @@ namespace WbLinkInterfaceNet8.View.UserControlFolder
             Error_Warning errorWarning = obj as Error_Warning;
             if (errorWarning == null)
                 return false;
+            // The "no error" row always shows
+            if (errorWarning.TypeError == 2)
+                return true;
 
             if (Parameters.IsShowWithoutResoChecked)
             {
@@ -111,7 +115,7 @@ namespace WbLinkInterfaceNet8.View.UserControlFolder
         internal bool Test()
         {
             long warnings = 0;
-            string fileVatAlt = "";
+            string fileVatAlt = Parameters.PathName;
             string fileFormatExpected = "";
 
             List<Error_Warning> listWarn = new List<Error_Warning>();
