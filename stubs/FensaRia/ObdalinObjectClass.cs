@@ -7,10 +7,10 @@
 //                                         Customer=FIELD;Caption, Supplier=FIELD;Caption
 //   <data root>/Companies/<name>/<ShortName>_ACT.DBF   chart of accounts (NUMBER, NAME)
 //   <data root>/Import/DBF, Import/Cubic  sample working folders for the import test
-// A book year is named after the calendar year it starts with; its periods but the last
-// (closing) share its twelve months equally.
 //   <data root>/Local/<name>/             local copies of companies
 // The data root is %FENSARIA_DATA%, else the Data folder beside this assembly.
+// A book year is named after the calendar year it starts with; its periods but the last
+// (closing) share its twelve months equally.
 using System;
 using System.Collections.Generic;
 using System.IO;
