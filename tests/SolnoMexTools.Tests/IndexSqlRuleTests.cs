@@ -62,6 +62,19 @@ namespace SolnoMex.Tools.Tests
         }
 
         [Fact]
+        public void A_date_column_of_a_sql_cursor_reads_back_as_the_table_date()
+        {
+            d.CreateAcf(true);
+            d.Add("1", "CLIENTS", 0);
+            Assert.True(d.Db.PutFieldValue("DATE", "15/03/2024"));
+            d.Add("2", "BANQUE", 0);
+            string[] ret = d.Db.ExecuteSQL("select NUMBER, DATE from [ACF] where DATE >= '20240101'").Split(',');
+            d.Db.ActivateAlias(ret[1]);
+            d.Db.MoveTop();
+            Assert.Equal(new DateTime(2024, 3, 15), d.Db.GetFieldValue("DATE"));
+        }
+
+        [Fact]
         public void A_wrong_dictionary_password_is_refused()
         {
             string dict = Path.Combine(d.Folder, "DOSS.ADD");

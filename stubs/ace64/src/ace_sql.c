@@ -296,8 +296,9 @@ static void put_cell(dbf_field *fd, uint8_t *p, const cell *x)
     case 'L':
         if (x->type != SQLITE_NULL) *p = (x->type == SQLITE_INTEGER ? x->i != 0 : x->type == SQLITE_TEXT && x->len && strchr("TtYy1", x->s[0])) ? 'T' : 'F';
         break;
-    case 'D':
+    case 'D':                                     /* a DATE column has numeric affinity: a date may come as a number */
         if (x->type == SQLITE_TEXT && x->len == 8) memcpy(p, x->s, 8);
+        else if (x->type == SQLITE_INTEGER && snprintf(txt, sizeof txt, "%lld", (long long)x->i) == 8) memcpy(p, txt, 8);
         break;
     }
 }
