@@ -75,6 +75,16 @@ namespace SolnoMex.Tools.Tests
         }
 
         [Fact]
+        public void Locate_compares_an_accented_literal_in_the_table_code_page()
+        {
+            d.CreateAcf(true);
+            d.Add("1", "Prise simple", 0);
+            d.Add("2", "Prise étanche", 0);
+            Assert.True(d.Db.Locate("NAME11 = 'Prise étanche'", true));
+            Assert.Equal(2, d.Db.RecNo());
+        }
+
+        [Fact]
         public void A_wrong_dictionary_password_is_refused()
         {
             string dict = Path.Combine(d.Folder, "DOSS.ADD");

@@ -2,6 +2,7 @@
  * navigation in record order or in an index order (with its scopes), append/delete, Locate,
  * filters (AdsSetFilter) and AOFs. Deleted records are hidden when AdsShowDeleted(0) is in force. */
 #include "ace64.h"
+#include <iconv.h>
 #include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
@@ -417,14 +418,22 @@ static int locate_from(ace_obj *t, uint32_t rec, intptr_t *pbFound)
     return AE_SUCCESS;
 }
 
+/* the expression comes through a string parameter: UTF-8 under Mono, where .NET on Windows hands
+ * ANSI text; it is compared in the tables' code page (1252) */
 ACE_API int AdsLocate(intptr_t hTable, const char *pucExpr, int bForward, intptr_t *pbFound)
 {
     ace_obj *t = ace_table(hTable);
+    char *in = (char *)(pucExpr ? pucExpr : ""), *out;
+    size_t inlen = strlen(in), outlen = inlen;
+    iconv_t cd;
     (void)bForward;
     if (pbFound) *pbFound = 0;
     if (!t) return AE_INVALID_HANDLE;
     free(t->locate_expr);
-    t->locate_expr = strdup(pucExpr ? pucExpr : "");
+    t->locate_expr = out = calloc(inlen + 1, 1);
+    cd = iconv_open("CP1252", "UTF-8");
+    iconv(cd, &in, &inlen, &out, &outlen);
+    iconv_close(cd);
     return locate_from(t, 1, pbFound);
 }
 
