@@ -85,6 +85,23 @@ namespace SolnoMex.Tools.Tests
         }
 
         [Fact]
+        public void A_record_the_filter_or_scope_hides_is_left_for_EOF_and_a_query_moves_on()
+        {
+            d.CreateAcf(true);
+            d.Add("100", "A", 19.90);
+            d.Add("200", "B", 5);
+            d.Add("300", "C", 8);
+            d.Add("400", "D", 2);
+            Assert.True(d.Db.CreateNewIndexes(new Ix("ACF", "NUMBER", "", "NUMBER", Ix.IndexType.idxNone, Ix.IndexDirection.idxAscend)));
+            d.Db.AddQuery("ACF", "CHEAP", "NUMBER", "TOTDEB1 < 10", 0, "1", "3", "");
+            d.Db.MoveAbsolute(1);
+            d.Db.ActivateQuery("CHEAP");
+            Assert.Equal(2, d.Db.RecNo());
+            d.Db.MoveAbsolute(4, d.Db.GetCurrentSelectedIndexHandle);
+            Assert.True(d.Db.SelectionEof());
+        }
+
+        [Fact]
         public void A_wrong_dictionary_password_is_refused()
         {
             string dict = Path.Combine(d.Folder, "DOSS.ADD");

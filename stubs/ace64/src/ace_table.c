@@ -345,11 +345,13 @@ ACE_API int AdsGetRecordNum(intptr_t hTable, int usFilterOption, intptr_t *pulRe
     return AE_SUCCESS;
 }
 
+/* a record the filter, AOF, deleted flag or the scope of an index handle hides gives EOF */
 ACE_API int AdsGotoRecord(intptr_t hTable, int ulRec)
 {
-    ace_obj *t = ace_table(hTable);
+    ace_obj *ix, *t = ace_table_order(hTable, &ix);
     if (!t) return AE_INVALID_HANDLE;
-    if (ulRec >= 1 && (uint32_t)ulRec <= t->dbf->nrec) {
+    if (ix) ix_refresh(ix);
+    if (ulRec >= 1 && (uint32_t)ulRec <= t->dbf->nrec && ace_visible(t, ulRec) && (!ix || ix_in_scope(ix, ix->pos_of[ulRec - 1]))) {
         t->recno = (uint32_t)ulRec;
         t->bof = t->eof = 0;
     } else {
