@@ -168,7 +168,7 @@ namespace WbLinkInterfaceNet8.View.UserControlFolder
                         if (fileVatAlt.ToUpper().Contains("VATALT.DBF"))
                         {
                             // Copier le fichier dans le dossier selectionné -  Copy the file to the selected folder
-                            File.Copy(fileVatAlt, Parameters.WorkingDirectory + "\\vatalt.dbf");
+                            if (!File.Exists(Parameters.WorkingDirectory + "\\vatalt.dbf")) File.Copy(fileVatAlt, Parameters.WorkingDirectory + "\\vatalt.dbf");
                         }
                     }
                 }
