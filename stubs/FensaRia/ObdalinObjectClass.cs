@@ -7,7 +7,8 @@
 //                                         Customer=FIELD;Caption, Supplier=FIELD;Caption
 //   <data root>/Companies/<name>/<ShortName>_ACT.DBF   chart of accounts (NUMBER, NAME)
 //   <data root>/Import/DBF, Import/Cubic  sample working folders for the import test
-//   <data root>/Local/<name>/             local copies of companies
+//   <data root>/Local/<name>/             local copies of companies, laid out as a company folder;
+//                                         OpenDossier("<name>localy") opens the copy of <name>
 // The data root is %FENSARIA_DATA%, else the Data folder beside this assembly.
 // A book year is named after the calendar year it starts with; its periods but the last
 // (closing) share its twelve months equally.
@@ -97,7 +98,10 @@ namespace FensaRia
             {
                 return Fail(1, "Not logged in");
             }
-            string folder = System.IO.Path.Combine(_companiesRoot, name ?? "");
+            // "<name>localy", FillCmbSoc's entry for a company with a local copy, opens that copy
+            string folder = name != null && name.EndsWith("localy")
+                ? System.IO.Path.Combine(LocalRoot, name.Substring(0, name.Length - "localy".Length).Trim())
+                : System.IO.Path.Combine(_companiesRoot, name ?? "");
             if (string.IsNullOrWhiteSpace(name) || !File.Exists(System.IO.Path.Combine(folder, "dossier.ini")))
             {
                 return Fail(1, "Company not found: " + name);
