@@ -294,6 +294,8 @@ namespace Obdalin.Intrastat
 				tb.KeyPress -= TextBox_KeyPress;
 				tb.KeyPress += TextBox_KeyPress;
 			}
+			// Mono opens the list on its binding position, not on the cell's value.
+			if (e.Control is ComboBox combo) combo.SelectedValue = dataGridIntrastat.CurrentCell.Value;
 		}
 		private void TextBox_KeyPress(object sender, KeyPressEventArgs e)
 		{
@@ -738,10 +740,11 @@ namespace Obdalin.Intrastat
 					if (gridColumns[e.ColumnIndex].dtComboBox != null)
 				{
 					gridColumns[e.ColumnIndex].activateFormating = true;
-					// Writing the value back onto itself makes the grid format the cell again, now
-					// truncated to formatSize characters.
-					dgv.Rows[e.RowIndex].Cells[e.ColumnIndex].Value =
-						dgv.Rows[e.RowIndex].Cells[e.ColumnIndex].Value;
+					// Writing the value back makes the grid format the cell again, now truncated to
+					// formatSize characters. Mono commits the picked item's text: its Id is written.
+					object value = dgv.Rows[e.RowIndex].Cells[e.ColumnIndex].Value;
+					DataRow item = gridColumns[e.ColumnIndex].dtComboBox.Select("Text = '" + value.ToString().Replace("'", "''") + "'").FirstOrDefault();
+					dgv.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = item?["Id"] ?? value;
 				}
 			}
 		}

@@ -1,0 +1,57 @@
+using System.Data;
+using System.Windows.Forms;
+using Obdalin.Intrastat;
+using Obdalin.Intrastat.Classes;
+using Xunit;
+
+namespace Intrastat.Tests;
+
+/// <summary>
+/// The grid as a user works in it under Mono: cells entered and left (the grid starts and ends
+/// their edit), items picked from the opened lists, lines deleted, codes picked in the code list.
+/// </summary>
+public class GridJobTests
+{
+    [Fact]
+    public void Drop_down_cells_store_the_picked_code_and_keep_a_value_only_entered()
+    {
+        using var company = new Company();
+        SharedProperties sp = company.Start();
+        sp.flowCount = 1;
+        sp.completeExp = true;   // transport and delivery terms shown
+        using MainForm form = new(sp);
+        form.Show();
+        DataGridView grid = Company.Get<DataGridView>(form.grid, "dataGridIntrastat");
+        DataTable table = form.grid.intrastatData.dataTable;
+        var lists = new (string column, string field, DataTable items, string pick)[]
+        {
+            ("columnCountry", "COUNTRY", sp.dtCountry, "PT"), ("columnTransport", "EXPEDIT", sp.dtFret, "4"),
+            ("columnType", "TRANSACT", sp.dtTransactionType, "12"), ("columnRegion", "REGIO", sp.dtRegion, "3"),
+            ("columnOrigin", "ORIGIN", sp.dtCountryOrigin, "IT"), ("columnDelivery", "DLVTERM", sp.dtDeliveryTerm, "EXW"),
+        };
+
+        // the first line: each list opens on the cell's value; the item clicked is kept as its code
+        foreach (var (column, field, items, pick) in lists)
+        {
+            object before = table.Rows[0][field];
+            grid.CurrentCell = grid.Rows[0].Cells[column];
+            ComboBox list = (ComboBox)grid.EditingControl;
+            Assert.Equal(before, list.SelectedValue);
+            list.SelectedIndex = list.FindStringExact((string)items.Rows.Find(pick)["Text"]);
+            grid.CurrentCell = grid.Rows[0].Cells["columnJournal"];
+        }
+        Assert.Equal(new object[] { "PT", "4", "12", "3", "IT", "EXW" }, lists.Select(l => table.Rows[0][l.field]));
+
+        // the second line: Enter in the goods-code box moves into the region, then each list is
+        // only entered and left
+        grid.CurrentCell = grid.Rows[1].Cells["columnGoods"];
+        Company.Call(form.grid, "TbGoods_KeyDown", null, new KeyEventArgs(Keys.Enter));
+        Assert.Equal("columnRegion", grid.CurrentCell.OwningColumn.Name);
+        foreach (var (column, _, _, _) in lists)
+        {
+            grid.CurrentCell = grid.Rows[1].Cells[column];
+            grid.CurrentCell = grid.Rows[1].Cells["columnJournal"];
+        }
+        Assert.Equal(new object[] { "DE", "3", "11", "2", "BE", "FCA" }, lists.Select(l => table.Rows[1][l.field]));
+    }
+}
