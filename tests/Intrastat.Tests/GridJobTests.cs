@@ -54,4 +54,28 @@ public class GridJobTests
         }
         Assert.Equal(new object[] { "DE", "3", "11", "2", "BE", "FCA" }, lists.Select(l => table.Rows[1][l.field]));
     }
+
+    [Fact]
+    public void Deleting_the_last_line_then_clicking_the_first_goes_on()
+    {
+        using var company = new Company();
+        SharedProperties sp = company.Start();
+        sp.flowCount = 1;
+        using MainForm form = new(sp);
+        form.Show();
+        DataGridView grid = Company.Get<DataGridView>(form.grid, "dataGridIntrastat");
+        DataTable table = form.grid.intrastatData.dataTable;
+        Button delete = Company.Get<Button>(form.grid, "bDeleteRow");
+
+        grid.CurrentCell = grid.Rows[2].Cells["columnJournal"];
+        // the click on the button takes the focus from the grid, which ends the cell's edit
+        delete.Focus();
+        Company.Answer(DialogResult.Yes);
+        delete.PerformClick();
+        grid.CurrentCell = grid.Rows[0].Cells["columnNumber"];
+
+        Assert.Equal(new[] { "24001", "24002" }, table.Rows.Cast<DataRow>().Select(r => (string)r["NUMBER"]));
+        Assert.Equal(2, grid.Rows.Count);
+        Assert.Equal(0, grid.CurrentCell.RowIndex);
+    }
 }

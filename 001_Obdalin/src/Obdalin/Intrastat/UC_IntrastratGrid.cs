@@ -189,9 +189,10 @@ namespace Obdalin.Intrastat
 		private void DataGridIntrastat_RowLeave(object sender, DataGridViewCellEventArgs e)
 		{
 			// The grid row index is used directly as the DataTable row index. That holds only
-			// while the grid shows the table rows in table order.
+			// while the grid shows the table rows in table order. Deleting the current line raises
+			// it while that row is Deleted, not yet detached; its values cannot be read then.
 			DataRow row = intrastatData.dataTable.Rows[e.RowIndex];
-			if (row.RowState != DataRowState.Detached)
+			if (row.RowState != DataRowState.Detached && row.RowState != DataRowState.Deleted)
 				CheckIntrastatData.CheckNullNumericValues(row);
 		}
 		public string GetText(string key)
