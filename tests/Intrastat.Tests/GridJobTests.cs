@@ -78,4 +78,31 @@ public class GridJobTests
         Assert.Equal(2, grid.Rows.Count);
         Assert.Equal(0, grid.CurrentCell.RowIndex);
     }
+
+    [Fact]
+    public void Double_click_in_the_code_list_picks_the_code()
+    {
+        using var company = new Company();
+        SharedProperties sp = company.Start();
+        sp.flowCount = 1;
+        using MainForm form = new(sp);
+        form.Show();
+        DataGridView grid = Company.Get<DataGridView>(form.grid, "dataGridIntrastat");
+        DataTable table = form.grid.intrastatData.dataTable;
+        Control picker = Company.Get<Control>(form.grid, "ucIntrastatCodeSelect");
+        DataGridView codes = Company.Get<DataGridView>(picker, "dataGridIntrastatCodes");
+
+        grid.CurrentCell = grid.Rows[0].Cells["columnGoods"];
+        Company.Get<TextBox>(form.grid, "tbGoods").Text = "8471";
+        // the first click makes the row current and takes the focus into the list, the second
+        // makes it a double-click
+        DataGridViewCell code = codes.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells["columnCode"].Value == "84713000").Cells["columnCode"];
+        codes.CurrentCell = code;
+        codes.Focus();
+        Company.Call(codes, "OnCellDoubleClick", new DataGridViewCellEventArgs(code.ColumnIndex, code.RowIndex));
+        Application.DoEvents();
+
+        Assert.Equal("84713000", table.Rows[0]["STATID"]);
+        Assert.False(picker.Visible);
+    }
 }

@@ -434,9 +434,10 @@ namespace Obdalin.Intrastat
 			tbGoods.TextChanged += new EventHandler(TbGoods_TextChanged);
 			tbGoods.Focus();
 
-			// With tbGoods focused, Enter goes through ProcessCmdKey to TbGoods_KeyDown, which
-			// writes the code and unit into the row.
-			SendKeys.Send("{ENTER}");
+			// The code is taken as Enter in tbGoods takes it: TbGoods_KeyDown writes the code and
+			// unit into the row. A sent Enter would not reach tbGoods under Mono, where the click
+			// into the list has hidden it (its LostFocus runs before the list counts as focused).
+			TbGoods_KeyDown(tbGoods, new KeyEventArgs(Keys.Enter));
 		}
 
 		private void TbGoods_LostFocus(object sender, EventArgs e)
