@@ -745,7 +745,7 @@ namespace Obdalin.Intrastat
 					// Writing the value back makes the grid format the cell again, now truncated to
 					// formatSize characters. Mono commits the picked item's text: its Id is written.
 					object value = dgv.Rows[e.RowIndex].Cells[e.ColumnIndex].Value;
-					DataRow item = gridColumns[e.ColumnIndex].dtComboBox.Select("Text = '" + value.ToString().Replace("'", "''") + "'").FirstOrDefault();
+					DataRow item = gridColumns[e.ColumnIndex].dtComboBox.Rows.Cast<DataRow>().FirstOrDefault(r => Equals(r["Text"], value));
 					dgv.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = item?["Id"] ?? value;
 				}
 			}
