@@ -20,7 +20,7 @@ namespace Intrastat.Tests;
 public class DeclarationJobTests
 {
     [Fact]
-    public void Checklist_prints_to_the_pdf_printer()
+    public void Checklist_prints_to_the_pdf_printer_after_its_preview()
     {
         using var company = new Company();
         SharedProperties sp = company.Start();
@@ -28,17 +28,31 @@ public class DeclarationJobTests
         using MainForm form = new(sp);
         form.Show();
         DateTime before = DateTime.Now.AddSeconds(-1);
+        // a document number of this run, to know its PDF among others printed meanwhile
+        string number = "T" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
+        form.grid.intrastatData.dataTable.Rows[0]["NUMBER"] = number;
         WbReport printed = null;
-        // The PrintForm's Print button opens the printer dialog; its OK prints the document.
+        // Preview first (drawn, then closed), then Print and the printer dialog's OK; the
+        // windows the PrintForm opens are handled by a second timer while the first waits in it.
         using var dialogs = OnDialogs(new()
         {
-            ["PrintForm"] = f => { printed = Company.Get<WbReport>(f, "report"); printed.printDocument.Print(); f.Close(); },
+            ["PrintForm"] = f =>
+            {
+                printed = Company.Get<WbReport>(f, "report");
+                Company.Get<Button>(f, "bPreview").PerformClick();
+                Company.Get<Button>(f, "bPrint").PerformClick();
+            },
+        });
+        using var printDialogs = OnDialogs(new()
+        {
+            ["PrintPreviewDialog"] = f => { ((PrintPreviewDialog)f).PrintPreviewControl.Refresh(); f.Close(); },
+            ["DialogForm"] = f => ((Button)f.AcceptButton).PerformClick(),
         });
         Company.Get<Button>(form.grid, "bPrint").PerformClick();
 
         // dispatches of 2024: the 2019 layout, with the VAT numbers
         Assert.IsType<IsCheckReport2019>(printed);
-        string text = PdfText(WaitForPdf(before));
+        string text = WaitForPdfText(before, number);
         Assert.Contains(Program.rm.GetString("reportChecklistIntrastat", sp.cultureInfo), text);
         Assert.Contains("FR40303265045", text);
         Assert.Contains("85171300", text);
@@ -172,20 +186,24 @@ public class DeclarationJobTests
         return timer;
     }
 
-    internal static string WaitForPdf(DateTime after)
+    /// <summary>
+    /// The text of a PDF printed since the time that holds the marker ("" when none comes): the
+    /// PDF queue also takes what other programs print meanwhile.
+    /// </summary>
+    internal static string WaitForPdfText(DateTime after, string marker)
     {
         string dir = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
         for (int i = 0; i < 60; i++)
         {
             Thread.Sleep(500);
-            FileInfo pdf = Directory.Exists(dir) ? new DirectoryInfo(dir).GetFiles("*.pdf").Where(f => f.LastWriteTime >= after).OrderByDescending(f => f.LastWriteTime).FirstOrDefault() : null;
-            if (pdf != null && pdf.Length > 0)
+            if (!Directory.Exists(dir)) continue;
+            foreach (FileInfo pdf in new DirectoryInfo(dir).GetFiles("*.pdf").Where(f => f.LastWriteTime >= after && f.Length > 0))
             {
-                Thread.Sleep(500);
-                return pdf.FullName;
+                string text = PdfText(pdf.FullName);
+                if (text.Contains(marker)) return text;
             }
         }
-        return null;
+        return "";
     }
 
     internal static string PdfText(string pdf)

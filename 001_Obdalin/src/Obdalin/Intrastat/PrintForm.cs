@@ -44,6 +44,9 @@ namespace Obdalin.Intrastat
         {
             try
             {
+                // Mono's preview leaves its own controller on the document (.NET puts the old one
+                // back): without this, Print after Preview would only draw into the preview.
+                PrintController printController = report.printDocument.PrintController;
                 PrintPreviewDialog ppd = new PrintPreviewDialog();
                 ppd.SetDesktopLocation(0, 0);
                 ppd.Document = report.printDocument;
@@ -54,6 +57,7 @@ namespace Obdalin.Intrastat
                     ts.Items[0].Click += (s, ev) => bPrint_Click(s, ev);
 
                 ppd.ShowDialog();
+                report.printDocument.PrintController = printController;
             }
             catch (Exception ex)
             {
