@@ -48,6 +48,14 @@ public class StartJobTests
         Assert.Contains("<flowCount>2</flowCount>", File.ReadAllText(company.Intrastat("intra2.config")));
         Assert.True(form.grid.Visible);
         Assert.False(form.askFlowCount.Visible);
+
+        // the parameters view shows the answer, and OK keeps it
+        Company.Get<Button>(form.grid, "bParam").PerformClick();
+        Assert.True(Company.Get<RadioButton>(form.paramsView, "rbTwoFlow").Checked);
+        Company.Answer(DialogResult.Yes);
+        Company.Get<Button>(form.paramsView, "bOk").PerformClick();
+        Assert.Equal(2, sp.flowCount);
+        Assert.Contains("<flowCount>2</flowCount>", File.ReadAllText(company.Intrastat("intra2.config")));
     }
 
     [Fact]

@@ -33,8 +33,8 @@ namespace Intrastat.UserControls {
             comboNatureOfTransaction.SelectedIndex = usedProperties.transactionType;
             comboRegion.SelectedIndex = usedProperties.region;
             // Only 2 selects two flows; any other stored value falls back to one flow.
-            if (usedProperties.flowCount == 2) rbTwoFlow.Select();
-            else rbOneFlow.Select();
+            if (usedProperties.flowCount == 2) rbTwoFlow.Checked = true;
+            else rbOneFlow.Checked = true;
             cbAskIfFileIsReplaceOrAdd.Checked = usedProperties.askMode;
             cbArrival.Checked = usedProperties.completeArr;
             cbExpedition.Checked = usedProperties.completeExp;
