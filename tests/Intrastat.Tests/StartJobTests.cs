@@ -68,8 +68,9 @@ public class StartJobTests
         form.Show();
         DataGridView grid = Company.Get<DataGridView>(form.grid, "dataGridIntrastat");
         DataTable table = form.grid.intrastatData.dataTable;
-        // the third line had no transaction, transport, region, terms: the parameters' defaults
-        Assert.Equal(new object[] { "11", "1", "1", "EXW" }, new[] { "TRANSACT", "EXPEDIT", "REGIO", "DLVTERM" }.Select(c => table.Rows[2][c]));
+        // the third line had no transaction, transport, region, terms: the parameters' defaults,
+        // the first of each list
+        Assert.Equal(new object[] { "11", "1", "1", "CFR" }, new[] { "TRANSACT", "EXPEDIT", "REGIO", "DLVTERM" }.Select(c => table.Rows[2][c]));
 
         // goods code through the code picker: typed, filtered, taken with Enter
         grid.CurrentCell = grid.Rows[0].Cells["columnGoods"];
@@ -115,6 +116,7 @@ public class StartJobTests
         Company.Get<TextBox>(form.paramsView, "tbName_Declarant").Text = "Compagnie Exemple";
         Company.Get<TextBox>(form.paramsView, "tbEstablishmentNumber").Text = "2001";
         Company.Get<ComboBox>(form.paramsView, "comboModeOfTransport").SelectedValue = "4";
+        Company.Get<ComboBox>(form.paramsView, "comboTermsOfDelivery").SelectedValue = "DAP";
         Company.Get<CheckBox>(form.paramsView, "cbExpedition").Checked = true;
         Company.Get<Button>(form.paramsView, "bOk").PerformClick();
         Assert.True(form.grid.Visible);
@@ -131,6 +133,13 @@ public class StartJobTests
         Assert.Equal("4", again.dtFret.Rows[again.fret]["Id"]);
         Assert.True(again.completeExp);
         Assert.Contains("<fret>4</fret>", File.ReadAllText(company.Intrastat("intra2.config")));
+        Assert.Contains("<dlvTerm>DAP</dlvTerm>", File.ReadAllText(company.Intrastat("intra2.config")));
+        // the chosen term shows again and is given to the line without one
+        using MainForm next = new(again);
+        next.Show();
+        next.ViewParams();
+        Assert.Equal("DAP", Company.Get<ComboBox>(next.paramsView, "comboTermsOfDelivery").SelectedValue);
+        Assert.Equal("DAP", next.grid.intrastatData.dataTable.Rows[2]["DLVTERM"]);
     }
 
     [Fact]

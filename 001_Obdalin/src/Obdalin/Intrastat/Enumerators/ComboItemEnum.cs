@@ -68,21 +68,22 @@ public class ComboItemEnum
     }
 
     /// <summary>
-    /// Incoterms; the member name is the Id.
+    /// Incoterms; the member name is the Id. Listed in Id order: the parameters' combo is sorted
+    /// and its saved position names the row at that position in this order.
     /// </summary>
     public enum DeleveryTermsEnum
     {
-        [Description("dlvEXW")] EXW,
-        [Description("dlvFCA")] FCA,
-        [Description("dlvFAS")] FAS,
-        [Description("dlvFOB")] FOB,
         [Description("dlvCFR")] CFR,
         [Description("dlvCIF")] CIF,
-        [Description("dlvCPT")] CPT,
         [Description("dlvCIP")] CIP,
+        [Description("dlvCPT")] CPT,
         [Description("dlvDAP")] DAP,
-        [Description("dlvDPU")] DPU,
         [Description("dlvDDP")] DDP,
+        [Description("dlvDPU")] DPU,
+        [Description("dlvEXW")] EXW,
+        [Description("dlvFAS")] FAS,
+        [Description("dlvFCA")] FCA,
+        [Description("dlvFOB")] FOB,
         [Description("dlvXXX")] XXX
     }
 
