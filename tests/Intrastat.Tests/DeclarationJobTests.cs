@@ -152,11 +152,13 @@ public class DeclarationJobTests
         using MainForm form = new(sp);
         form.Show();
         string listed = null;
+        int[] heights = null;
         using var dialogs = OnDialogs(new()
         {
             ["CriticalErrorForm"] = f =>
             {
                 listed = Company.Get<TextBox>(f, "textBoxMessage").Text;
+                heights = new[] { Company.Get<Button>(f, "bOpenLogFile").Height, Company.Get<Button>(f, "bContinue").Height };
                 // the log is written, then notepad.exe, which Linux has not, fails to start
                 Assert.ThrowsAny<Exception>(() => Company.Call(f, "bOpenLogFile_Click", null, EventArgs.Empty));
                 f.Close();
@@ -164,6 +166,8 @@ public class DeclarationJobTests
         });
         Company.Get<Button>(form.grid, "bContinue").PerformClick();
 
+        // the designer's height: Mono draws no text on a button under 22 pixels
+        Assert.Equal(new[] { 23, 23 }, heights);
         Assert.Contains(Program.rm.GetString("msgEmptyEntrepriseNumber", sp.cultureInfo), listed);
         Assert.Equal(listed, File.ReadAllText(Path.Combine(company.Folder, "intrastat", "log.txt")));
         Assert.False(File.Exists(Path.Combine(company.Folder, "intrastat", "CIE_INTRAD_202403.xml")));

@@ -109,6 +109,8 @@ public class StartJobTests
         form.Show();
         Company.Get<Button>(form.grid, "bParam").PerformClick();
         Assert.True(form.paramsView.Visible);
+        // the designer's height: Mono draws no text on a button under 22 pixels
+        Assert.Equal(24, Company.Get<Button>(form.paramsView, "bRecoversFromObdalin").Height);
         // recovered from the company's PARAM table
         Assert.Equal("0123456749", Company.Get<TextBox>(form.paramsView, "tbDeclarantEntrepriseNr").Text);
         Assert.Equal("Fiduciaire Tiers SPRL", Company.Get<TextBox>(form.paramsView, "tbName_Third").Text);

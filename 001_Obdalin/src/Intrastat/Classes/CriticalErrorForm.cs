@@ -22,6 +22,9 @@ namespace Intrastat.Classes
         {
             this.checkData = checkData;
             this.properties = checkData.properties;
+            // The font .NET 8 gives every form, which the designer sizes assume: with net48's smaller
+            // default the buttons shrink, and Mono draws no text on them.
+            Font = new Font("Segoe UI", 9F);
 
             InitializeComponent();
             this.Icon = System.Drawing.SystemIcons.Error;

@@ -6,6 +6,9 @@ namespace Intrastat.UserControls {
     public partial class UC_IntrastatParams : UserControl, IWBTranslate {
         private SharedProperties usedProperties;
         public UC_IntrastatParams(SharedProperties usedProperties): base() {
+            // The font .NET 8 gives every control, which the designer sizes assume: with net48's
+            // smaller default the recover button shrinks, and Mono draws no text on it.
+            Font = new Font("Segoe UI", 9F);
             InitializeComponent();
             // RefreshParamObdalin reads obdalinData without a null check, and this button is its
             // only shown caller. Hiding the button when there is no data keeps that call from
