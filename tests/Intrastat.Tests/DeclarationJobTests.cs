@@ -119,10 +119,12 @@ public class DeclarationJobTests
                 summary.printDocument.Print();
                 f.Close();
             },
-            ["MessageBoxForm"] = f => f.DialogResult = DialogResult.No,
+            // open the folder: explorer.exe (stubs/windows)
+            ["MessageBoxForm"] = f => f.DialogResult = DialogResult.Yes,
         });
         Company.Get<Button>(form.grid, "bContinue").PerformClick();
 
+        Assert.True(form.Visible);
         Assert.IsType<IntrastatXmlReport>(summary);
         Assert.Equal(1, pages);
         XmlDocument xml = new();
@@ -153,21 +155,26 @@ public class DeclarationJobTests
         form.Show();
         string listed = null;
         int[] heights = null;
+        Exception error = null;
+        bool open = false;
         using var dialogs = OnDialogs(new()
         {
             ["CriticalErrorForm"] = f =>
             {
                 listed = Company.Get<TextBox>(f, "textBoxMessage").Text;
                 heights = new[] { Company.Get<Button>(f, "bOpenLogFile").Height, Company.Get<Button>(f, "bContinue").Height };
-                // the log is written, then notepad.exe, which Linux has not, fails to start
-                Assert.ThrowsAny<Exception>(() => Company.Call(f, "bOpenLogFile_Click", null, EventArgs.Empty));
-                f.Close();
+                // the log is written and shown in notepad.exe (stubs/windows); the window stays
+                error = Record.Exception(() => Company.Get<Button>(f, "bOpenLogFile").PerformClick());
+                open = f.Visible;
+                Company.Get<Button>(f, "bContinue").PerformClick();
             },
         });
         Company.Get<Button>(form.grid, "bContinue").PerformClick();
 
         // the designer's height: Mono draws no text on a button under 22 pixels
         Assert.Equal(new[] { 23, 23 }, heights);
+        Assert.Null(error);
+        Assert.True(open);
         Assert.Contains(Program.rm.GetString("msgEmptyEntrepriseNumber", sp.cultureInfo), listed);
         Assert.Equal(listed, File.ReadAllText(Path.Combine(company.Folder, "intrastat", "log.txt")));
         Assert.False(File.Exists(Path.Combine(company.Folder, "intrastat", "CIE_INTRAD_202403.xml")));
