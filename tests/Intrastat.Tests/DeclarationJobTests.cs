@@ -128,7 +128,7 @@ public class DeclarationJobTests
         Assert.IsType<IntrastatXmlReport>(summary);
         Assert.Equal(1, pages);
         XmlDocument xml = new();
-        xml.Load(Path.Combine(company.Folder, "intrastat", "CIE_INTRAD_202403.xml"));
+        xml.Load(company.Intrastat("CIE_INTRAD_202403.xml"));
         XmlElement report = (XmlElement)xml.GetElementsByTagName("Report")[0];
         Assert.Equal("append", report.GetAttribute("action"));
         Assert.Equal("INTRASTAT_X_S", report.GetAttribute("code"));
@@ -176,8 +176,8 @@ public class DeclarationJobTests
         Assert.Null(error);
         Assert.True(open);
         Assert.Contains(Program.rm.GetString("msgEmptyEntrepriseNumber", sp.cultureInfo), listed);
-        Assert.Equal(listed, File.ReadAllText(Path.Combine(company.Folder, "intrastat", "log.txt")));
-        Assert.False(File.Exists(Path.Combine(company.Folder, "intrastat", "CIE_INTRAD_202403.xml")));
+        Assert.Equal(listed, File.ReadAllText(company.Intrastat("log.txt")));
+        Assert.False(File.Exists(company.Intrastat("CIE_INTRAD_202403.xml")));
     }
 
     /// <summary>

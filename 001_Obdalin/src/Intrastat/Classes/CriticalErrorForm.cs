@@ -54,9 +54,9 @@ namespace Intrastat.Classes
 
         private void bOpenLogFile_Click(object sender, EventArgs e)
         {
-            // The log is rewritten on each click under CompagnyPath\intrastat, which must already
+            // The log is rewritten on each click under CompagnyPath\INTRASTAT, which must already
             // exist or WriteAllText throws.
-            string str = Path.Combine(properties.CompagnyPath, "intrastat", "log.txt");
+            string str = Path.Combine(properties.CompagnyPath, "INTRASTAT", "log.txt");
             if (File.Exists(str)) File.Delete(str);
             File.WriteAllText(str, checkData.GetFaultsMessage());
             System.Diagnostics.Process.Start("notepad.exe", str);

@@ -971,10 +971,10 @@ namespace Obdalin.Intrastat
 
 			// Directory where files will be saved
 			string folderPath = string.Empty;
-			// Without a remembered folder, the default is the intrastat subfolder of the company
+			// Without a remembered folder, the default is the INTRASTAT subfolder of the company
 			// path.
 			if (string.IsNullOrEmpty(properties.saveXmlDir))
-				folderPath = Path.Combine(properties.CompagnyPath, "intrastat");
+				folderPath = Path.Combine(properties.CompagnyPath, "INTRASTAT");
 			else
 				folderPath = properties.saveXmlDir;
 
