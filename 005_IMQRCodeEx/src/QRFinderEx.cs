@@ -15,14 +15,17 @@ namespace IMQRCodeEx {
 		}
 		
 		public void LoadFromByte(byte[] imgbyte) {
-			using (MemoryStream ms = new MemoryStream(imgbyte)) {
-				ms.Position = 0;
-				_bmp = new Bitmap(ms);
-			}
+			Dispose();
+			// The Bitmap reads from its stream for as long as it lives, so the stream stays open.
+			MemoryStream ms = new MemoryStream(imgbyte);
+			ms.Position = 0;
+			_bmp = new Bitmap(ms);
 		}
 
 		public void Load(string path, string extention = "") {
 			_strFileName = path;
+			// The previous image is released before it is replaced.
+			Dispose();
 			_bmp = null;
 			// A supplied extension is compared as given, so only exactly "PDF" takes the PDF path;
 			// a derived one is upper-cased first.

@@ -135,5 +135,24 @@ namespace IMQRCodeEx.Tests {
 			qr.Load(Path.Combine(_dir, file), ext);
 			Assert.False(qr.IsCode("IMQR-000042"));
 		}
+
+		// Each later load, from a file or from bytes, releases the image it replaces.
+		[Fact]
+		public void LaterLoad_ReleasesPreviousImage() {
+			HeldImage finder = new HeldImage(Images.Code(_dir, "qr.png", BarcodeFormat.QR_CODE, "IMQR-1"));
+			Bitmap first = finder.Image;
+			finder.LoadFromByte(File.ReadAllBytes(Images.Code(_dir, "qr2.png", BarcodeFormat.QR_CODE, "IMQR-2")));
+			Bitmap second = finder.Image;
+			finder.Load(Path.Combine(_dir, "qr.png"));
+			Assert.Throws<System.ArgumentException>(() => first.Width);
+			Assert.Throws<System.ArgumentException>(() => second.Width);
+			Assert.True(finder.IsCode("IMQR-1"));
+		}
+
+		class HeldImage : QRFinderEx {
+			public HeldImage(string path) : base(path) {
+			}
+			public Bitmap Image { get { return _bmp; } }
+		}
 	}
 }

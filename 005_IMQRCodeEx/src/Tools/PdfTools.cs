@@ -8,20 +8,24 @@ using ceTe.DynamicPDF.Rasterizer;
 namespace IMQRCodeEx.Tools {
 	public class PdfTools {
 		public static System.Drawing.Bitmap GetBitmapFromPDF(string pdf) {
+			PdfRasterizer rasterizer = null;
 			try {
-				PdfRasterizer rasterizer = new PdfRasterizer(pdf);
+				rasterizer = new PdfRasterizer(pdf);
 				
 				if(rasterizer.Pages.Count>0) {
 					// Only the first page is rendered, as a 96 DPI JPEG, then decoded back into a
 					// Bitmap.
 					Bitmap bmp = BytesToBitmap(rasterizer.Pages[0].Draw(ImageFormat.Jpeg, ImageSize.Dpi96));
-					rasterizer.Dispose();
 					return bmp;
 				}
 			} catch(System.ArgumentException a) {
 				
 			}catch (System.SystemException st) {
 				
+			} finally {
+				if (rasterizer != null) {
+					rasterizer.Dispose();
+				}
 			}
 			// No pages, a failed open or undecodable bytes all yield null.
 			return null;
