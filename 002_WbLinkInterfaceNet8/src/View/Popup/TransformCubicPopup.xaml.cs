@@ -116,11 +116,15 @@ namespace WbLinkInterfaceNet8.View.Popup
                                 File.Create(TransformCubicModelParam.RepTxt + "\\" + txtName).Close();
                             }
 
+                            // The template is copied over the target once in a run, so each target
+                            // starts from the template's structure and the CPTSC and CPTSF files,
+                            // which share one target, are all added to it.
+                            if (!converted.Contains(txtName))
+                            {
+                                File.Copy(TransformCubicModelParam.RepGen + "\\" + genName,
+                                    TransformCubicModelParam.RepTxt + "\\" + txtName, true);
+                            }
                             converted.Add(txtName);
-                            // The template is copied over the target, so each import starts from
-                            // the template's structure.
-                            File.Copy(TransformCubicModelParam.RepGen + "\\" + genName,
-                                TransformCubicModelParam.RepTxt + "\\" + txtName, true);
 
                             // Read the line of the text file whose name has been provided
                             StreamReader st = new StreamReader(File.Open(TransformCubicModelParam.RepTxt + "\\" + item, FileMode.Open, FileAccess.Read));
