@@ -584,8 +584,8 @@ namespace WbLinkInterfaceNet8.View.UserControlFolder
                     string resolution = comboBox.SelectedItem as string;
 
                     // Rows without a code, such as the test failure entry and the placeholder,
-                    // send nothing to the DLL.
-                    if (currentErrorWarning.Name != null)
+                    // and the disabled rows of fatal errors send nothing to the DLL.
+                    if (currentErrorWarning.Name != null && currentErrorWarning.IsEnabled)
                     {
                         // The resolution is stored per error code in the DLL, not per row. Every
                         // row with the same code must therefore show the same choice, and the loop
