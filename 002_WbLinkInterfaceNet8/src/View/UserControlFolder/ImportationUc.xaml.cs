@@ -625,8 +625,8 @@ namespace WbLinkInterfaceNet8.View.UserControlFolder
                 Parameters.WarningIsChecked = true;
             }
 
-            // FilteredErrorAndWarning is only assigned by SetupCollectionView, at the end of a
-            // successful Test.
+            // Changing the type boxes above runs their handlers, whose SetupCollectionView builds
+            // FilteredErrorAndWarning on the current list before this Refresh.
             Parameters.FilteredErrorAndWarning.Refresh();
         }
         // Méthode pour afficher ou non les erreurs - Method to show or not errors
