@@ -248,10 +248,10 @@ public partial class ConnectionUc : UserControl, IWBTranslate
                         listBookyear.Add(Parameters.Wb.Param.BookYears.Item((short)i).ShortName);
                     }
                     Parameters.ListBookyear = listBookyear;
-                    // Selects the last book year in the list. With an empty list, Last() throws,
-                    // and the catch below only logs it.
+                    // Selects the last book year in the list. With an empty list, nothing is
+                    // selected and the book year is cleared.
                     CmbBookyear.SelectedIndex = listBookyear.Count() - 1;
-                    Parameters.Bookyear = listBookyear.Last();
+                    Parameters.Bookyear = listBookyear.LastOrDefault() ?? "";
                 }
                 else
                 {
