@@ -1684,7 +1684,7 @@ namespace SolnoMex.Tools
         public virtual void FilesOpenAll(string year, string wichmode)
         {
 
-            var param = new AdsPropertyClass();
+            AdsPropertyClass param = null;
 
             //- Si export, restaure paramètres
             foreach (var p in colAdsTable)
@@ -1697,10 +1697,10 @@ namespace SolnoMex.Tools
             string _cpath = CurrentSocParam.PathName;
             string _cname = CurrentSocParam.SocShortName;
 
-            // The collection is rebuilt with only the PARAM entry, or a blank AdsPropertyClass
-            // when no PARAM table was open. Every FileOpen below then appends after it.
+            // The collection is rebuilt with only the PARAM entry, or empty when no PARAM table
+            // was open. Every FileOpen below then appends after it.
             colAdsTable.Clear();
-            colAdsTable.Add(param);
+            if (param != null) colAdsTable.Add(param);
             //-----------------------
 
             FileOpen("ACT", year);

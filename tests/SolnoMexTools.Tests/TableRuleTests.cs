@@ -153,6 +153,15 @@ namespace SolnoMex.Tools.Tests
         }
 
         [Fact]
+        public void FilesOpenAll_opens_the_dossier_tables_with_no_PARAM_open()
+        {
+            d.CreateAcf(true, "400000");
+            d.Db.FileClose("ACF");
+            d.Db.FilesOpenAll("1", "SHARED");
+            Assert.True(d.Db.IsAlias("ACF"));
+        }
+
+        [Fact]
         public void A_created_table_is_recorded_under_its_file_name()   // S10
         {
             d.CreateAcf(true);
