@@ -775,7 +775,7 @@ namespace SolnoMex.Tools
                 if (!lRet.Equals(0))
                 {
                     // Only error 7016 triggers TryToFixCorruptedTable and one reopen. Any other
-                    // error is logged and the code goes on with whatever handle the call returned.
+                    // error, or a failed reopen, is logged and the open fails with 0.
                     if (bTryToFixCorruptedTable && lRet.Equals(7016))
                     {
                         TryToFixCorruptedTable(filename);
@@ -791,6 +791,7 @@ namespace SolnoMex.Tools
                         ObdalinObject64.Log.SetDBInformation("", "", "", "", "", filename, "", "");
                         ObdalinObject64.Log.Error = ConvertADSErrNumToString(lRet);
                     }
+                    if (!lRet.Equals(0)) return 0;
                 }
 
                 int lOrder = 1;
@@ -829,6 +830,7 @@ namespace SolnoMex.Tools
                             ObdalinObject64.Log.SetDBInformation("", "", "", "", "", filename, "", "");
                             ObdalinObject64.Log.Error = string.Format("Indexes corrupted: \"{0}\" {1}", indexname, System.Security.Principal.WindowsIdentity.GetCurrent().Name);
                             LastErrorMessage = "Indexes corrupted";
+                            AdsCloseTable(TableHandle);
 
                             return 0;
                         }

@@ -162,6 +162,13 @@ namespace SolnoMex.Tools.Tests
         }
 
         [Fact]
+        public void A_PARAM_table_that_fails_to_open_is_not_reported_open()
+        {
+            Assert.False(d.Db.OpenFileParam(d.Folder, "ACME", "SHARED"));
+            Assert.False(d.Db.IsAlias("PARAM"));
+        }
+
+        [Fact]
         public void A_created_table_is_recorded_under_its_file_name()   // S10
         {
             d.CreateAcf(true);
