@@ -892,8 +892,8 @@ namespace SolnoMex.Tools
             var lRet = 0;
             IntPtr HandleStatement = IntPtr.Zero;
             IntPtr HandleContent = IntPtr.Zero;
-            // use Alias name  
-            var hHandle = GetTableHandleFromAlias(Alias);
+            // use Alias name, or the handle that a purely numeric alias is (see ActivateAlias)
+            var hHandle = Tools.IsNumeric(Alias) ? Tools.ConvertStringToIntPtr(Alias) : GetTableHandleFromAlias(Alias);
             if (hHandle == IntPtr.Zero) return;
             IntPtr pulVal = IntPtr.Zero;
             lRet = AdsGetHandleLong(hHandle, out pulVal);
@@ -1207,6 +1207,10 @@ namespace SolnoMex.Tools
 
         public virtual bool IsAlias(string AliasName)
         {
+            // A purely numeric alias is a cursor handle, as ActivateAlias takes it, and stays an
+            // alias while the engine still knows the handle.
+            IntPtr pulVal;
+            if (Tools.IsNumeric(AliasName)) return AdsGetHandleLong(Tools.ConvertStringToIntPtr(AliasName), out pulVal).Equals(0);
             //return false if no found
             return GetTableHandleFromAlias(AliasName).Equals(IntPtr.Zero) ? false : true;
         }

@@ -113,6 +113,18 @@ namespace SolnoMex.Tools.Tests
         }
 
         [Fact]
+        public void The_user_cursor_is_kept_while_the_same_user_asks_again()
+        {
+            d.CreateUsers("SYSTEM");
+            Assert.True(d.Db.OpenFileExternal("USERS", d.UsersFile, "SHARED"));
+            d.Db.USER = new User("SYSTEM");
+            d.Db.LoadUserCursor("SYSTEM");
+            string first = d.Db.UserCursor;
+            d.Db.LoadUserCursor("SYSTEM");
+            Assert.Equal(first, d.Db.UserCursor);
+        }
+
+        [Fact]
         public void The_path_cursor_made_again_with_its_union_keeps_the_cursor_handle()   // S5
         {
             d.CreateUsers("BOB");
