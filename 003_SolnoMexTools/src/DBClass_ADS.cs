@@ -3398,10 +3398,10 @@ namespace SolnoMex.Tools
             }
 
             // pas de curseur en readonly [use for Modify]
-            if (SqlStatement.ToUpper().IndexOf("{STATIC}") == -1 && SqlStatement.ToUpper().Trim().Substring(6) == "SELECT")
+            if (SqlStatement.ToUpper().IndexOf("{STATIC}") == -1 && SqlStatement.ToUpper().Trim().StartsWith("SELECT"))
             {
-                FileAlias = SqlStatement.TrimEnd();
-                SqlStatement = "SELECT {static} " + FileAlias.Substring(8);
+                FileAlias = SqlStatement.Trim();
+                SqlStatement = "SELECT {static} " + FileAlias.Substring(6);
             }
 
             // with no params

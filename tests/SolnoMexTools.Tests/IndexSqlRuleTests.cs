@@ -62,6 +62,12 @@ namespace SolnoMex.Tools.Tests
         }
 
         [Fact]
+        public void An_empty_statement_fails_without_an_exception()
+        {
+            Assert.Equal("", d.Db.ExecuteSQL(""));
+        }
+
+        [Fact]
         public void A_date_column_of_a_sql_cursor_reads_back_as_the_table_date()
         {
             d.CreateAcf(true);
