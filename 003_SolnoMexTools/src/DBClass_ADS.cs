@@ -2717,7 +2717,13 @@ namespace SolnoMex.Tools
             return lRet.Equals(0);
         }
 
-        public virtual bool CreateNewIndexes(IndexStructure indexstructure, IntPtr ? retIndexHandler = null)
+        public virtual bool CreateNewIndexes(IndexStructure indexstructure)
+        {
+            IntPtr ? retIndexHandler = null;
+            return CreateNewIndexes(indexstructure, ref retIndexHandler);
+        }
+
+        public virtual bool CreateNewIndexes(IndexStructure indexstructure, ref IntPtr ? retIndexHandler)
         {
             int lRet = 0;
             int ulOpts = 0;
