@@ -2009,11 +2009,12 @@ namespace SolnoMex.Tools
             lRet = AdsPrepareSQL(HandleStatement, sttmint);
 
             // Only a successful prepare returns the handle. A statement handle created before a
-            // failed prepare is not returned to the caller.
+            // failed prepare is closed, not returned to the caller.
             if (lRet.Equals(0))
                 return HandleStatement;
 
             ObdalinObject64.Log.Error = ConvertADSErrNumToString(lRet);
+            AdsCloseSQLStatement(HandleStatement);
 
             return IntPtr.Zero;
         }
