@@ -3486,7 +3486,7 @@ namespace SolnoMex.Tools
             }
             else
             {
-                // Failures are logged here only for the local connection.
+                // Failures are logged here only for the local connection. The statement is closed.
                 if (HandleConnection == HandleLocalConnection)
                 {
                     if (lRet != 0)
@@ -3494,6 +3494,7 @@ namespace SolnoMex.Tools
                         ObdalinObject64.Log.Error = ConvertADSErrNumToString(lRet);
                     }
                 }
+                AdsCloseSQLStatement(HandleSql);
             }
             return ReturnValue;
         }
