@@ -21,7 +21,7 @@ namespace FAIA.Tests
         /// </summary>
         class Row : WBCObject
         {
-            readonly Dictionary<string, string> fields = new Dictionary<string, string> { { "COUNTRY", "LU" }, { "AMOUNT", "250" }, { "ZIP", "01" } };
+            readonly Dictionary<string, string> fields = new Dictionary<string, string> { { "COUNTRY", "LU" }, { "AMOUNT", "250" }, { "ZIP", "01" }, { "ORIGIN", "LU" }, { "CITY", "Nothum" } };
 
             public override string getValue(string strFieldName, string strCondition, int nFieldPos = -1)
             {
@@ -40,10 +40,16 @@ namespace FAIA.Tests
         [InlineData("COUNTRY = 'BE' or AMOUNT > 100", true)]
         [InlineData("COUNTRY = 'LU' and AMOUNT > 1000", false)]
         [InlineData("(COUNTRY = 'BE' or COUNTRY = 'LU') and AMOUNT >= 250", true)]
+        [InlineData("(COUNTRY = 'LU') and AMOUNT > 1000", false)]
         [InlineData("NOT ( COUNTRY = 'BE' )", true)]
         [InlineData("NOT ( COUNTRY = 'LU' )", false)]
+        [InlineData("NOT COUNTRY = 'BE'", true)]
+        [InlineData("CITY = 'Nothum'", true)]
         [InlineData("COUNTRY IN ('LU','BE')", true)]
         [InlineData("COUNTRY IN ('FR','BE')", false)]
+        [InlineData("COUNTRY IN ('LUX','BE')", false)]
+        [InlineData("COUNTRY in ('LU','BE')", true)]
+        [InlineData("ORIGIN = 'LU'", true)]
         [InlineData("CREDIT", true)]
         [InlineData("", true)]
         public void ConditionsAreEvaluatedOnTheCurrentRow(string condition, bool expected)

@@ -175,14 +175,14 @@ namespace WindowsFormsApplication1
 
 										switch (listConditions[nIndex].ToUpper()[nIndexChar])
 										{
-											// The first NOT, in any case and anywhere in the
-											// token, ends the scan. A bare NOT token yields no
-											// parts and stays in the list for
-											// GetResultFromCondition.
+											// NOT, in any case, as the first word of the token
+											// ends the scan. It stays in the list as a token of
+											// its own for GetResultFromCondition, and a comparison
+											// written after it becomes the next token.
 											case 'N':
-												if (nIndexChar + 2 < listConditions[nIndex].Length)
+												if (nIndexChar + 2 < listConditions[nIndex].Length && listConditions[nIndex].Substring(0, nIndexChar).Trim() == "")
 												{
-													if (listConditions[nIndex].ToUpper().Substring(nIndexChar, 3) == "NOT")
+													if ((listConditions[nIndex].ToUpper() + " ").Substring(nIndexChar, 4) == "NOT ")
 													{
 														bNotOperator = true;
 													}
@@ -227,7 +227,7 @@ namespace WindowsFormsApplication1
 											case 'I':
 												if (nIndexChar + 2 < listConditions[nIndex].Length) // si IN etant soit suivi d'un espace soit d'une parenthese
 												{
-													if (listConditions[nIndex].Substring(nIndexChar + 1, 1) == "N" && (listConditions[nIndex].Substring(nIndexChar + 2, 1) == " " || listConditions[nIndex].Substring(nIndexChar + 2, 1) == "("))
+													if (strCondition2.EndsWith(" ") && listConditions[nIndex].ToUpper().Substring(nIndexChar + 1, 1) == "N" && (listConditions[nIndex].Substring(nIndexChar + 2, 1) == " " || listConditions[nIndex].Substring(nIndexChar + 2, 1) == "("))
 													{
 														strInOperator = listConditions[nIndex].Substring(nIndexChar, 2);
 
@@ -271,6 +271,10 @@ namespace WindowsFormsApplication1
 
 										if (bNotOperator)
 										{
+											if (listConditions[nIndex].Substring(nIndexChar + 3).Trim() != "")
+												listConditions.Insert(nIndex + 1, listConditions[nIndex].Substring(nIndexChar + 3));
+											listConditions[nIndex] = "NOT";
+											strCondition2 = "";
 											break;
 										}
 
@@ -375,7 +379,7 @@ namespace WindowsFormsApplication1
 
 													case "IN":
 														try
-														{ bMissingWB = listConditionsParam[2].IndexOf(strFirstValue) != -1; }
+														{ bMissingWB = listConditionsParam[2].Split(',').Any(strItem => strItem.Replace("'", "").Trim() == strFirstValue.Replace("'", "").Trim()); }
 														catch { }
 														break;
 												}
@@ -403,7 +407,7 @@ namespace WindowsFormsApplication1
 		/// Folds the tokens left to right with no precedence between AND and OR: "True OR False AND
 		/// False" gives (True|False)&amp;False = False. Empty tokens are skipped.
 		/// </summary>
-		public bool GetResultFromCondition(List<string> listConditions, ref int nIndex)
+		public bool GetResultFromCondition(List<string> listConditions, ref int nIndex, bool bOneOperand = false)
 		{
 			bool bResult = false;
 
@@ -437,7 +441,7 @@ namespace WindowsFormsApplication1
 								{
 									// When the next token is not a boolean, such as '(' or NOT, a
 									// nested call starting at that token supplies the operand.
-									bResult |= GetResultFromCondition(listConditions, ref nIndex);
+									bResult |= GetResultFromCondition(listConditions, ref nIndex, true);
 								}
 							}
 							break;
@@ -458,7 +462,7 @@ namespace WindowsFormsApplication1
 								}
 								catch
 								{
-									bResult |= !GetResultFromCondition(listConditions, ref nIndex);
+									bResult |= !GetResultFromCondition(listConditions, ref nIndex, true);
 								}
 							}
 							break;
@@ -478,18 +482,20 @@ namespace WindowsFormsApplication1
 								}
 								catch
 								{
-									bResult &= GetResultFromCondition(listConditions, ref nIndex);
+									bResult &= GetResultFromCondition(listConditions, ref nIndex, true);
 								}
 							}
 							break;
 						}
 
-					// A group is evaluated in a nested call, and this call then returns at once
-					// with nIndex on the ')'. That lets the AND/OR/NOT fallback consume a whole
-					// group as one operand.
+					// A group is evaluated in a nested call. A call made by the AND/OR/NOT
+					// fallback for one operand then returns at once with nIndex on the ')', so
+					// it consumes the whole group as that operand; any other call goes on.
 					case "(":
 						bResult |= GetResultFromCondition(listConditions, ref nIndex);
-						return bResult;
+						if (bOneOperand)
+							return bResult;
+						break;
 
 
 					case ")":
