@@ -98,6 +98,14 @@ namespace FAIA.Tests
         }
 
         [Fact]
+        public void EachRangeOfTheBalanceFileIsListedOnce()
+        {
+            WBCBalanceInternalXML balance = new WBCBalanceInternalXML();
+            balance.ReadParamXML(AppDomain.CurrentDomain.BaseDirectory, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Parameters.xml"), "LU");
+            Assert.Equal(8, balance.AccountTypeSaft.Count);
+        }
+
+        [Fact]
         public void ClosingTheWindowReleasesTheHostApi()
         {
             using (Form1 form = new Form1())

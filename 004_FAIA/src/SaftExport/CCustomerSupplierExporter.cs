@@ -453,10 +453,10 @@ namespace SaftExport
 
                         switch (item.Name)
                         {
-                            // Entries nested under a Heading are reached by restarting the walk at
-                            // it and its later siblings.
+                            // Entries nested under a Heading are reached by walking that Heading
+                            // alone; its later siblings get their own walk from this loop.
                             case "Heading":
-                                CreateParam(null, strCountryCode, node.ChildNodes, nIndexItem); // appelle à soi même afin de récupérer les infos en dessous
+                                CreateParam(null, strCountryCode, item.SelectNodes("."), 0); // appelle à soi même afin de récupérer les infos en dessous
                                 break;
 
                             case "OrderPage":
