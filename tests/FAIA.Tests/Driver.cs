@@ -154,6 +154,27 @@ namespace FAIA.Tests
                 Out("restored", next.TextBoxExportDirectory.Text);
         }
 
+        // J3 with the field-type file missing.
+        static void notypes(string dir)
+        {
+            string types = Path.Combine(ExeDir, "SAFTTypes.xml");
+            File.Move(types, types + ".away");
+            try
+            {
+                Open("ADMIN", "secret");
+                Pick("PARFILUX", "fiscal", "2024", dir);
+                form.Button1.PerformClick();
+                Pump(() => dialogs > 0 && !(((Thread)Private("m_Thread"))?.IsAlive ?? false));
+                Out("message", message);
+                Out("button1.enabled", form.Button1.Enabled);
+                Out("progress.visible", form.ProgressBar.Visible);
+            }
+            finally
+            {
+                File.Move(types + ".away", types);
+            }
+        }
+
         // J5: a company big enough to be cancelled halfway.
         static void cancel(string dir)
         {

@@ -107,6 +107,16 @@ namespace FAIA.Tests
         }
 
         [Fact]
+        public void J3_AMissingFieldTypeFileStopsTheExportAndSaysSo()
+        {
+            Dictionary<string, string> seen = Run("notypes", dir);
+            Assert.Contains("SAFTTypes.xml", seen["message"]);
+            Assert.Equal("True", seen["button1.enabled"]);
+            Assert.Equal("False", seen["progress.visible"]);
+            Assert.Empty(Directory.GetFiles(dir));
+        }
+
+        [Fact]
         public void J4_ALoginRefusedAtStartGivesOnlyTheErrorFile()
         {
             Dictionary<string, string> seen = Run("export", dir, "fiscal", "2024", "bad");

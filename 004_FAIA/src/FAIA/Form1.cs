@@ -238,13 +238,21 @@ namespace FAIA
             }
             catch (FileNotFoundException fe)
             {
-                // Setup failures are only logged here. Execution still falls through to loading
-                // the format file and starting the thread.
+                // A setup failure is logged and shown, and the export does not start.
                 Log.LogTime(fe.Message);
+                ProgressBar.Hide();
+                LabelExporting.Hide();
+                EnableControl(true);
+                MessageBoxEx.Show(this, fe.Message);
+                return;
             }
-            catch
+            catch (Exception ex)
             {
-
+                ProgressBar.Hide();
+                LabelExporting.Hide();
+                EnableControl(true);
+                MessageBoxEx.Show(this, ex.Message);
+                return;
             }
             //load xml structure from xml file to export
 
