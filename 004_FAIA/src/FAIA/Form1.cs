@@ -483,9 +483,11 @@ namespace FAIA
                 if (MessageBoxEx.Show(this, "Do you want to stop ?", "", MessageBoxButtons.YesNo) == DialogResult.Yes)
                 {
                     // The worker is asked to stop through STOPTHREAD and given up to 120000 ms (2
-                    // minutes). The log and the form are closed whether or not it finished.
+                    // minutes). The log and the form are closed whether or not it finished. Messages
+                    // are handled while waiting, so a call the worker makes on the form goes through.
                     m_xmlSaft.STOPTHREAD = true;
-                    m_Thread.Join(120000);
+                    for (int nWait = 0; nWait < 1200 && !m_Thread.Join(100); ++nWait)
+                        Application.DoEvents();
                 }
             }
             Log.CloseFile();

@@ -152,7 +152,7 @@ namespace WindowsFormsApplication1
                 catch { }
             }
 
-            // The form is waiting in Join: it must not be called any more.
+            // The form is waiting for this thread to end: it is not called any more.
             if (m_bStopThread)
             {
                 Log.LogTime("Export stopped");
