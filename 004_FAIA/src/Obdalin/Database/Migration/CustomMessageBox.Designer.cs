@@ -71,7 +71,7 @@ namespace Obdalin.Database.Migration
             this.FormBorderStyle = FormBorderStyle.FixedDialog;
             this.Name = "CustomMessageBox";
             this.Text = "";
-            this.btnOK.Location = new Point(this.Width - this.btnOK.Width - 10, this.Height - this.btnOK.Height - 10); // 10px margin from bottom right
+            this.btnOK.Location = new Point(this.ClientSize.Width - this.btnOK.Width - 10, this.ClientSize.Height - this.btnOK.Height - 10); // 10px margin from bottom right
             this.btnOK.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             this.ResumeLayout(false);
             this.PerformLayout();
