@@ -195,7 +195,11 @@ namespace FAIA
 
                 // The name is "yyyy-MM-dd_<company>_<format>" plus CConstants.XML_EXTENSION. It is
                 // appended straight to the export directory, so that text has to end with a
-                // backslash, as buttonExportDirectory_Click ensures.
+                // backslash, as buttonExportDirectory_Click ensures; a typed one gets it here.
+                if (!textBoxExportDirectory.Text.EndsWith(@"\"))
+                {
+                    textBoxExportDirectory.Text = textBoxExportDirectory.Text + @"\";
+                }
                 string strXMLFile = string.Format("{0:yyyy-MM-dd}", DateTime.Now) + "_" + strCompanyName.Trim() +
                                     "_" + comboBoxSaftFormat.Items[comboBoxSaftFormat.SelectedIndex].ToString().Trim() + CConstants.XML_EXTENSION;
 
