@@ -80,6 +80,33 @@ public class GridJobTests
     }
 
     [Fact]
+    public void Lines_of_the_sorted_grid_are_inserted_and_deleted_where_the_user_is()
+    {
+        using var company = new Company();
+        SharedProperties sp = company.Start();
+        sp.flowCount = 1;
+        using MainForm form = new(sp);
+        form.Show();
+        DataGridView grid = Company.Get<DataGridView>(form.grid, "dataGridIntrastat");
+        DataTable table = form.grid.intrastatData.dataTable;
+        // a click on the number's header, then again: 24007, 24002, 24001
+        grid.Sort(grid.Columns["columnNumber"], System.ComponentModel.ListSortDirection.Descending);
+
+        grid.CurrentCell = grid.Rows[0].Cells["columnJournal"];
+        Company.Get<Button>(form.grid, "bInsertRow").PerformClick();
+        Assert.Equal(new[] { "24001", "24002", "24007", "24007" }, table.Rows.Cast<DataRow>().Select(r => (string)r["NUMBER"]));
+        Assert.Equal(new[] { 2750m, 12400m, 0m }, table.Rows.Cast<DataRow>().Skip(1).Select(r => (decimal)r["AMOUNT"]));
+
+        grid.CurrentCell = grid.Rows[grid.Rows.Count - 1].Cells["columnJournal"];
+        Button delete = Company.Get<Button>(form.grid, "bDeleteRow");
+        delete.Focus();
+        Company.Answer(DialogResult.Yes);
+        delete.PerformClick();
+        Assert.Equal(new[] { "24002", "24007", "24007" }, table.Rows.Cast<DataRow>().Select(r => (string)r["NUMBER"]));
+        Assert.Equal(new long[] { 1, 2, 3 }, table.Rows.Cast<DataRow>().Select(r => (long)r["columnLine"]));
+    }
+
+    [Fact]
     public void Double_click_in_the_code_list_picks_the_code()
     {
         using var company = new Company();

@@ -882,16 +882,18 @@ namespace Obdalin.Intrastat
 			DataRow drNew = intrastatData.dataTable.NewRow();
 			if (intrastatData.dataTable.Rows.Count > 0)
 			{
+				// The grid row's own table row: a sorted grid shows the rows in another order.
+				DataRow drCurrent = ((DataRowView)dataGridIntrastat.CurrentRow.DataBoundItem).Row;
 				foreach (DataColumn c in intrastatData.dataTable.Columns)
 				{
-					drNew[c] = intrastatData.dataTable.Rows[dataGridIntrastat.CurrentRow.Index][c];
+					drNew[c] = drCurrent[c];
 				}
-				intrastatData.dataTable.Rows[dataGridIntrastat.CurrentRow.Index]["Qty"] = 0;
-				intrastatData.dataTable.Rows[dataGridIntrastat.CurrentRow.Index]["Amount"] = 0;
-				intrastatData.dataTable.Rows[dataGridIntrastat.CurrentRow.Index]["Weight"] = 0;
-				intrastatData.dataTable.Rows.InsertAt(drNew, dataGridIntrastat.CurrentRow.Index);
+				drCurrent["Qty"] = 0;
+				drCurrent["Amount"] = 0;
+				drCurrent["Weight"] = 0;
+				intrastatData.dataTable.Rows.InsertAt(drNew, intrastatData.dataTable.Rows.IndexOf(drCurrent));
 				int destRowIndex = dataGridIntrastat.CurrentRow.Index;
-				int srcRowIndex = dataGridIntrastat.CurrentRow.Index - 1;
+				int srcRowIndex = dataGridIntrastat.Rows.Cast<DataGridViewRow>().First(r => ((DataRowView)r.DataBoundItem).Row == drNew).Index;
 				foreach (DataGridViewColumn c in dataGridIntrastat.Columns)
 				{
 					dataGridIntrastat.Rows[srcRowIndex].Cells[c.Index].Style = dataGridIntrastat.Rows[destRowIndex].Cells[c.Index].Style;
@@ -921,7 +923,7 @@ namespace Obdalin.Intrastat
 	MessageBoxDefaultButton.Button1
 ) == DialogResult.No) return;
 
-			intrastatData.dataTable.Rows.Remove(intrastatData.dataTable.Rows[dataGridIntrastat.CurrentRow.Index]);
+			intrastatData.dataTable.Rows.Remove(((DataRowView)dataGridIntrastat.CurrentRow.DataBoundItem).Row);
 			for (int i = 0; i < intrastatData.dataTable.Rows.Count; i++)
 			{
 				intrastatData.dataTable.Rows[i]["columnLine"] = i + 1;
