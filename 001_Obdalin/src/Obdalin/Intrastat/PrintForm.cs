@@ -53,8 +53,12 @@ namespace Obdalin.Intrastat
                 ppd.PrintPreviewControl.Zoom = 1.0;
 
                 //  Hook the toolbar print button to the print dialog for setting all print properties.
+                //  The dialog's own button prints at once, so a copy that only opens the dialog takes its place.
                 if (ppd.Controls[1] is ToolStrip ts)
-                    ts.Items[0].Click += (s, ev) => bPrint_Click(s, ev);
+                {
+                    ts.Items.Insert(0, new ToolStripButton(ts.Items[0].Text, ts.Items[0].Image, (s, ev) => bPrint_Click(s, ev)) { DisplayStyle = ts.Items[0].DisplayStyle });
+                    ts.Items[1].Visible = false;
+                }
 
                 ppd.ShowDialog();
                 report.printDocument.PrintController = printController;
