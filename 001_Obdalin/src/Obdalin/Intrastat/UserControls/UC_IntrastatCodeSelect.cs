@@ -7,6 +7,7 @@ using WbLinkInterfaceNet8.Interface;
 namespace Obdalin.Intrastat.UserControls {
     public partial class UC_IntrastatCodeSelect : UserControl, IWBTranslate {
         private SharedProperties properties;
+        private Font boldFont, regularFont;
 
         /// <summary>
         /// Carries the picked row's code and unit. Both are null when the grid has no current row.
@@ -111,8 +112,8 @@ namespace Obdalin.Intrastat.UserControls {
 
         /// <summary>
         /// Codes shorter than 8 characters after trimming are shown bold and the rest regular. For
-        /// example, a 4-character code is bold and an 8-character code is regular. A new Font is
-        /// set on the cell each time it is formatted.
+        /// example, a 4-character code is bold and an 8-character code is regular. Each font is made
+        /// once and set again on every formatting.
         /// </summary>
         private void DataGridIntrastatCodes_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e) {
             //only 8 chars code may be selected
@@ -120,9 +121,9 @@ namespace Obdalin.Intrastat.UserControls {
                 Font font = e.CellStyle.Font;
 
                 if (e.Value.ToString().Trim().Length < 8) {
-                    font = new Font(font, FontStyle.Bold);
+                    font = boldFont ??= new Font(font, FontStyle.Bold);
                 } else {
-                    font = new Font(font, FontStyle.Regular);
+                    font = regularFont ??= new Font(font, FontStyle.Regular);
                 }
 
                 dataGridIntrastatCodes.Rows[e.RowIndex].Cells[e.ColumnIndex].Style.Font = font;
