@@ -56,6 +56,32 @@ public class GridJobTests
     }
 
     [Fact]
+    public void Tab_and_shift_tab_keep_the_typed_text_and_move_at_once()
+    {
+        using var company = new Company();
+        SharedProperties sp = company.Start();
+        sp.flowCount = 1;
+        using MainForm form = new(sp);
+        form.Show();
+        DataGridView grid = Company.Get<DataGridView>(form.grid, "dataGridIntrastat");
+        DataTable table = form.grid.intrastatData.dataTable;
+
+        // the cell entered is in edit; its key comes to the grid's control as the form passes it on
+        grid.CurrentCell = grid.Rows[0].Cells["columnDescription"];
+        grid.EditingControl.Text = "Phones";
+        Message key = Message.Create(grid.EditingControl.Handle, 0x100, (IntPtr)Keys.Tab, IntPtr.Zero);
+        Company.Call(form.grid, "ProcessCmdKey", key, Keys.Tab);
+        Assert.Equal("Phones", table.Rows[0]["LIB"]);
+        Assert.Equal("columnCountry", grid.CurrentCell.OwningColumn.Name);
+
+        grid.CurrentCell = grid.Rows[0].Cells["columnNumber"];
+        grid.EditingControl.Text = "24009";
+        Company.Call(form.grid, "ProcessCmdKey", key, Keys.Tab | Keys.Shift);
+        Assert.Equal("24009", table.Rows[0]["NUMBER"]);
+        Assert.Equal("columnJournal", grid.CurrentCell.OwningColumn.Name);
+    }
+
+    [Fact]
     public void Deleting_the_last_line_then_clicking_the_first_goes_on()
     {
         using var company = new Company();

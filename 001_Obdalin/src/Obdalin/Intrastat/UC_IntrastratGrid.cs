@@ -561,12 +561,12 @@ namespace Obdalin.Intrastat
 				{
 					case Keys.Tab | Keys.Shift:
 					case Keys.Enter | Keys.Shift:
-						if (!dataGridIntrastat.IsCurrentCellInEditMode || !dataGridIntrastat.EndEdit(DataGridViewDataErrorContexts.Commit))
+						if (!dataGridIntrastat.IsCurrentCellInEditMode || (dataGridIntrastat.EndEdit(DataGridViewDataErrorContexts.Commit) && !dataGridIntrastat.IsCurrentCellInEditMode))
 							MovePrevCell();
 						break;
 					case Keys.Tab:
 					case Keys.Enter:
-						if (!dataGridIntrastat.IsCurrentCellInEditMode || !dataGridIntrastat.EndEdit(DataGridViewDataErrorContexts.Commit))
+						if (!dataGridIntrastat.IsCurrentCellInEditMode || (dataGridIntrastat.EndEdit(DataGridViewDataErrorContexts.Commit) && !dataGridIntrastat.IsCurrentCellInEditMode))
 							MoveNextCell();
 						break;
 					default:
