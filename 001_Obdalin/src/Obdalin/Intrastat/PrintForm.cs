@@ -47,7 +47,7 @@ namespace Obdalin.Intrastat
                 // Mono's preview leaves its own controller on the document (.NET puts the old one
                 // back): without this, Print after Preview would only draw into the preview.
                 PrintController printController = report.printDocument.PrintController;
-                PrintPreviewDialog ppd = new PrintPreviewDialog();
+                using PrintPreviewDialog ppd = new PrintPreviewDialog();
                 ppd.SetDesktopLocation(0, 0);
                 ppd.Document = report.printDocument;
                 ppd.PrintPreviewControl.Zoom = 1.0;
@@ -73,7 +73,7 @@ namespace Obdalin.Intrastat
         {
             try
             {
-                PrintDialog pd = new PrintDialog();
+                using PrintDialog pd = new PrintDialog();
                 pd.Document = report.printDocument;
                 if (pd.ShowDialog() == DialogResult.OK)
                 {

@@ -771,7 +771,7 @@ namespace Obdalin.Intrastat
 								var drItems = gridColumns[e.ColumnIndex].dtComboBox.Select("ID = '" + cell.Value.ToString().Replace("'", "''") + "'");
 								if (drItems.Count() > 0)
 								{
-									cell.ToolTipText = drItems.First()[drItems.Length - 1].ToString(); //text or textext
+									cell.ToolTipText = drItems.First()["Text"].ToString(); //text
 								}
 								else
 								{
@@ -830,7 +830,7 @@ namespace Obdalin.Intrastat
 			// Starts from the current width, so the drop-down is only ever widened.
 			int maxWidth = c.DropDownWidth;
 
-			Graphics g = c.DataGridView.CreateGraphics();
+			using Graphics g = c.DataGridView.CreateGraphics();
 			Font font = (c.DefaultCellStyle.Font != null) ?
 				c.DefaultCellStyle.Font : c.DataGridView.Font;
 

@@ -698,6 +698,7 @@ public class SharedProperties : INotifyPropertyChanged
                     dtIntrastatCodes.Rows.Add(objValues);
                     wbDatabase.Skip(hTable, 1);
                 }
+                wbDatabase.CloseTable(hTable);
                 // The schema is written with the data so that, when the cache is read back,
                 // columns keep their bool, int and decimal types.
                 dsCodeIntra.WriteXml(strPath, XmlWriteMode.WriteSchema);

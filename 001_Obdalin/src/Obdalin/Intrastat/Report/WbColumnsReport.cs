@@ -65,7 +65,8 @@ abstract class WbColumnsReport : WbReport {
         //Add sum if last row
         if (currentRow >= data.Rows.Count && columnStructures.FirstOrDefault(x => x.sumData) != null) {
             // A 3-wide rule 5 below the last row, with totals 10 below it.
-            e.Graphics.DrawLine(new Pen(Brushes.Black, 3), new Point(marginBounds.Left, CalcYBody(i * postYnext + 5)), new Point(marginBounds.Right, CalcYBody(i * postYnext + 5)));
+            using Pen pen = new Pen(Brushes.Black, 3);
+            e.Graphics.DrawLine(pen, new Point(marginBounds.Left, CalcYBody(i * postYnext + 5)), new Point(marginBounds.Right, CalcYBody(i * postYnext + 5)));
 
             int colPosY = i * postYnext + 10;
             int colPosX = 0;
