@@ -150,10 +150,10 @@ namespace IMQRCodeEx {
 				// one.
 				PrintErrorMsg="";
 				// An empty path loads no image, so each print works on a new finder of its own.
-				QRFinderEx QRFinderEx = new QRFinderEx("");
+				QRFinderEx finder = new QRFinderEx("");
 				// nIncrement is passed through by ref, so any change the print makes returns to
 				// the COM caller.
-				bool bRes=QRFinderEx.PrintBarCode( PageWidth,
+				bool bRes=finder.PrintBarCode( PageWidth,
 				                                                       PageHeight,
 				                                                       PageMarginTop,
 				                                                       PageMarginBottom,
@@ -168,8 +168,8 @@ namespace IMQRCodeEx {
 				                                                       nbPageToPrint,
 				                                                       QRCodeErrorCorrection,
 				                                                       strTextToAdd);
-				PrintErrorMsg=QRFinderEx.PrintErrorMsg;
-				QRFinderEx.Dispose();
+				PrintErrorMsg=finder.PrintErrorMsg;
+				finder.Dispose();
 				
 				return bRes;
 			} catch {}
@@ -192,9 +192,9 @@ namespace IMQRCodeEx {
 		{
 			// An exception yields -1 instead of reaching the COM caller.
 			try {
-				QRFinderEx QRFinderEx = new QRFinderEx("");
+				QRFinderEx finder = new QRFinderEx("");
 				
-				int nRes = QRFinderEx.CheckTextLengthInBarCode( PageWidth,
+				int nRes = finder.CheckTextLengthInBarCode( PageWidth,
 				                                                       PageHeight,
 				                                                       PageMarginTop,
 				                                                       PageMarginBottom,
@@ -208,7 +208,7 @@ namespace IMQRCodeEx {
 				                                                       bPrintWithText,
 				                                                       QRCodeErrorCorrection,
 				                                                       strTextToAdd);
-				QRFinderEx.Dispose();
+				finder.Dispose();
 				
 				return nRes;
 			} catch {}
