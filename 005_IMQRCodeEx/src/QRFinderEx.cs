@@ -36,13 +36,13 @@ namespace IMQRCodeEx {
 			if (extention.CompareTo("PDF") == 0 || path.ToUpperInvariant().EndsWith(".VI$.TMP")) {
 				try {
 					_bmp = PdfTools.GetBitmapFromPDF(path);
-				} catch (System.SystemException st) {
-				} catch (Exception e) {
+				} catch (System.SystemException) {
+				} catch (Exception) {
 				}
 			} else {
 				try {
 					_bmp = (System.Drawing.Bitmap) Image.FromFile(path);
-				} catch(Exception e) {
+				} catch(Exception) {
 				}
 			}
 		}

@@ -15,12 +15,11 @@ namespace IMQRCodeEx.Tools {
 				if(rasterizer.Pages.Count>0) {
 					// Only the first page is rendered, as a 96 DPI JPEG, then decoded back into a
 					// Bitmap.
-					Bitmap bmp = BytesToBitmap(rasterizer.Pages[0].Draw(ImageFormat.Jpeg, ImageSize.Dpi96));
-					return bmp;
+					return BytesToBitmap(rasterizer.Pages[0].Draw(ImageFormat.Jpeg, ImageSize.Dpi96));
 				}
-			} catch(System.ArgumentException a) {
+			} catch(System.ArgumentException) {
 				
-			}catch (System.SystemException st) {
+			}catch (System.SystemException) {
 				
 			} finally {
 				if (rasterizer != null) {
