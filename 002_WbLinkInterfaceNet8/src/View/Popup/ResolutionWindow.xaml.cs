@@ -145,7 +145,7 @@ namespace WbLinkInterfaceNet8.View.Popup
                         Resolution = listResolution,
                         IsEnabled = true,
                         SelectedIndex = selectedIdx,
-                        TypeError = 1,
+                        TypeError = (int)Error_Warning.Type.Warning,
                     });
                 }
                 catch

@@ -59,8 +59,8 @@ namespace WbLinkInterfaceNet8.View.UserControlFolder
                     Parameters.WarningIsChecked = true;
                     Parameters.IsErrorAndWarningEnabled = true;
                     // Calcul des erreurs et avertissement
-                    cbWarning.Content = ResourceHelpers.GetLanguageText("cbWarning", Parameters.CultureInfoUsed) + " (" + Parameters.ListErrorAndWarning.Where(x => x.TypeError == 1).Count().ToString() + ")";
-                    cbError.Content = ResourceHelpers.GetLanguageText("cbError", Parameters.CultureInfoUsed) + " (" + Parameters.ListErrorAndWarning.Where(x => x.TypeError == 0).Count().ToString() + ")";
+                    cbWarning.Content = ResourceHelpers.GetLanguageText("cbWarning", Parameters.CultureInfoUsed) + " (" + Parameters.ListErrorAndWarning.Where(x => x.TypeError == (int)Error_Warning.Type.Warning).Count().ToString() + ")";
+                    cbError.Content = ResourceHelpers.GetLanguageText("cbError", Parameters.CultureInfoUsed) + " (" + Parameters.ListErrorAndWarning.Where(x => x.TypeError == (int)Error_Warning.Type.Error).Count().ToString() + ")";
                 }
                 else
                 {
@@ -68,7 +68,7 @@ namespace WbLinkInterfaceNet8.View.UserControlFolder
                     // neither an error nor a warning, so the counts leave it out. The list is then
                     // no longer empty, so the next time the control is shown the other branch
                     // runs.
-                    Parameters.ListErrorAndWarning.Add(new Error_Warning {Message = ResourceHelpers.GetLanguageText("tNoError", Parameters.CultureInfoUsed), TypeError = 2});
+                    Parameters.ListErrorAndWarning.Add(new Error_Warning {Message = ResourceHelpers.GetLanguageText("tNoError", Parameters.CultureInfoUsed), TypeError = (int)Error_Warning.Type.Information});
                     SetupCollectionView();
                 }
             }
@@ -92,7 +92,7 @@ namespace WbLinkInterfaceNet8.View.UserControlFolder
             if (errorWarning == null)
                 return false;
             // The "no error" row always shows
-            if (errorWarning.TypeError == 2)
+            if (errorWarning.TypeError == (int)Error_Warning.Type.Information)
                 return true;
 
             if (Parameters.IsShowWithoutResoChecked)
@@ -103,9 +103,9 @@ namespace WbLinkInterfaceNet8.View.UserControlFolder
                return errorWarning.Resolution.Contains("To Resolve") && errorWarning.SelectedIndex == errorWarning.Resolution.IndexOf("To Resolve");
             }
 
-            if (Parameters.ErrorIsChecked && errorWarning.TypeError == 0)
+            if (Parameters.ErrorIsChecked && errorWarning.TypeError == (int)Error_Warning.Type.Error)
                 return true;
-            if (Parameters.WarningIsChecked && errorWarning.TypeError == 1)
+            if (Parameters.WarningIsChecked && errorWarning.TypeError == (int)Error_Warning.Type.Warning)
                 return true;
 
             return false;
@@ -352,7 +352,7 @@ namespace WbLinkInterfaceNet8.View.UserControlFolder
                     // Affichage de votre message personnalisé
                     CenterMessageBox.ShowMessage(ResourceHelpers.GetLanguageText("err_test", Parameters.CultureInfoUsed), "Critical", MessageBoxButton.OK, MessageBoxImage.Error);
 
-                    listWarn.Add(new Error_Warning { Message = Parameters.Wb.LastErrorMessage, Resolution = items, IsEnabled = false, SelectedIndex = 0, Source = "pack://application:,,,/Images/avertissement.png", TypeError = 0 });
+                    listWarn.Add(new Error_Warning { Message = Parameters.Wb.LastErrorMessage, Resolution = items, IsEnabled = false, SelectedIndex = 0, Source = "pack://application:,,,/Images/avertissement.png", TypeError = (int)Error_Warning.Type.Error });
 
 
                     Cursor = Cursors.Arrow;
@@ -444,7 +444,7 @@ namespace WbLinkInterfaceNet8.View.UserControlFolder
                         }
 
                         // Ajoute les valeur dans la liste d'erreur
-                        listWarn.Add(new Error_Warning { Message = warningMsg, Name = code, Resolution = itemsWarn, IsEnabled = true, SelectedIndex = cbSelectedIndex, Source = resolve, TypeError = 1 });
+                        listWarn.Add(new Error_Warning { Message = warningMsg, Name = code, Resolution = itemsWarn, IsEnabled = true, SelectedIndex = cbSelectedIndex, Source = resolve, TypeError = (int)Error_Warning.Type.Warning });
                     }
                     catch
                     {
@@ -494,7 +494,7 @@ namespace WbLinkInterfaceNet8.View.UserControlFolder
 
                         // TypeError 0 marks an error and 1 a warning. The filters and the checkbox
                         // counts depend on these values.
-                        listWarn.Add(new Error_Warning { Message = warningMsg, Name = code, Resolution = itemsErr, IsEnabled = false, SelectedIndex = 0, Source = resolve, TypeError = 0 });
+                        listWarn.Add(new Error_Warning { Message = warningMsg, Name = code, Resolution = itemsErr, IsEnabled = false, SelectedIndex = 0, Source = resolve, TypeError = (int)Error_Warning.Type.Error });
                     }
                     catch
                     {
@@ -638,7 +638,7 @@ namespace WbLinkInterfaceNet8.View.UserControlFolder
                 {
                     // OrderByDescending on a bool puts true first, so errors come first. The sort
                     // is stable, so each group keeps its order.
-                    Parameters.ListErrorAndWarning = Parameters.ListErrorAndWarning.OrderByDescending(x => x.TypeError == 0).ToList();
+                    Parameters.ListErrorAndWarning = Parameters.ListErrorAndWarning.OrderByDescending(x => x.TypeError == (int)Error_Warning.Type.Error).ToList();
                 }
             }
             SetupCollectionView();
@@ -651,14 +651,14 @@ namespace WbLinkInterfaceNet8.View.UserControlFolder
                 if (Parameters.ErrorIsChecked)
                 {
                     // Warnings come first when both types are shown.
-                    Parameters.ListErrorAndWarning = Parameters.ListErrorAndWarning.OrderByDescending(x => x.TypeError == 1).ToList();
+                    Parameters.ListErrorAndWarning = Parameters.ListErrorAndWarning.OrderByDescending(x => x.TypeError == (int)Error_Warning.Type.Warning).ToList();
                 }
             }
             else
             {
                 if (Parameters.ErrorIsChecked)
                 {
-                    Parameters.ListErrorAndWarning = Parameters.ListErrorAndWarning.OrderByDescending(x => x.TypeError == 0).ToList();
+                    Parameters.ListErrorAndWarning = Parameters.ListErrorAndWarning.OrderByDescending(x => x.TypeError == (int)Error_Warning.Type.Error).ToList();
                 }
             }
 
