@@ -165,21 +165,21 @@ namespace WbLinkInterfaceNet8.View.Popup
             {
                 case "WBTORESOLVE":
                 case "TO RESOLVE":
-                    return 0;
+                    return (int)TypeSolution.wbToResolve;
                 case "WBACCEPT":
-                    return 1;
+                    return (int)TypeSolution.wbAccept;
                 case "WBREPLACE":
-                    return 2;
+                    return (int)TypeSolution.wbReplace;
                 case "WBBLANKRECORD":
-                    return 3;
+                    return (int)TypeSolution.wbBlankRecord;
                 case "WBIGNORE":
-                    return 4;
+                    return (int)TypeSolution.wbIgnore;
                 case "WBDONTCOPY":
-                    return 5;
+                    return (int)TypeSolution.WbDontCopy;
                 case "WBERASEALL":
-                    return 6;
+                    return (int)TypeSolution.wbEraseAll;
                 case "WBINFORMATION":
-                    return 7;
+                    return (int)TypeSolution.wbInformation;
                 default:
                     return -1;
             }

@@ -536,21 +536,21 @@ namespace WbLinkInterfaceNet8.View.UserControlFolder
             {
                 case "WBTORESOLVE":
                 case "TO RESOLVE":
-                    return 0;
+                    return (int)FensaRia.TypeSolution.wbToResolve;
                 case "WBACCEPT":
-                    return 1;
+                    return (int)FensaRia.TypeSolution.wbAccept;
                 case "WBREPLACE":
-                    return 2;
+                    return (int)FensaRia.TypeSolution.wbReplace;
                 case "WBBLANKRECORD":
-                    return 3;
+                    return (int)FensaRia.TypeSolution.wbBlankRecord;
                 case "WBIGNORE":
-                    return 4;
+                    return (int)FensaRia.TypeSolution.wbIgnore;
                 case "WBDONTCOPY":
-                    return 5;
+                    return (int)FensaRia.TypeSolution.WbDontCopy;
                 case "WBERASEALL":
-                    return 6;
+                    return (int)FensaRia.TypeSolution.wbEraseAll;
                 case "WBINFORMATION":
-                    return 7;
+                    return (int)FensaRia.TypeSolution.wbInformation;
                 default:
                     return -1;
             }
