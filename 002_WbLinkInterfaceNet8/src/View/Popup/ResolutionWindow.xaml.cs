@@ -100,7 +100,7 @@ namespace WbLinkInterfaceNet8.View.Popup
                         ? Parameters.Wb.Import.ErrorCodes.Item(name).Description.Trim()
                         : ResourceHelpers.GetLanguageText("msgNoData", Parameters.CultureInfoUsed);
                     // the resolution
-                    int resolution = (int)Parameters.Wb.Import.ErrorCodes.Item(name).GetResolution;
+                    int resolution = Parameters.Wb.Import.ErrorCodes.Item(name).GetResolution;
                     // list of resolution
                     List<string> listResolution = new List<string>();
                     // the index of the selected item for the combo box
