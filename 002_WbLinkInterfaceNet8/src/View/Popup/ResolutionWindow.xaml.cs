@@ -226,8 +226,7 @@ namespace WbLinkInterfaceNet8.View.Popup
                     {
                         // The shown text is mapped back to its number, and the cast relies on that
                         // number being a valid TypeSolution.
-                        int index = ReturnErrorIdx(txtSolution);
-                        Parameters.Wb.Import.ErrorCodes.Item(conf.Name).SetResolution = (TypeSolution)index;
+                        Parameters.Wb.Import.ErrorCodes.Item(conf.Name).SetResolution = (TypeSolution)ReturnErrorIdx(txtSolution);
                     }
                 }
             }

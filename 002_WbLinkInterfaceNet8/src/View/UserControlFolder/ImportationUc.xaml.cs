@@ -339,12 +339,9 @@ namespace WbLinkInterfaceNet8.View.UserControlFolder
 
                 listWarn.Clear();
 
-                bool resTest;
                 // When the test fails, a single disabled error row carrying the DLL message is
                 // listed instead of the warnings.
-                resTest = Parameters.Wb.Import.test();
-
-                if (!resTest)
+                if (!Parameters.Wb.Import.test())
                 {
                     List<string> items = new List<string>();
                     items.Add(ResourceHelpers.GetLanguageText("errResolution", Parameters.CultureInfoUsed));
@@ -574,9 +571,7 @@ namespace WbLinkInterfaceNet8.View.UserControlFolder
             if (comboBox != null)
             {
                 // Récupérer l'objet de données associé au ComboBox lui-même
-                var dataObject = comboBox.DataContext;
-
-                Error_Warning currentErrorWarning = dataObject as Error_Warning;
+                Error_Warning currentErrorWarning = comboBox.DataContext as Error_Warning;
                 if (currentErrorWarning != null)
                 {
                     //Mandatory to import
