@@ -432,12 +432,12 @@ namespace WbLinkInterfaceNet8.View.UserControlFolder
                         // Iterates over a copy because setting an element through the indexer
                         // changes the list version, and enumerating the list itself would then
                         // throw.
-                        foreach (string a in itemsWarn.ToList())
+                        foreach (string item in itemsWarn.ToList())
                         {
-                            int indexOf = itemsWarn.IndexOf(a);
+                            int indexOf = itemsWarn.IndexOf(item);
                             // Cuts at the first underscore, so "wbAccept_1" becomes "wbAccept" and
                             // the combo shows bare action names.
-                            itemsWarn[indexOf] = ReplaceEndOfString(a, '_', "");
+                            itemsWarn[indexOf] = ReplaceEndOfString(item, '_', "");
                         }
 
                         // Ajoute les valeur dans la liste d'erreur
