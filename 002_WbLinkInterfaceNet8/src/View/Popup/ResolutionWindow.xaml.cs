@@ -133,8 +133,8 @@ namespace WbLinkInterfaceNet8.View.Popup
                     {
                         // Iterating a copy lets the entries be rewritten in place. For example,
                         // "wbIgnore_4" becomes "wbIgnore", so the combo shows bare names.
-                        int tmp = listResolution.IndexOf(item);
-                        listResolution[tmp] = ReplaceEndOfString(item, '_', "");
+                        int index = listResolution.IndexOf(item);
+                        listResolution[index] = ReplaceEndOfString(item, '_', "");
                     }
 
                     // Add the information in my object
@@ -218,15 +218,15 @@ namespace WbLinkInterfaceNet8.View.Popup
             ComboBox? combo = sender as ComboBox;
             if (combo != null)
             {
-                Error_Warning? conf = combo.DataContext as Error_Warning;
-                if (conf != null)
+                Error_Warning? errorWarning = combo.DataContext as Error_Warning;
+                if (errorWarning != null)
                 {
                     string? txtSolution = combo.SelectedItem as string;
-                    if (conf.Name is string)
+                    if (errorWarning.Name is string)
                     {
                         // The shown text is mapped back to its number, and the cast relies on that
                         // number being a valid TypeSolution.
-                        Parameters.Wb.Import.ErrorCodes.Item(conf.Name).SetResolution = (TypeSolution)ReturnErrorIdx(txtSolution);
+                        Parameters.Wb.Import.ErrorCodes.Item(errorWarning.Name).SetResolution = (TypeSolution)ReturnErrorIdx(txtSolution);
                     }
                 }
             }
