@@ -43,23 +43,23 @@ namespace WbLinkInterfaceNet8.View.Popup
         /// </summary>
         private void AddInList(string type, List<string> lst)
         {
-            FensaRia.Comptes List = Parameters.Wb.Customers;
+            FensaRia.Comptes accounts = Parameters.Wb.Customers;
             switch (type)
             {
                 case "customers":
-                    List = Parameters.Wb.Customers;
+                    accounts = Parameters.Wb.Customers;
                     break;
 
                 case "suppliers":
-                    List = Parameters.Wb.Suppliers;
+                    accounts = Parameters.Wb.Suppliers;
                     break;
             }
 
-            for (int i = 1; i <= List.Fields.Count; i++)
+            for (int i = 1; i <= accounts.Fields.Count; i++)
             {
-                var f = List.Fields.Item(i.ToString());
-                if (f.Name.StartsWith("ZON"))
-                    lst.Add(f.Caption + "(" + f.Name + ")");
+                var field = accounts.Fields.Item(i.ToString());
+                if (field.Name.StartsWith("ZON"))
+                    lst.Add(field.Caption + "(" + field.Name + ")");
             }
         }
         #endregion Initialisation
