@@ -130,13 +130,13 @@ namespace WbLinkInterfaceNet8.View.Popup
                             StreamReader st = new StreamReader(File.Open(TransformCubicModelParam.RepTxt + "\\" + item, FileMode.Open, FileAccess.Read));
                             // Only the first line is read, to pick the import mode. An empty file
                             // yields null and skips the import but keeps the template copy.
-                            string f1 = st.ReadLine();
+                            string firstLine = st.ReadLine();
                             st.Close();
-                            if (f1 != null)
+                            if (firstLine != null)
                             {
                                 // A leading double quote selects mode 21, and anything else
                                 // selects 22.
-                                if (f1.StartsWith("\""))
+                                if (firstLine.StartsWith("\""))
                                 {
                                     // convert txt to dbf
                                     Apo.ImportToDBF(21, TransformCubicModelParam.RepTxt + "\\" + item, TransformCubicModelParam.RepTxt + "\\" + txtName);
@@ -193,20 +193,20 @@ namespace WbLinkInterfaceNet8.View.Popup
 
         private void bRepGen_Click(object sender, RoutedEventArgs e)
         {
-            OpenFolderDialog openFileDialog = new OpenFolderDialog();
-            if (openFileDialog.ShowDialog() == true)
+            OpenFolderDialog openFolderDialog = new OpenFolderDialog();
+            if (openFolderDialog.ShowDialog() == true)
             {
-                TransformCubicModelParam.RepGen = openFileDialog.FolderName;
+                TransformCubicModelParam.RepGen = openFolderDialog.FolderName;
                 Parameters.CbGen = TransformCubicModelParam.RepGen;
             }
         }
 
         private void bTxtFile_Click(object sender, RoutedEventArgs e)
         {
-            OpenFolderDialog openFileDialog = new OpenFolderDialog();
-            if (openFileDialog.ShowDialog() == true)
+            OpenFolderDialog openFolderDialog = new OpenFolderDialog();
+            if (openFolderDialog.ShowDialog() == true)
             {
-                TransformCubicModelParam.RepTxt = openFileDialog.FolderName;
+                TransformCubicModelParam.RepTxt = openFolderDialog.FolderName;
                 // Picking a folder replaces the list with that folder's .txt files.
                 TransformCubicModelParam.RepList = Directory.GetFiles(TransformCubicModelParam.RepTxt, "*.txt")
                     .Select(f => Path.GetFileName(f)).ToList();
