@@ -771,7 +771,7 @@ namespace SolnoMex.Tools
                 // -------------------------------------
                 // Open the table
                 // -------------------------------------
-                lRet = AdsOpenTable(pConnection, filename, alias, ADS_CDX, (ushort)1, (int)ADS_COMPATIBLE_LOCKING, ADS_IGNORERIGHTS, ulOptions, out TableHandle); 
+                lRet = AdsOpenTable(pConnection, filename, alias, ADS_CDX, (ushort)1, ADS_COMPATIBLE_LOCKING, ADS_IGNORERIGHTS, ulOptions, out TableHandle); 
                 if (!lRet.Equals(0))
                 {
                     // Only error 7016 triggers TryToFixCorruptedTable and one reopen. Any other
@@ -779,7 +779,7 @@ namespace SolnoMex.Tools
                     if (bTryToFixCorruptedTable && lRet.Equals(7016))
                     {
                         TryToFixCorruptedTable(filename);
-                        lRet = AdsOpenTable(pConnection, filename, alias, ADS_CDX, (ushort)1, (int)ADS_COMPATIBLE_LOCKING, ADS_IGNORERIGHTS, ulOptions, out TableHandle);
+                        lRet = AdsOpenTable(pConnection, filename, alias, ADS_CDX, (ushort)1, ADS_COMPATIBLE_LOCKING, ADS_IGNORERIGHTS, ulOptions, out TableHandle);
                         if (!lRet.Equals(0))
                         { 
                             ObdalinObject64.Log.SetDBInformation("", "", "", "", "", filename, "", "");
@@ -1971,7 +1971,7 @@ namespace SolnoMex.Tools
                 ObdalinObject64.Log.Error = ConvertADSErrNumToString(lRet);
             }
 
-            lRet = AdsStmtSetTableCharType(HandleStatement, (int)ADS_ANSI);
+            lRet = AdsStmtSetTableCharType(HandleStatement, ADS_ANSI);
             if (lRet != 0)
             {
                 ObdalinObject64.Log.Error = ConvertADSErrNumToString(lRet);
@@ -3109,7 +3109,7 @@ namespace SolnoMex.Tools
                 ObdalinObject64.Log.Error = ConvertADSErrNumToString(lRet);
             }
 
-            lRet = AdsStmtSetTableCharType(hSql, (int)ADS_ANSI);
+            lRet = AdsStmtSetTableCharType(hSql, ADS_ANSI);
             if (lRet != 0)
             {
                 ObdalinObject64.Log.Error = ConvertADSErrNumToString(lRet);
@@ -3255,7 +3255,7 @@ namespace SolnoMex.Tools
                 ObdalinObject64.Log.Error = ConvertADSErrNumToString(lRet);
             }
 
-            lRet = AdsStmtSetTableCharType(HandleSql, (int)ADS_ANSI);
+            lRet = AdsStmtSetTableCharType(HandleSql, ADS_ANSI);
             if (lRet != 0)
             {
                 ObdalinObject64.Log.Error = ConvertADSErrNumToString(lRet);
