@@ -771,7 +771,7 @@ namespace SolnoMex.Tools
                 // -------------------------------------
                 // Open the table
                 // -------------------------------------
-                lRet = AdsOpenTable(pConnection, filename, alias, ADS_CDX, (ushort)1, ADS_COMPATIBLE_LOCKING, ADS_IGNORERIGHTS, ulOptions, out TableHandle); 
+                lRet = AdsOpenTable(pConnection, filename, alias, ADS_CDX, ADS_ANSI, ADS_COMPATIBLE_LOCKING, ADS_IGNORERIGHTS, ulOptions, out TableHandle); 
                 if (!lRet.Equals(0))
                 {
                     // Only error 7016 triggers TryToFixCorruptedTable and one reopen. Any other
@@ -779,7 +779,7 @@ namespace SolnoMex.Tools
                     if (bTryToFixCorruptedTable && lRet.Equals(7016))
                     {
                         TryToFixCorruptedTable(filename);
-                        lRet = AdsOpenTable(pConnection, filename, alias, ADS_CDX, (ushort)1, ADS_COMPATIBLE_LOCKING, ADS_IGNORERIGHTS, ulOptions, out TableHandle);
+                        lRet = AdsOpenTable(pConnection, filename, alias, ADS_CDX, ADS_ANSI, ADS_COMPATIBLE_LOCKING, ADS_IGNORERIGHTS, ulOptions, out TableHandle);
                         if (!lRet.Equals(0))
                         { 
                             ObdalinObject64.Log.SetDBInformation("", "", "", "", "", filename, "", "");
@@ -1978,7 +1978,7 @@ namespace SolnoMex.Tools
             }
 
             // Statements created here open their tables read-only.
-            lRet = AdsStmtSetTableReadOnly(HandleStatement, 1);
+            lRet = AdsStmtSetTableReadOnly(HandleStatement, ADS_CURSOR_READONLY);
             if (lRet != 0)
             {
                 ObdalinObject64.Log.Error = ConvertADSErrNumToString(lRet);
@@ -3115,7 +3115,7 @@ namespace SolnoMex.Tools
                 ObdalinObject64.Log.Error = ConvertADSErrNumToString(lRet);
             }
 
-            lRet = AdsStmtSetTableReadOnly(hSql, 1);
+            lRet = AdsStmtSetTableReadOnly(hSql, ADS_CURSOR_READONLY);
             if (lRet != 0)
             {
                 ObdalinObject64.Log.Error = ConvertADSErrNumToString(lRet);
@@ -3261,7 +3261,7 @@ namespace SolnoMex.Tools
                 ObdalinObject64.Log.Error = ConvertADSErrNumToString(lRet);
             }
 
-            lRet = AdsStmtSetTableReadOnly(HandleSql, 1);
+            lRet = AdsStmtSetTableReadOnly(HandleSql, ADS_CURSOR_READONLY);
             if (lRet != 0)
             {
                 ObdalinObject64.Log.Error = ConvertADSErrNumToString(lRet);
@@ -5059,13 +5059,13 @@ namespace SolnoMex.Tools
             {
                 // Scope option 1 is ADS_TOP and 2 is ADS_BOTTOM. The last argument 2 is
                 // ADS_STRINGKEY, so both bounds are sent as character keys of their byte length.
-                lRet = AdsSetScope(CurrentSelectedIndexHandle, 1, pszBottomScope, pszBottomScope.Length, 2);
+                lRet = AdsSetScope(CurrentSelectedIndexHandle, ADS_TOP, pszBottomScope, pszBottomScope.Length, ADS_STRINGKEY);
                 if (lRet != 0)
                 {
                     ObdalinObject64.Log.Error = ConvertADSErrNumToString(lRet);
                 }
 
-                lRet = AdsSetScope(CurrentSelectedIndexHandle, 2, pszTopScope, pszTopScope.Length, 2);
+                lRet = AdsSetScope(CurrentSelectedIndexHandle, ADS_BOTTOM, pszTopScope, pszTopScope.Length, ADS_STRINGKEY);
                 if (lRet != 0)
                 {
                     ObdalinObject64.Log.Error = ConvertADSErrNumToString(lRet);
@@ -5073,13 +5073,13 @@ namespace SolnoMex.Tools
             }
             else
             {
-                lRet = AdsSetScope(CurrentSelectedIndexHandle, 1, pszTopScope, pszTopScope.Length, 2);
+                lRet = AdsSetScope(CurrentSelectedIndexHandle, ADS_TOP, pszTopScope, pszTopScope.Length, ADS_STRINGKEY);
                 if (lRet != 0)
                 {
                     ObdalinObject64.Log.Error = ConvertADSErrNumToString(lRet);
                 }
 
-                lRet = AdsSetScope(CurrentSelectedIndexHandle, 2, pszBottomScope, pszBottomScope.Length, 2);
+                lRet = AdsSetScope(CurrentSelectedIndexHandle, ADS_BOTTOM, pszBottomScope, pszBottomScope.Length, ADS_STRINGKEY);
                 if (lRet != 0)
                 {
                     ObdalinObject64.Log.Error = ConvertADSErrNumToString(lRet);
@@ -5276,7 +5276,7 @@ namespace SolnoMex.Tools
           
             if (sx_CopyStructureExtended(cpFilenamecopy) == 1)
             {
-                if (sx_CreateFrom(cpFilename, cpAlias, cpFilenamecopy, 2))
+                if (sx_CreateFrom(cpFilename, cpAlias, cpFilenamecopy, ADS_CDX))
                 {
                     sx_CopyStructure = 1;
                 }
@@ -5491,7 +5491,7 @@ namespace SolnoMex.Tools
             Byte[] pucFields;
 
             // open structure file with field name, field type, field len and field decimals
-            if ((AdsOpenTable(HandleLocalConnection, cpStruFile, "SXCREATEFR", iRdeType, 1, ADS_COMPATIBLE_LOCKING, ADS_IGNORERIGHTS, 1 /*ADS_READONLY*/, out HandleATable)).Equals(0))
+            if ((AdsOpenTable(HandleLocalConnection, cpStruFile, "SXCREATEFR", iRdeType, ADS_ANSI, ADS_COMPATIBLE_LOCKING, ADS_IGNORERIGHTS, 1 /*ADS_READONLY*/, out HandleATable)).Equals(0))
             {
                 // Lit un par un dans ADS
                 AdsGotoTop(HandleATable);
@@ -5516,7 +5516,7 @@ namespace SolnoMex.Tools
                     byte[] RetChaine = new byte[plDim];
                     int* pLDim = &plDim;
 
-                    AdsGetString(HandleATable, BytFldName, RetChaine, pLDim, 3);
+                    AdsGetString(HandleATable, BytFldName, RetChaine, pLDim, ADS_TRIM);
                     lRet = plDim;
                     titleStruc = dbfEncoding.GetString(RetChaine);
                     if (titleStruc.Length > 0) titleStruc = titleStruc.Substring(0, titleStruc.Length - 1);
@@ -5529,7 +5529,7 @@ namespace SolnoMex.Tools
                     RetChaine = new byte[plDim];
                     pLDim = &plDim;
 
-                    AdsGetString(HandleATable, BytFldName2, RetChaine, pLDim, 3);
+                    AdsGetString(HandleATable, BytFldName2, RetChaine, pLDim, ADS_TRIM);
                     sexdesc = dbfEncoding.GetString(RetChaine);
                     if (sexdesc.Length > 0) sexdesc = sexdesc.Substring(0, sexdesc.Length - 1);
 
