@@ -1417,9 +1417,8 @@ namespace SolnoMex.Tools
                             ObdalinObject64.Log.SetDBInformation("", "", "", "", "", BaseName(hTable), "", "", fieldname);
                             ObdalinObject64.Log.Error = ConvertADSErrNumToString(lRet);
                         }
-                        var boolval = valbool.ToInt32();
                         // Only the value 1 counts as true.
-                        return boolval.Equals(1);
+                        return valbool.ToInt32().Equals(1);
 
                     case ADS_NUMERIC:  //case 2
                     case ADS_DOUBLE:    //case 10
@@ -1444,8 +1443,7 @@ namespace SolnoMex.Tools
                         // and the last character is cut off below. The format set in Initialize
                         // and this buffer size have to change together.
                         int VarLen = ADS_INTEGER;
-                        var dayLen = VarLen;
-                        var psbuffer = dayLen;
+                        var psbuffer = VarLen;
                         int* pusLen = &psbuffer;
                         var pchFormat = new IntPtr(VarLen);
                         var pucBuf = new Byte[VarLen];
@@ -1477,8 +1475,7 @@ namespace SolnoMex.Tools
                                         // reading "DD/MM/YYYY" correctly depends on a culture that
                                         // orders the day before the month. If parsing throws, the
                                         // catch below returns the raw text instead.
-                                        var dt = Convert.ToDateTime(strVal);
-                                        return dt;
+                                        return Convert.ToDateTime(strVal);
                                     }
                                 }
                                 return "";
@@ -3937,8 +3934,7 @@ namespace SolnoMex.Tools
                                 temp_fieldname = CurrentSocParam.GetSigParamItemValue("GEN", "NAME", icpt);
                                 if (temp_fieldname.ToUpper().Trim() == Field_name.ToUpper())
                                 {
-                                    desc_res = CurrentSocParam.GetSigParamItemValue("GEN", "TIT1", icpt);
-                                    return desc_res;
+                                    return CurrentSocParam.GetSigParamItemValue("GEN", "TIT1", icpt);
                                 }
                                 else
                                     icpt += 1;
@@ -4160,8 +4156,7 @@ namespace SolnoMex.Tools
                                 temp_fieldname = CurrentSocParam.GetSigParamItemValue("CLIFOU", "NAME", icpt);
                                 if (temp_fieldname.ToUpper().Trim() == Field_name.ToUpper())
                                 {
-                                    desc_res = CurrentSocParam.GetSigParamItemValue("CLIFOU", "TIT1", icpt);
-                                    return desc_res;
+                                    return CurrentSocParam.GetSigParamItemValue("CLIFOU", "TIT1", icpt);
                                 }
                                 else
                                 {
@@ -4560,8 +4555,7 @@ namespace SolnoMex.Tools
                                     // number. For example, "SECTION3" asks for section "3". A
                                     // non-digit throws and falls through to an empty description.
                                     var f_tmp = Convert.ToInt32(Field_name.Substring(Field_name.Length - 1, 1));
-                                    desc_res = socParam.AnalyticalSectionName($"{f_tmp}");
-                                    return desc_res;
+                                    return socParam.AnalyticalSectionName($"{f_tmp}");
                                 }
                                 catch
                                 {
@@ -4868,8 +4862,7 @@ namespace SolnoMex.Tools
 
             lDim = pBuff.Length;
 
-            var i = ppdwValue.ToInt32() + 1;
-            int plDim = i;
+            int plDim = ppdwValue.ToInt32() + 1;
             byte[] RetChaine = new byte[plDim];
             int* xAddress = &plDim;
 
@@ -5017,8 +5010,7 @@ namespace SolnoMex.Tools
             UcaseString = UcaseString.Replace("ë".ToUpper(), "ë");
             UcaseString = UcaseString.Replace("ê".ToUpper(), "ê");
 
-            RDE_ConvertUcaseToAdvantageUpper = UcaseString;
-            return RDE_ConvertUcaseToAdvantageUpper;
+            return UcaseString;
         }
 
 
@@ -5620,8 +5612,7 @@ namespace SolnoMex.Tools
                 int* plusLen = &lusLen;
                 // RETRIEVE INDEX ORDER
                 AdsGetIndexName(PtrIndexHandle, pszName, plusLen);
-                string strTest = new ASCIIEncoding().GetString(pszName);
-                return strTest.Substring(0, *plusLen);
+                return new ASCIIEncoding().GetString(pszName).Substring(0, *plusLen);
             }
             else
             {
