@@ -627,7 +627,7 @@ namespace SolnoMex.Tools
             IntPtr TableHandle = IntPtr.Zero;
             var NumberIndex = 15;
             int lRet = 0;
-            var NumberTable = 1;
+            var NumberCachedRecord = 1;
             int sFileMode = 1;
 
             // The class's own mode numbers differ from the engine's option flags: READONLY (1)
@@ -674,7 +674,7 @@ namespace SolnoMex.Tools
                         strStartUserModeSession = CurrentIniFile.ReadValue("Connection", "Mode").ToUpper();
                         //- Precache records 
                         if (!string.IsNullOrEmpty(CurrentIniFile.ReadValue("Connection", "CachedRecord"))) // not necessary in client server connectio
-                            NumberTable = Convert.ToInt32(CurrentIniFile.ReadValue("Connection", "CachedRecord"));
+                            NumberCachedRecord = Convert.ToInt32(CurrentIniFile.ReadValue("Connection", "CachedRecord"));
                         //- detect if we accept the connection in local
                         strClientServerMode = CurrentIniFile.ReadValue("Connection", "AskLocal");
 
@@ -803,9 +803,9 @@ namespace SolnoMex.Tools
                 // return order number
                 dbtable.Order = colAdsTable.Count > 0 ? colAdsTable.ElementAt(colAdsTable.Count - 1).Order + 1 : 1;
 
-                IntPtr HandleActiveIndex = IntPtr.Zero;
+                IntPtr NumberRecord = IntPtr.Zero;
 
-                lRet = AdsGetRecordCount(TableHandle, ADS_IGNOREFILTERS, out HandleActiveIndex);
+                lRet = AdsGetRecordCount(TableHandle, ADS_IGNOREFILTERS, out NumberRecord);
                 if (lRet != 0)
                 {
                     ObdalinObject64.Log.SetDBInformation("", "", "", "", "", filename, "", "");
@@ -891,7 +891,6 @@ namespace SolnoMex.Tools
         {
             var lRet = 0;
             IntPtr HandleStatement = IntPtr.Zero;
-            IntPtr HandleContent = IntPtr.Zero;
             // use Alias name, or the handle that a purely numeric alias is (see ActivateAlias)
             var hHandle = Tools.IsNumeric(Alias) ? Tools.ConvertStringToIntPtr(Alias) : GetTableHandleFromAlias(Alias);
             if (hHandle == IntPtr.Zero) return;
@@ -907,9 +906,9 @@ namespace SolnoMex.Tools
             {
                 // The statement handle is read before the cursor is closed, while the cursor
                 // handle is still valid. It is then closed after the cursor.
-                AdsGetSQLStatementHandle(hHandle, out HandleContent);
+                AdsGetSQLStatementHandle(hHandle, out HandleStatement);
                 AdsCloseTable(hHandle);
-                if (!(HandleContent == IntPtr.Zero)) { CloseSqlStatement(HandleContent); }
+                if (!(HandleStatement == IntPtr.Zero)) { CloseSqlStatement(HandleStatement); }
             }
 
             // delete from Collection
@@ -1053,7 +1052,7 @@ namespace SolnoMex.Tools
         {
             int lRet = 0;           // because it the return number from AdsGetHandle
             IntPtr pvHandle = IntPtr.Zero;
-            IntPtr pvHandleindex = IntPtr.Zero;
+            IntPtr pulVal = IntPtr.Zero;
 
 
             if (string.IsNullOrEmpty(alias)) return;
@@ -1073,8 +1072,8 @@ namespace SolnoMex.Tools
                 // record order.
                 CurrentSelectedIndexHandle = IntPtr.Zero;
 
-                lRet = AdsGetHandleLong(pvHandle, out pvHandleindex);
-                if (pvHandleindex.ToInt32() == ADS_TABLE) // table opened by OpenFile
+                lRet = AdsGetHandleLong(pvHandle, out pulVal);
+                if (pulVal.ToInt32() == ADS_TABLE) // table opened by OpenFile
                 {
                     // Returns the ActiveIndexHandle stored by OpenFile, SetIndex or ActivateQuery
                     // for this alias. A numeric alias finds no entry and gives zero.
@@ -1221,19 +1220,19 @@ namespace SolnoMex.Tools
         /// </summary>
         public virtual void MoveTop()
         {
-            int MoveTo = AdsGotoTop(CurrentSelectedIndexHandle.Equals(IntPtr.Zero) ? CurrentSelectedFileHandle : CurrentSelectedIndexHandle);
-            if (MoveTo != 0)
+            int lRet = AdsGotoTop(CurrentSelectedIndexHandle.Equals(IntPtr.Zero) ? CurrentSelectedFileHandle : CurrentSelectedIndexHandle);
+            if (lRet != 0)
             {
-                ObdalinObject64.Log.Error = ConvertADSErrNumToString(MoveTo);
+                ObdalinObject64.Log.Error = ConvertADSErrNumToString(lRet);
             }
         }
 
         public virtual void MoveTop(IntPtr hTable)
         {
-            int MoveTo = AdsGotoTop(hTable.Equals(IntPtr.Zero) ? CurrentSelectedFileHandle : hTable);
-            if (MoveTo != 0)
+            int lRet = AdsGotoTop(hTable.Equals(IntPtr.Zero) ? CurrentSelectedFileHandle : hTable);
+            if (lRet != 0)
             {
-                ObdalinObject64.Log.Error = ConvertADSErrNumToString(MoveTo);
+                ObdalinObject64.Log.Error = ConvertADSErrNumToString(lRet);
             }
         }
 
@@ -1276,15 +1275,15 @@ namespace SolnoMex.Tools
         public virtual bool SelectionBof(IntPtr hHandle)
         {
             int lRet = 0;
-            IntPtr pbEof = IntPtr.Zero;
+            IntPtr pbBof = IntPtr.Zero;
 
-            lRet = AdsAtBOF(hHandle, out pbEof);
+            lRet = AdsAtBOF(hHandle, out pbBof);
             if (lRet != 0)
             {
                 ObdalinObject64.Log.Error = ConvertADSErrNumToString(lRet);
             }
 
-            return !(pbEof.Equals(IntPtr.Zero));
+            return !(pbBof.Equals(IntPtr.Zero));
         }
 
         public virtual bool SelectionEof()
@@ -1587,14 +1586,14 @@ namespace SolnoMex.Tools
 
             for (int i = 0; i < *psOpenCount; i++)
             {
-                int HandleLen = ADS_INTEGER;
-                int* phsize = &HandleLen;
-                string strAlias = GetTableAliasFromHandle(pOpenHandles[i], phsize).ToUpper().Trim();
+                int AliasLen = ADS_INTEGER;
+                int* psAliasLen = &AliasLen;
+                string strAlias = GetTableAliasFromHandle(pOpenHandles[i], psAliasLen).ToUpper().Trim();
 
                 // The alias buffer is ADS_INTEGER (11) bytes long. AdsGetTableAlias writes the
-                // real length back into HandleLen, and the string is cut to it. For example, "ACF"
+                // real length back into AliasLen, and the string is cut to it. For example, "ACF"
                 // gives length 3.
-                if (strAlias != "") strAlias = strAlias.Substring(0, HandleLen).ToUpper();
+                if (strAlias != "") strAlias = strAlias.Substring(0, AliasLen).ToUpper();
 
                 if (!strAlias.Equals("USERS")) // if not system table
                 {
@@ -2215,7 +2214,7 @@ namespace SolnoMex.Tools
             int bufflen = 255; //bufflen has the same value all along the function
             int islen = 0;
             IntPtr[] hIndex = new IntPtr[15];
-            IntPtr pbDescending = IntPtr.Zero;
+            IntPtr pbCompound = IntPtr.Zero;
             int* pcount = &psIndexCount;
             byte[] buff = new byte[bufflen];
             int* pbufflen = &islen;
@@ -2271,16 +2270,16 @@ namespace SolnoMex.Tools
                 // prev index name in the following case
                 // N select another QUERY by line "is obsolete ?
                 // Y Quit to close Query
-                lRet = AdsIsIndexCompound(hIndex[i], out pbDescending);
+                lRet = AdsIsIndexCompound(hIndex[i], out pbCompound);
 
                 if (lRet != 0)
                 {
                     ObdalinObject64.Log.Error = ConvertADSErrNumToString(lRet);
                 }
 
-                // pbDescending holds the compound flag from AdsIsIndexCompound here. Only
+                // pbCompound holds the compound flag from AdsIsIndexCompound here. Only
                 // non-compound indexes are candidates for closing.
-                if (pbDescending.ToInt32().Equals(0))
+                if (pbCompound.ToInt32().Equals(0))
                 {
 
                     lRet = AdsGetIndexName(hIndex[i], buff, pbufflen);
@@ -2354,13 +2353,13 @@ namespace SolnoMex.Tools
                 int lrec = 0;
                 IntPtr pbDescending = IntPtr.Zero;
                 IntPtr pIndexHandle = IntPtr.Zero;
-                Byte[] strFilterName = new Byte[query.IndexName.Length];
-                strFilterName = new ASCIIEncoding().GetBytes(query.IndexName);
+                Byte[] pszIndexName = new Byte[query.IndexName.Length];
+                pszIndexName = new ASCIIEncoding().GetBytes(query.IndexName);
 
                 // set AOF on the original handle
                 ActivateAlias(query.Alias);
 
-                lRet = AdsGetIndexHandle(CurrentSelectedFileHandle, strFilterName, out pIndexHandle);
+                lRet = AdsGetIndexHandle(CurrentSelectedFileHandle, pszIndexName, out pIndexHandle);
                 if (lRet != 0)
                 {
                     ObdalinObject64.Log.Error = ConvertADSErrNumToString(lRet);
@@ -2371,7 +2370,7 @@ namespace SolnoMex.Tools
                 if (!CurrentSelectedIndexHandle.Equals(pIndexHandle))
                 {
                     // active the new index handle
-                    lRet = AdsGetIndexHandle(GetTableHandleFromAlias(query.Alias), strFilterName, out pIndexHandle);
+                    lRet = AdsGetIndexHandle(GetTableHandleFromAlias(query.Alias), pszIndexName, out pIndexHandle);
                     if (lRet != 0)
                     {
                         ObdalinObject64.Log.Error = ConvertADSErrNumToString(lRet);
@@ -2563,11 +2562,11 @@ namespace SolnoMex.Tools
         public virtual bool PutFieldValue(IntPtr hTable, string fieldname, object fielvalue)
         {
             int lRet = 0;
-            IntPtr pFieldValue = IntPtr.Zero;
+            IntPtr phType = IntPtr.Zero;
             Byte[] strFldName = new Byte[fieldname.Length];
             strFldName = new ASCIIEncoding().GetBytes(fieldname);
 
-            lRet = AdsGetFieldType(hTable, strFldName, out pFieldValue);
+            lRet = AdsGetFieldType(hTable, strFldName, out phType);
             if (lRet != 0)
             {
                 ObdalinObject64.Log.SetDBInformation("", "", "", "", "", BaseName(hTable), "", "", fieldname);
@@ -2576,7 +2575,7 @@ namespace SolnoMex.Tools
 
             try
             {
-                switch (pFieldValue.ToInt32())
+                switch (phType.ToInt32())
                 {
                     case ADS_LOGICAL: // Boolean, Logical
                         lRet = AdsSetLogical(hTable, strFldName, Convert.ToInt32(fielvalue));
@@ -2853,12 +2852,12 @@ namespace SolnoMex.Tools
 
             IntPtr hIndex = IntPtr.Zero;
             int lRet = 0;
-            Byte[] pszFilterName = new Byte[indexname.Length];
-            pszFilterName = new ASCIIEncoding().GetBytes(indexname);
+            Byte[] pszIndexName = new Byte[indexname.Length];
+            pszIndexName = new ASCIIEncoding().GetBytes(indexname);
 
             if (!string.IsNullOrEmpty(alias))
             {
-                lRet = AdsGetIndexHandle(GetTableHandleFromAlias(alias), pszFilterName, out hIndex);
+                lRet = AdsGetIndexHandle(GetTableHandleFromAlias(alias), pszIndexName, out hIndex);
                 if (lRet != 0)
                 {
                     ObdalinObject64.Log.Error = ConvertADSErrNumToString(lRet);
@@ -4930,16 +4929,16 @@ namespace SolnoMex.Tools
         /// </summary>
         public virtual IntPtr sx_FieldNum(string cpFieldName)
         {
-            IntPtr pbSize = IntPtr.Zero;
+            IntPtr pusNum = IntPtr.Zero;
             IntPtr HandleTable = ExtractFieldNameAndAlias(ref cpFieldName);
 
             Byte[] BytFldName = new Byte[cpFieldName.Length];
             BytFldName = new ASCIIEncoding().GetBytes(cpFieldName);
 
             // Retourne la position
-            if (AdsGetFieldNum(HandleTable, BytFldName, out pbSize).Equals(0))
+            if (AdsGetFieldNum(HandleTable, BytFldName, out pusNum).Equals(0))
             {
-                return pbSize;
+                return pusNum;
             }
             return IntPtr.Zero;
         }
@@ -5338,7 +5337,7 @@ namespace SolnoMex.Tools
             int lRet;
 
             IntPtr hTable1 = IntPtr.Zero;
-            IntPtr hRecordCount1 = IntPtr.Zero;
+            IntPtr hFieldCount1 = IntPtr.Zero;
             string strFieldName1;
             string strFieldType1;
             int usFieldLen1;
@@ -5368,11 +5367,11 @@ namespace SolnoMex.Tools
                 }
 
                 // how many fields are there?
-                lRet = AdsGetNumFields(CurrentSelectedFileHandle, out hRecordCount1);
+                lRet = AdsGetNumFields(CurrentSelectedFileHandle, out hFieldCount1);
 
                 // Get all the fields in the current table and enter them into the new one.
                 // Append a record into the empty table.
-                for (int j = 0; j < hRecordCount1.ToInt32(); j++)
+                for (int j = 0; j < hFieldCount1.ToInt32(); j++)
                 {
                     strFieldName1 = sx_Fieldname(j + 1);
                     usFieldLen1 = FieldLength(strFieldName1);
@@ -5630,10 +5629,10 @@ namespace SolnoMex.Tools
 
             AdsPropertyClass c = null;
 
-            var HandleToremove = GetTableHandleFromAlias(AliasName);
-            if (!(HandleToremove == IntPtr.Zero))
+            var HandleTable = GetTableHandleFromAlias(AliasName);
+            if (!(HandleTable == IntPtr.Zero))
             {
-                var _dbtables = colAdsTable.Where(hh => hh.Handle.Equals(HandleToremove));
+                var _dbtables = colAdsTable.Where(hh => hh.Handle.Equals(HandleTable));
                 if (_dbtables != null)
                 {
                     foreach (AdsPropertyClass dbItemCol in _dbtables) c = dbItemCol;
@@ -5652,9 +5651,9 @@ namespace SolnoMex.Tools
         public void TryToFixCorruptedTable(string FileName)
         {
             //Let's try to fix this file first
-            dynamic duActiveDir = Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("4DED9B82-93FB-479E-93FD-8BA8C6E65DF5")));
+            dynamic fixTool = Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("4DED9B82-93FB-479E-93FD-8BA8C6E65DF5")));
 
-            var fixResult = duActiveDir.FixAdvantageFileFormat(FileName);
+            var fixResult = fixTool.FixAdvantageFileFormat(FileName);
             if (!string.IsNullOrEmpty(fixResult))
             {
                 ObdalinObject64.Log.Error = fixResult;
