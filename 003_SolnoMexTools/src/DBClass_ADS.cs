@@ -1382,12 +1382,12 @@ namespace SolnoMex.Tools
         /// </summary>
         public virtual unsafe object GetFieldValue(IntPtr hTable, string fieldname, bool bConvertToDateTime = true)
         {
-            int Maxcount = ADS_INTEGER;
-            int* plus = &Maxcount;
+            int AliasLen = ADS_INTEGER;
+            int* psAliasLen = &AliasLen;
             // The field name is sent with a trailing NUL character here.
             fieldname += "\0";
 
-            string AliasName = GetTableAliasFromHandle(hTable, plus).ToUpper().Trim();
+            string AliasName = GetTableAliasFromHandle(hTable, psAliasLen).ToUpper().Trim();
 
             IntPtr phType = IntPtr.Zero;
             int lRet = 0;
@@ -1999,10 +1999,10 @@ namespace SolnoMex.Tools
 
             }
 
-            byte[] sttmint = new byte[statement.Length];
-            sttmint = new ASCIIEncoding().GetBytes(statement);
+            byte[] byteStatement = new byte[statement.Length];
+            byteStatement = new ASCIIEncoding().GetBytes(statement);
 
-            lRet = AdsPrepareSQL(HandleStatement, sttmint);
+            lRet = AdsPrepareSQL(HandleStatement, byteStatement);
 
             // Only a successful prepare returns the handle. A statement handle created before a
             // failed prepare is closed, not returned to the caller.
@@ -2185,18 +2185,18 @@ namespace SolnoMex.Tools
 
             IntPtr HandleTable = ExtractFieldNameAndAlias(ref FieldName);
 
-            Byte[] foo = new Byte[FieldName.Length];
-            foo = new ASCIIEncoding().GetBytes(FieldName);
-            int size = 0;   // size of the buffer that need to contain the field's decimal
-            int* psSize = &size;
-            int lRet = AdsGetFieldDecimals(HandleTable, foo, psSize);
+            Byte[] byteFldName = new Byte[FieldName.Length];
+            byteFldName = new ASCIIEncoding().GetBytes(FieldName);
+            int decimals = 0;   // the field's decimals
+            int* psDecimals = &decimals;
+            int lRet = AdsGetFieldDecimals(HandleTable, byteFldName, psDecimals);
         
             if (lRet != 0)
             {
                 ObdalinObject64.Log.Error = ConvertADSErrNumToString(lRet);
             }
 
-            return size;
+            return decimals;
         }
 
         /// <summary>
@@ -5087,9 +5087,9 @@ namespace SolnoMex.Tools
         /// </summary>
         public virtual void sx_SetFilter(IntPtr CurrentSelectedIndexHandle, string cpFilter)
         {
-            Byte[] f = new Byte[cpFilter.Length];
-            f = new ASCIIEncoding().GetBytes(cpFilter);
-            int lRet = AdsSetFilter(CurrentSelectedIndexHandle, f);
+            Byte[] byteFilter = new Byte[cpFilter.Length];
+            byteFilter = new ASCIIEncoding().GetBytes(cpFilter);
+            int lRet = AdsSetFilter(CurrentSelectedIndexHandle, byteFilter);
             // Set filter here is only for SET function an query is cursor SELECT result
             if (lRet != 0)
             {
@@ -5104,14 +5104,14 @@ namespace SolnoMex.Tools
             string uCPFieldName = "";
 
             // The field name may be prefixed with an alias ("ALIAS->FIELD")
-            IntPtr ptdDYNFILE = ExtractFieldNameAndAlias(ref cpFieldName);
+            IntPtr HandleTable = ExtractFieldNameAndAlias(ref cpFieldName);
             string sx_FieldType = "";
             int temp = cpFieldName.Length;
 
             Byte[] BytCPFieldName = new Byte[cpFieldName.Length];
             BytCPFieldName = new ASCIIEncoding().GetBytes(cpFieldName);
 
-            Res = AdsGetFieldType(ptdDYNFILE, BytCPFieldName, out hType);
+            Res = AdsGetFieldType(HandleTable, BytCPFieldName, out hType);
 
             if (Res.Equals(0))
             {
@@ -5471,7 +5471,7 @@ namespace SolnoMex.Tools
             bool success;
 
             string titleStruc; // field name read from the structure file
-            string sexdesc; // field type read from the structure file
+            string typeStruc; // field type read from the structure file
             int llength;
             int ldec;
             int lRet;
@@ -5493,7 +5493,7 @@ namespace SolnoMex.Tools
                 while (!success)
                 {
                     titleStruc = Tools.UnTrim("", 100);
-                    sexdesc = Tools.UnTrim("", 50);
+                    typeStruc = Tools.UnTrim("", 50);
                     lRet = titleStruc.Length;
                     var temp = wcounter.ToString().Length;
 
@@ -5521,8 +5521,8 @@ namespace SolnoMex.Tools
                     pLDim = &plDim;
 
                     AdsGetString(HandleATable, BytFldName2, RetChaine, pLDim, ADS_TRIM);
-                    sexdesc = dbfEncoding.GetString(RetChaine);
-                    if (sexdesc.Length > 0) sexdesc = sexdesc.Substring(0, sexdesc.Length - 1);
+                    typeStruc = dbfEncoding.GetString(RetChaine);
+                    if (typeStruc.Length > 0) typeStruc = typeStruc.Substring(0, typeStruc.Length - 1);
 
                     byte[] BytFldName3 = new byte["FIELD_LEN".Length];
                     BytFldName3 = new ASCIIEncoding().GetBytes("FIELD_LEN");
@@ -5532,14 +5532,14 @@ namespace SolnoMex.Tools
                     BytFldName4 = new ASCIIEncoding().GetBytes("FIELD_DEC");
                     AdsGetShort(HandleATable, BytFldName4, &ldec);
 
-                    sx_CreateField(titleStruc.Substring(0, lRet), sexdesc.Substring(0, temp), llength, ldec);
+                    sx_CreateField(titleStruc.Substring(0, lRet), typeStruc.Substring(0, temp), llength, ldec);
                     AdsSkip(HandleATable, 1);
 
                     IntPtr bEof;
                     AdsAtEOF(HandleATable, out bEof);
                     success = (bEof == IntPtr.Zero) ? false : true;
                     titleStruc = "";
-                    sexdesc = "";
+                    typeStruc = "";
                 }
                 // * to close after search
                 AdsCloseTable(HandleATable);
@@ -5627,7 +5627,7 @@ namespace SolnoMex.Tools
         {
             if (string.IsNullOrEmpty(AliasName) || AliasName == "0") AliasName = CurrentSelectedFileAlias;
 
-            AdsPropertyClass c = null;
+            AdsPropertyClass dbtable = null;
 
             var HandleTable = GetTableHandleFromAlias(AliasName);
             if (!(HandleTable == IntPtr.Zero))
@@ -5635,8 +5635,8 @@ namespace SolnoMex.Tools
                 var _dbtables = colAdsTable.Where(hh => hh.Handle.Equals(HandleTable));
                 if (_dbtables != null)
                 {
-                    foreach (AdsPropertyClass dbItemCol in _dbtables) c = dbItemCol;
-                    if (c != null) return c.Order;
+                    foreach (AdsPropertyClass dbItemCol in _dbtables) dbtable = dbItemCol;
+                    if (dbtable != null) return dbtable.Order;
                 }
 
             }
