@@ -6,7 +6,7 @@ using System.Linq;
 using System.Threading;
 using Xunit;
 
-// The engine keeps one set of open tables and settings per process, and the slip test of Flush
+// The engine keeps one set of open tables and settings per process, and the test of Flush
 // listens to the log: the tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 

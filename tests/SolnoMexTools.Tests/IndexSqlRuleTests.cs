@@ -6,8 +6,8 @@ using Ix = SolnoMex.Tools.DBClass_ADS.IndexStructure;
 namespace SolnoMex.Tools.Tests
 {
     /// <summary>
-    /// The rules the index, seek, filter, SQL and dictionary jobs rest on, and the slip mended in
-    /// LoadPathCursor.
+    /// The rules the index, seek, filter, SQL and dictionary jobs rest on, and the cursor handle
+    /// LoadPathCursor keeps.
     /// </summary>
     public class IndexSqlRuleTests : IDisposable
     {
@@ -131,7 +131,7 @@ namespace SolnoMex.Tools.Tests
         }
 
         [Fact]
-        public void The_path_cursor_made_again_with_its_union_keeps_the_cursor_handle()   // S5
+        public void The_path_cursor_made_again_with_its_union_keeps_the_cursor_handle()
         {
             d.CreateUsers("BOB");
             Assert.True(d.Db.OpenFileExternal("USERS", d.UsersFile, "SHARED"));

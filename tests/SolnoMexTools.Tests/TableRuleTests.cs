@@ -5,7 +5,7 @@ using Xunit;
 namespace SolnoMex.Tools.Tests
 {
     /// <summary>
-    /// The rules the table jobs rest on, and the slips mended in DBClass_ADS.
+    /// The rules the table jobs rest on.
     /// </summary>
     public class TableRuleTests : IDisposable
     {
@@ -86,7 +86,7 @@ namespace SolnoMex.Tools.Tests
         }
 
         [Fact]
-        public void OpenFileExternal_with_return_order_opens_on_no_forced_connection()   // S1
+        public void OpenFileExternal_with_return_order_opens_on_no_forced_connection()
         {
             d.CreateAcf(true, "1");
             d.Db.FileClose("ACF");
@@ -95,7 +95,7 @@ namespace SolnoMex.Tools.Tests
         }
 
         [Fact]
-        public void Structure_table_lists_every_field_from_the_first()   // S2
+        public void Structure_table_lists_every_field_from_the_first()
         {
             d.CreateAcf(true, "1");
             string stru = Path.Combine(d.Folder, "STRU");
@@ -112,7 +112,7 @@ namespace SolnoMex.Tools.Tests
         }
 
         [Fact]
-        public void A_created_table_selected_later_is_read_as_a_table()   // S4
+        public void A_created_table_selected_later_is_read_as_a_table()
         {
             d.CreateAcf(false);
             d.Db.ActivateAlias("ACF");
@@ -121,7 +121,7 @@ namespace SolnoMex.Tools.Tests
         }
 
         [Fact]
-        public void MoveTop_goes_to_the_top_of_the_table_it_is_given()   // S7
+        public void MoveTop_goes_to_the_top_of_the_table_it_is_given()
         {
             d.CreateAcf(true, "1", "2", "3");
             d.Db.MoveAbsolute(3);
@@ -130,7 +130,7 @@ namespace SolnoMex.Tools.Tests
         }
 
         [Fact]
-        public void Flush_flushes_the_current_table()   // S8
+        public void Flush_flushes_the_current_table()
         {
             d.CreateAcf(true, "1");
             using (var log = new ErrorLog())
@@ -141,7 +141,7 @@ namespace SolnoMex.Tools.Tests
         }
 
         [Fact]
-        public void FileCloseAll_keeps_PARAM_open_when_asked()   // S9
+        public void FileCloseAll_keeps_PARAM_open_when_asked()
         {
             d.CreateParam();
             Assert.True(d.Db.OpenFileParam(d.Folder, "ACME", "SHARED"));
@@ -169,7 +169,7 @@ namespace SolnoMex.Tools.Tests
         }
 
         [Fact]
-        public void A_created_table_is_recorded_under_its_file_name()   // S10
+        public void A_created_table_is_recorded_under_its_file_name()
         {
             d.CreateAcf(true);
             Assert.Equal(d.Folder + "\\ACME_ACF.DBF", d.Db.BaseOf("ACF"));
