@@ -4553,8 +4553,8 @@ namespace SolnoMex.Tools
                                     // The last character of the field name is taken as the section
                                     // number. For example, "SECTION3" asks for section "3". A
                                     // non-digit throws and falls through to an empty description.
-                                    var f_tmp = Convert.ToInt32(Field_name.Substring(Field_name.Length - 1, 1));
-                                    return socParam.AnalyticalSectionName($"{f_tmp}");
+                                    var sectionNum = Convert.ToInt32(Field_name.Substring(Field_name.Length - 1, 1));
+                                    return socParam.AnalyticalSectionName($"{sectionNum}");
                                 }
                                 catch
                                 {
