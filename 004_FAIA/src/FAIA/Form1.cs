@@ -159,14 +159,14 @@ namespace FAIA
                 Log.LogTime("error writing to paramxml");
             }
 
-            string strTempPath = Path.GetDirectoryName(Application.ExecutablePath);
+            string strExePath = Path.GetDirectoryName(Application.ExecutablePath);
             try
             {
                 // The temp folder sits next to the executable and is handed to SafTXML below. The
                 // export stops if it cannot be created.
-                if (!Directory.Exists(strTempPath + "\\temp"))
+                if (!Directory.Exists(strExePath + "\\temp"))
                 {
-                    Directory.CreateDirectory(strTempPath + "\\temp");
+                    Directory.CreateDirectory(strExePath + "\\temp");
                 }
             }
             catch
@@ -216,10 +216,10 @@ namespace FAIA
                                         strCompanyName,
                                         radioBtnFiscalYear.Checked == true ? ComboBoxFinancial.GetItemText(comboBoxFinancial.SelectedItem) : comboBoxYear.GetItemText(comboBoxYear.SelectedItem),
                                         radioBtnCivilYear.Checked,
-                                        strTempPath + "\\temp", this);
+                                        strExePath + "\\temp", this);
 
                 //load SAF-T file structure
-                m_xmlSaft.LoadSaftTTypeXML(strTempPath + "\\SAFTTypes.xml");
+                m_xmlSaft.LoadSaftTTypeXML(strExePath + "\\SAFTTypes.xml");
 
                 //set countrycode
                 string strCountryCode = m_listSaftXMLFiles[comboBoxSaftFormat.SelectedIndex];
@@ -238,7 +238,7 @@ namespace FAIA
                 }
 
                 m_xmlSaft.CountryCode = strCountryCode;
-                m_xmlSaft.ParametersPath = strTempPath + "\\Parameters.xml";
+                m_xmlSaft.ParametersPath = strExePath + "\\Parameters.xml";
             }
             catch (FileNotFoundException fe)
             {
