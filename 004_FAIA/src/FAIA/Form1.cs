@@ -96,7 +96,6 @@ namespace FAIA
                 Assembly assembly = Assembly.GetExecutingAssembly();
                 FileVersionInfo fileVersionInfo = FileVersionInfo.GetVersionInfo(assembly.Location);
 
-                string version = fileVersionInfo.FileVersion;
                 // The title gets major, minor padded to 2 digits and build padded to 3 digits,
                 // joined by CConstants.DOT_DATE. For example, 3, 4, 12 gives "3" + sep + "04" +
                 // sep + "012".
@@ -349,7 +348,6 @@ namespace FAIA
             }
             else
             {
-                int[] valInitDef = new int[] { 1, 2 };
                 ProgressBar pgb = ctrl as ProgressBar;
                 if (pgb != null && valParams != null && valParams.Length == 3)
                 {
