@@ -287,7 +287,7 @@ namespace WindowsFormsApplication1
 
 									if (listConditionsParam.Count > 0)
 									{
-										bool bMissingWB = false;
+										bool bResult = false;
 										// The left side is looked up as a field. When getValue
 										// gives null, the literal text is compared instead.
 										string strFirstValue = getValue(listConditionsParam[0].Trim(), "", nFieldPos);
@@ -308,16 +308,16 @@ namespace WindowsFormsApplication1
 													// is false.
 													if (listConditionsParam[0].ToUpper().CompareTo("DEBIT") == 0 || listConditionsParam[0].ToUpper().CompareTo("CREDIT") == 0)
 													{
-														bMissingWB = listConditionsParam[0].ToUpper().CompareTo("DEBIT") == 0 || listConditionsParam[0].ToUpper().CompareTo("CREDIT") == 0;
+														bResult = listConditionsParam[0].ToUpper().CompareTo("DEBIT") == 0 || listConditionsParam[0].ToUpper().CompareTo("CREDIT") == 0;
 													}
 													else
 													{
-														bMissingWB = System.Convert.ToBoolean(listConditionsParam[0]);
+														bResult = System.Convert.ToBoolean(listConditionsParam[0]);
 													}
 												}
 												catch
 												{
-													bMissingWB = listConditionsParam[0].ToUpper().CompareTo("DEBIT") == 0 || listConditionsParam[0].ToUpper().CompareTo("CREDIT") == 0;
+													bResult = listConditionsParam[0].ToUpper().CompareTo("DEBIT") == 0 || listConditionsParam[0].ToUpper().CompareTo("CREDIT") == 0;
 												}
 												break;
 
@@ -331,17 +331,17 @@ namespace WindowsFormsApplication1
 														// does not convert.
 														if (listConditionsParam[2].IndexOf("'") != -1)
 														{
-															bMissingWB = strFirstValue.Replace("'", "").Trim().CompareTo(listConditionsParam[2].Replace("'", "").Trim()) == 0;
+															bResult = strFirstValue.Replace("'", "").Trim().CompareTo(listConditionsParam[2].Replace("'", "").Trim()) == 0;
 														}
 														else
 														{
 															try
 															{
-																bMissingWB = System.Convert.ToDouble(strFirstValue) == System.Convert.ToDouble(listConditionsParam[2].Replace("'", "").Trim());
+																bResult = System.Convert.ToDouble(strFirstValue) == System.Convert.ToDouble(listConditionsParam[2].Replace("'", "").Trim());
 															}
 															catch
 															{
-																bMissingWB = strFirstValue.CompareTo(listConditionsParam[2].Replace("'", "").Trim()) == 0;
+																bResult = strFirstValue.CompareTo(listConditionsParam[2].Replace("'", "").Trim()) == 0;
 															}
 														}
 														break;
@@ -351,7 +351,7 @@ namespace WindowsFormsApplication1
 													case "<":
 														try
 														{
-															bMissingWB = System.Convert.ToDouble(strFirstValue) < System.Convert.ToDouble(listConditionsParam[2].Replace("'", "").Trim());
+															bResult = System.Convert.ToDouble(strFirstValue) < System.Convert.ToDouble(listConditionsParam[2].Replace("'", "").Trim());
 
 														}
 														catch { }
@@ -359,27 +359,27 @@ namespace WindowsFormsApplication1
 
 													case ">":
 														try
-														{ bMissingWB = System.Convert.ToDouble(strFirstValue) > System.Convert.ToDouble(listConditionsParam[2].Replace("'", "").Trim()); }
+														{ bResult = System.Convert.ToDouble(strFirstValue) > System.Convert.ToDouble(listConditionsParam[2].Replace("'", "").Trim()); }
 														catch { }
 														break;
 
 													case "<=":
 														try
 														{
-															bMissingWB = System.Convert.ToDouble(strFirstValue) <= System.Convert.ToDouble(listConditionsParam[2].Replace("'", "").Trim());
+															bResult = System.Convert.ToDouble(strFirstValue) <= System.Convert.ToDouble(listConditionsParam[2].Replace("'", "").Trim());
 														}
 														catch { }
 														break;
 
 													case ">=":
 														try
-														{ bMissingWB = System.Convert.ToDouble(strFirstValue) >= System.Convert.ToDouble(listConditionsParam[2].Replace("'", "").Trim()); }
+														{ bResult = System.Convert.ToDouble(strFirstValue) >= System.Convert.ToDouble(listConditionsParam[2].Replace("'", "").Trim()); }
 														catch { }
 														break;
 
 													case "IN":
 														try
-														{ bMissingWB = listConditionsParam[2].Split(',').Any(strItem => strItem.Replace("'", "").Trim() == strFirstValue.Replace("'", "").Trim()); }
+														{ bResult = listConditionsParam[2].Split(',').Any(strItem => strItem.Replace("'", "").Trim() == strFirstValue.Replace("'", "").Trim()); }
 														catch { }
 														break;
 												}
@@ -388,7 +388,7 @@ namespace WindowsFormsApplication1
 
 										// Writing True or False back lets GetResultFromCondition
 										// read the token with Convert.ToBoolean.
-										listConditions[nIndex] = bMissingWB.ToString();
+										listConditions[nIndex] = bResult.ToString();
 									}
 									break;
 							}
