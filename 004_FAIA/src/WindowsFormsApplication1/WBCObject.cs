@@ -164,7 +164,7 @@ namespace WindowsFormsApplication1
 									// Each comparison token is split into [left, operator, right]
 									// and then replaced by True or False. For example, "A =
 									// '7001'" splits into ["A ", "=", " '7001'"].
-									string strCondition2 = "";
+									string strOperand = "";
 									List<string> listConditionsParam = new List<string>();
 
 
@@ -207,33 +207,33 @@ namespace WindowsFormsApplication1
 												else
 													strInOperator = listConditions[nIndex].Substring(nIndexChar, 1);
 
-												listConditionsParam.Add(strCondition2);
+												listConditionsParam.Add(strOperand);
 												if (strInOperator != "")
 													listConditionsParam.Add(strInOperator);
 
-												strCondition2 = "";
+												strOperand = "";
 												continue;
 
 											case '=':
 												strInOperator = listConditions[nIndex].Substring(nIndexChar, 1);
 
-												listConditionsParam.Add(strCondition2);
+												listConditionsParam.Add(strOperand);
 												if (strInOperator != "")
 													listConditionsParam.Add(strInOperator);
 
-												strCondition2 = "";
+												strOperand = "";
 												continue;
 
 											case 'I':
 												if (nIndexChar + 2 < listConditions[nIndex].Length) // si IN etant soit suivi d'un espace soit d'une parenthese
 												{
-													if (strCondition2.EndsWith(" ") && listConditions[nIndex].ToUpper().Substring(nIndexChar + 1, 1) == "N" && (listConditions[nIndex].Substring(nIndexChar + 2, 1) == " " || listConditions[nIndex].Substring(nIndexChar + 2, 1) == "("))
+													if (strOperand.EndsWith(" ") && listConditions[nIndex].ToUpper().Substring(nIndexChar + 1, 1) == "N" && (listConditions[nIndex].Substring(nIndexChar + 2, 1) == " " || listConditions[nIndex].Substring(nIndexChar + 2, 1) == "("))
 													{
 														strInOperator = listConditions[nIndex].Substring(nIndexChar, 2);
 
 														++nIndexChar;
 
-														listConditionsParam.Add(strCondition2.Trim());
+														listConditionsParam.Add(strOperand.Trim());
 														if (strInOperator != "")
 															listConditionsParam.Add(strInOperator);
 
@@ -260,7 +260,7 @@ namespace WindowsFormsApplication1
 
 
 
-														strCondition2 = "";
+														strOperand = "";
 
 														nIndexChar += 2;
 														continue;
@@ -274,15 +274,15 @@ namespace WindowsFormsApplication1
 											if (listConditions[nIndex].Substring(nIndexChar + 3).Trim() != "")
 												listConditions.Insert(nIndex + 1, listConditions[nIndex].Substring(nIndexChar + 3));
 											listConditions[nIndex] = "NOT";
-											strCondition2 = "";
+											strOperand = "";
 											break;
 										}
 
-										strCondition2 += listConditions[nIndex][nIndexChar];
+										strOperand += listConditions[nIndex][nIndexChar];
 									}
 
-									if (strCondition2 != "")
-										listConditionsParam.Add(strCondition2);
+									if (strOperand != "")
+										listConditionsParam.Add(strOperand);
 
 
 									if (listConditionsParam.Count > 0)
@@ -396,8 +396,8 @@ namespace WindowsFormsApplication1
 					}
 
 					// The start is -1 because GetResultFromCondition increments before reading.
-					int nIndex2 = -1;
-					return GetResultFromCondition(listConditions, ref nIndex2);
+					int nTokenIndex = -1;
+					return GetResultFromCondition(listConditions, ref nTokenIndex);
 				}
 			}
 			return true;
