@@ -170,18 +170,18 @@ namespace SaftExport
 
             for (int nIndex = nStart; nIndex < nodelist.Count; ++nIndex)
             {
-                System.Xml.XmlNode node = (System.Xml.XmlNode)nodelist[nIndex];
+                System.Xml.XmlNode node = nodelist[nIndex];
 
                 // The XML declaration node is named "xml" and is skipped.
                 if (node.Name.CompareTo("xml") != 0)
                 {
                     for (int nIndexItem = 0; nIndexItem < node.ChildNodes.Count; ++nIndexItem)
                     {
-                        System.Xml.XmlNode item = (System.Xml.XmlNode)node.ChildNodes[nIndexItem];
+                        System.Xml.XmlNode item = node.ChildNodes[nIndexItem];
                         switch (item.Name)
                         {
                             case "Name":
-                                m_strAccountName = (string)item.InnerText;
+                                m_strAccountName = item.InnerText;
                                 break;
 
                             case "Country": // vérifie qu'on ai le code alpha du pays comme spécifié dans les attributs
@@ -439,7 +439,7 @@ namespace SaftExport
 
             for (int nIndex = nStart; nIndex < nodelist.Count; ++nIndex)
             {
-                System.Xml.XmlNode node = (System.Xml.XmlNode)nodelist[nIndex];
+                System.Xml.XmlNode node = nodelist[nIndex];
 
                 if (node.Name.CompareTo("xml") != 0)
                 {
@@ -449,7 +449,7 @@ namespace SaftExport
 
                     for (int nIndexItem = 0; nIndexItem < node.ChildNodes.Count; ++nIndexItem)
                     {
-                        System.Xml.XmlNode item = (System.Xml.XmlNode)node.ChildNodes[nIndexItem];
+                        System.Xml.XmlNode item = node.ChildNodes[nIndexItem];
 
                         switch (item.Name)
                         {
