@@ -270,7 +270,7 @@ namespace SaftExport
         {
         }
 
-        public void ReadParamXML(string strWBCPath, string strFAIAApplicationPath, string strCountryCode)
+        public void ReadParamXML(string strWBCPath, string strParametersPath, string strCountryCode)
         {
             // The parameter file is read only on the first call and must be loaded before
             // CreateParam, which names entries through m_param. Later calls keep the first
@@ -278,7 +278,7 @@ namespace SaftExport
             if (m_param == null)
             {
                 m_param = new CParameters();
-                m_param.ReadParamXML(strFAIAApplicationPath, strCountryCode);
+                m_param.ReadParamXML(strParametersPath, strCountryCode);
             }
 
             if(strWBCPath.EndsWith("\\") == false)
