@@ -88,7 +88,7 @@ namespace FAIA.Tests
             form.TextBoxExportDirectory.Text = dir + "\\";
         }
 
-        // J1, and Cancel with no export running.
+        // The window opening, and Cancel with no export running.
         static void start(string dir)
         {
             File.WriteAllText(Path.Combine(ExeDir, "UserParam.xml"), "<Parameters><LastExportedDirectory>" + dir + "\\</LastExportedDirectory></Parameters>");
@@ -101,7 +101,6 @@ namespace FAIA.Tests
             Out("dialogs", dialogs);
         }
 
-        // J2
         static void login()
         {
             Open("ADMIN", "wrong");
@@ -138,7 +137,6 @@ namespace FAIA.Tests
             Out("open", form.Visible);
         }
 
-        // J3 and J4
         static void export(string dir, string mode, string year, string pwd)
         {
             Open("ADMIN", "secret");
@@ -154,7 +152,7 @@ namespace FAIA.Tests
                 Out("restored", next.TextBoxExportDirectory.Text);
         }
 
-        // J3 with the field-type file missing.
+        // Export with the field-type file missing.
         static void notypes(string dir)
         {
             string types = Path.Combine(ExeDir, "SAFTTypes.xml");
@@ -175,7 +173,7 @@ namespace FAIA.Tests
             }
         }
 
-        // J5: a company big enough to be cancelled halfway.
+        // A company big enough to be cancelled halfway.
         static void cancel(string dir)
         {
             string big = Path.Combine(ExeDir, "Data", "BIGCO.xml");

@@ -9,7 +9,7 @@ using Xunit;
 namespace FAIA.Tests
 {
     /// <summary>
-    /// The jobs J1-J5 on the real window, each run by Driver in a child process. One class: the
+    /// The jobs on the real window, each run by Driver in a child process. One class: the
     /// runs share the program folder (UserParam.xml, temp, Data).
     /// </summary>
     public class FormJobTests : IDisposable
@@ -39,7 +39,7 @@ namespace FAIA.Tests
         }
 
         [Fact]
-        public void J1_StartShowsVersionFormatsAndLastDirectory_CancelCloses()
+        public void StartShowsVersionFormatsAndLastDirectory_CancelCloses()
         {
             Dictionary<string, string> seen = Run("start", dir);
             Assert.Equal("Exact ObdaLin FAIA 1.00.000", seen["title"]);
@@ -50,7 +50,7 @@ namespace FAIA.Tests
         }
 
         [Fact]
-        public void J2_LoginListsCompaniesYearsAndFormat()
+        public void LoginListsCompaniesYearsAndFormat()
         {
             Dictionary<string, string> seen = Run("login");
             Assert.Equal("", seen["companies.wrongpwd"]);
@@ -63,7 +63,7 @@ namespace FAIA.Tests
         }
 
         [Fact]
-        public void J3_StartWithoutACompanyOrAYearAsksForBoth()
+        public void StartWithoutACompanyOrAYearAsksForBoth()
         {
             Dictionary<string, string> seen = Run("missing", dir);
             Assert.Equal("Please select a Company and a year", seen["nocompany"]);
@@ -75,7 +75,7 @@ namespace FAIA.Tests
         [Theory]
         [InlineData("fiscal", "2024", "100.00", "350.50", 4)]
         [InlineData("civil", "2023", "0.00", "100.00", 2)]
-        public void J3_J4_ExportWritesTheFileAndRemembersTheDirectory(string mode, string year, string opening, string closing, int transactions)
+        public void ExportWritesTheFileAndRemembersTheDirectory(string mode, string year, string opening, string closing, int transactions)
         {
             Dictionary<string, string> seen = Run("export", dir, mode, year, "secret");
             Assert.Equal("1", seen["dialogs"]);
@@ -107,7 +107,7 @@ namespace FAIA.Tests
         }
 
         [Fact]
-        public void J3_AMissingFieldTypeFileStopsTheExportAndSaysSo()
+        public void AMissingFieldTypeFileStopsTheExportAndSaysSo()
         {
             Dictionary<string, string> seen = Run("notypes", dir);
             Assert.Contains("SAFTTypes.xml", seen["message"]);
@@ -117,7 +117,7 @@ namespace FAIA.Tests
         }
 
         [Fact]
-        public void J4_ALoginRefusedAtStartGivesOnlyTheErrorFile()
+        public void ALoginRefusedAtStartGivesOnlyTheErrorFile()
         {
             Dictionary<string, string> seen = Run("export", dir, "fiscal", "2024", "bad");
             Assert.Equal("True", seen["button1.enabled"]);
@@ -126,7 +126,7 @@ namespace FAIA.Tests
         }
 
         [Fact]
-        public void J5_CancelDuringExportStopsTheWorkerAndCloses()
+        public void CancelDuringExportStopsTheWorkerAndCloses()
         {
             Dictionary<string, string> seen = Run("cancel", dir);
             Assert.Equal("True", seen["running"]);
