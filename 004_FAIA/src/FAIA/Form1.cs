@@ -225,14 +225,14 @@ namespace FAIA
                 // The code is built again from the file path: cut at the last dot, then keep what
                 // follows the last underscore. For example, "...\SafT_LU.xml" gives "SafT_LU" and
                 // then "LU", the same text as the combo entry.
-                int dotindex = strCountryCode.LastIndexOf(CConstants.DOT);
-                if (dotindex != -1)
+                int idxSeparator = strCountryCode.LastIndexOf(CConstants.DOT);
+                if (idxSeparator != -1)
                 {
-                    strCountryCode = strCountryCode.Substring(0, dotindex);
-                    dotindex = strCountryCode.LastIndexOf("_");
-                    if (dotindex != -1)
+                    strCountryCode = strCountryCode.Substring(0, idxSeparator);
+                    idxSeparator = strCountryCode.LastIndexOf("_");
+                    if (idxSeparator != -1)
                     {
-                        strCountryCode = strCountryCode.Substring(dotindex + 1);
+                        strCountryCode = strCountryCode.Substring(idxSeparator + 1);
                     }
                 }
 
