@@ -149,26 +149,26 @@ public class SharedProperties : INotifyPropertyChanged
         {
             switch (c)
             {
-                case 0: SoftWare = Args[c]; break;
-                case 1: CompagnyPath = Args[c]; break;
-                case 2: CompagnyCode = Args[c]; break;
-                case 3: CheckSum = Args[c]; break;
-                case 4:
+                case Program.ARG_SOFTWARE: SoftWare = Args[c]; break;
+                case Program.ARG_COMPANY_PATH: CompagnyPath = Args[c]; break;
+                case Program.ARG_COMPANY_CODE: CompagnyCode = Args[c]; break;
+                case Program.ARG_CHECKSUM: CheckSum = Args[c]; break;
+                case Program.ARG_CULTURE_NAME:
                     // Only "F" and "N" select French or Dutch; anything else gives English.
                     if (Args[c].Equals("F")) CultureName = "fr";
                     else if (Args[c].ToString().Equals("N")) CultureName = "nl";
                     else CultureName = "en";
                     break;
-                case 5: Regime = Args[c]; break;
-                case 6: this.FiscalPeriodFrom = Args[c]; break;
-                case 7: this.FiscalPeriodTo = Args[c]; break;
+                case Program.ARG_REGIME: Regime = Args[c]; break;
+                case Program.ARG_FISCAL_PERIOD_FROM: this.FiscalPeriodFrom = Args[c]; break;
+                case Program.ARG_FISCAL_PERIOD_TO: this.FiscalPeriodTo = Args[c]; break;
                 // The argument is YYYYMM and is stored as MMYYYY, so "202403" becomes "032024";
                 // shorter input throws.
-                case 8: CivilPeriodFrom = Args[c].Substring(4, 2) + Args[c].Substring(0, 4); break;
-                case 9: CivilPeriodTo = Args[c].Substring(4, 2) + Args[c].Substring(0, 4); break;
-                case 10: WindowParentPosition = Args[c]; break;
-                case 11: Legislation = Args[c]; break;
-                case 12: OrgPath = Args[c]; break;
+                case Program.ARG_CIVIL_PERIOD_FROM: CivilPeriodFrom = Args[c].Substring(4, 2) + Args[c].Substring(0, 4); break;
+                case Program.ARG_CIVIL_PERIOD_TO: CivilPeriodTo = Args[c].Substring(4, 2) + Args[c].Substring(0, 4); break;
+                case Program.ARG_WINDOW_PARENT_POSITION: WindowParentPosition = Args[c]; break;
+                case Program.ARG_LEGISLATION: Legislation = Args[c]; break;
+                case Program.ARG_ORG_PATH: OrgPath = Args[c]; break;
             }
         }
         // With no legislation argument the Belgian rules apply.
