@@ -156,7 +156,7 @@ public class SharedProperties : INotifyPropertyChanged
                 case Program.ARG_CULTURE_NAME:
                     // Only "F" and "N" select French or Dutch; anything else gives English.
                     if (Args[c].Equals("F")) CultureName = "fr";
-                    else if (Args[c].ToString().Equals("N")) CultureName = "nl";
+                    else if (Args[c].Equals("N")) CultureName = "nl";
                     else CultureName = "en";
                     break;
                 case Program.ARG_REGIME: Regime = Args[c]; break;
