@@ -475,14 +475,14 @@ namespace Obdalin.Intrastat
 						if (tbGoods.SelectionStart > 0) return;
 					}
 
-					var hree = ucIntrastatCodeSelect.GetSelectedValue();
+					var selected = ucIntrastatCodeSelect.GetSelectedValue();
 
 					if (!string.IsNullOrEmpty(tbGoods.Text))
 					{
 						// If text was typed but no selected code has at least 8 characters, the
 						// user stays in the box with the text selected. Empty text clears both
 						// code and unit.
-						if (hree.intraCode == null || hree.intraCode.Length < 8)
+						if (selected.intraCode == null || selected.intraCode.Length < 8)
 						{
 							tbGoods.SelectAll();
 							tbGoods.Focus();
@@ -491,12 +491,12 @@ namespace Obdalin.Intrastat
 					}
 					else
 					{
-						hree.intraCode = String.Empty;
-						hree.unit = string.Empty;
+						selected.intraCode = String.Empty;
+						selected.unit = string.Empty;
 					}
 
-					dataGridIntrastat.Rows[dataGridIntrastat.CurrentCell.RowIndex].Cells["columnGoods"].Value = hree.intraCode;
-					dataGridIntrastat.Rows[dataGridIntrastat.CurrentCell.RowIndex].Cells["columnUnit"].Value = hree.unit;
+					dataGridIntrastat.Rows[dataGridIntrastat.CurrentCell.RowIndex].Cells["columnGoods"].Value = selected.intraCode;
+					dataGridIntrastat.Rows[dataGridIntrastat.CurrentCell.RowIndex].Cells["columnUnit"].Value = selected.unit;
 
 					// Left, Shift+Tab and Shift+Enter move back; every other key here moves
 					// forward.
