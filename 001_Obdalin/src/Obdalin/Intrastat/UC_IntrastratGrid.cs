@@ -513,15 +513,13 @@ namespace Obdalin.Intrastat
 					// The text follows the list selection without running the search again, which
 					// would narrow the list to that one code.
 					tbGoods.TextChanged -= TbGoods_TextChanged;
-					var hReeD = ucIntrastatCodeSelect.GetSelectedValue();
-					tbGoods.Text = hReeD.intraCode;
+					tbGoods.Text = ucIntrastatCodeSelect.GetSelectedValue().intraCode;
 					tbGoods.TextChanged += TbGoods_TextChanged;
 					break;
 				case Keys.Up:
 					ucIntrastatCodeSelect.Up();
 					tbGoods.TextChanged -= TbGoods_TextChanged;
-					var hReeU = ucIntrastatCodeSelect.GetSelectedValue();
-					tbGoods.Text = hReeU.intraCode;
+					tbGoods.Text = ucIntrastatCodeSelect.GetSelectedValue().intraCode;
 					tbGoods.TextChanged += TbGoods_TextChanged;
 					break;
 			}
