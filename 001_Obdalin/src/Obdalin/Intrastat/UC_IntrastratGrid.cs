@@ -227,7 +227,7 @@ namespace Obdalin.Intrastat
 						column.DefaultCellStyle.Format = "G";
 						column.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
 						break;
-					case Type intType when intType == typeof(decimal):
+					case Type decimalType when decimalType == typeof(decimal):
 						column.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
 						column.DefaultCellStyle.Format = "N";
 						break;
@@ -302,19 +302,19 @@ namespace Obdalin.Intrastat
 		{
 			if (sender is DataGridViewTextBoxEditingControl)
 			{
-				DataGridViewTextBoxEditingControl dataGridView1 = (DataGridViewTextBoxEditingControl)sender;
+				DataGridViewTextBoxEditingControl editingControl = (DataGridViewTextBoxEditingControl)sender;
 
-				Type ColType = gridColumns[dataGridView1.EditingControlDataGridView.CurrentCell.ColumnIndex].dataType;
+				Type ColType = gridColumns[editingControl.EditingControlDataGridView.CurrentCell.ColumnIndex].dataType;
 				// The separator and minus sign come from the thread's current culture, not
 				// properties.cultureInfo, and only their first character is compared. Only single
 				// keystrokes are filtered, so text such as two separators can still be typed and
 				// is left to the grid's parsing and DataError.
-				NumberFormatInfo decimalSeparator = CultureInfo.CurrentCulture.NumberFormat;
+				NumberFormatInfo numberFormat = CultureInfo.CurrentCulture.NumberFormat;
 
-				if (ColType == typeof(Int64) && (!char.IsControl(e.KeyChar) && !char.IsDigit(e.KeyChar) && e.KeyChar != decimalSeparator.NegativeSign[0]))
+				if (ColType == typeof(Int64) && (!char.IsControl(e.KeyChar) && !char.IsDigit(e.KeyChar) && e.KeyChar != numberFormat.NegativeSign[0]))
 					e.Handled = true;
 				else if (ColType == typeof(decimal)) {
-					if (!char.IsControl(e.KeyChar) && !char.IsDigit(e.KeyChar) && e.KeyChar != decimalSeparator.NumberDecimalSeparator[0] && e.KeyChar != decimalSeparator.NegativeSign[0])
+					if (!char.IsControl(e.KeyChar) && !char.IsDigit(e.KeyChar) && e.KeyChar != numberFormat.NumberDecimalSeparator[0] && e.KeyChar != numberFormat.NegativeSign[0])
 						e.Handled = true;
 				}
 			}
@@ -890,11 +890,11 @@ namespace Obdalin.Intrastat
 				drCurrent["Amount"] = 0;
 				drCurrent["Weight"] = 0;
 				intrastatData.dataTable.Rows.InsertAt(drNew, intrastatData.dataTable.Rows.IndexOf(drCurrent));
-				int destRowIndex = dataGridIntrastat.CurrentRow.Index;
-				int srcRowIndex = dataGridIntrastat.Rows.Cast<DataGridViewRow>().First(r => ((DataRowView)r.DataBoundItem).Row == drNew).Index;
+				int currentRowIndex = dataGridIntrastat.CurrentRow.Index;
+				int newRowIndex = dataGridIntrastat.Rows.Cast<DataGridViewRow>().First(r => ((DataRowView)r.DataBoundItem).Row == drNew).Index;
 				foreach (DataGridViewColumn c in dataGridIntrastat.Columns)
 				{
-					dataGridIntrastat.Rows[srcRowIndex].Cells[c.Index].Style = dataGridIntrastat.Rows[destRowIndex].Cells[c.Index].Style;
+					dataGridIntrastat.Rows[newRowIndex].Cells[c.Index].Style = dataGridIntrastat.Rows[currentRowIndex].Cells[c.Index].Style;
 				}
 			}
 			else
