@@ -114,7 +114,7 @@ namespace Intrastat.Classes
                     row["unit"] = icRow["unit"];
                     // True when the code's KGOPTIONAL flag is false, which makes the weight
                     // mandatory below.
-                    bool isOptionalKg = !icRow.Field<bool>("KGOPTIONAL");
+                    bool isMandatoryKg = !icRow.Field<bool>("KGOPTIONAL");
 
                     #region "check quantity in regard of the unit of the code ?"
                     // Field<decimal> throws on DBNull, so qty, weight and amount must already hold
@@ -126,7 +126,7 @@ namespace Intrastat.Classes
                     #endregion
                     #region "check weight in regard of the option of the code ?"
                     // Goods code 99600000 is exempt from the weight check.
-                    if (!(statid.Equals("99600000")) & isOptionalKg && row.Field<decimal>("weight") == decimal.Zero)
+                    if (!(statid.Equals("99600000")) & isMandatoryKg && row.Field<decimal>("weight") == decimal.Zero)
                     {
                         AddErrorMessage(row, GetText("msgTheWeightMustBeSpecified"));
                     }
