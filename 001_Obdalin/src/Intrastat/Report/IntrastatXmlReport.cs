@@ -93,27 +93,27 @@ namespace Intrastat.Report
             // Header runs for every page, so nodes are cloned before children are removed; editing
             // the originals would change the document and later pages. The Administration, Report
             // and Data elements must exist or nodes[0] is null.
-            var node = nodes[0].Clone();
+            var administrationNode = nodes[0].Clone();
             int posY = 20;
             int posX = 20;
-            AddElementNodeToHeader(node, ref posX, ref posY, rowHeigth);
+            AddElementNodeToHeader(administrationNode, ref posX, ref posY, rowHeigth);
 
 
             posX = 300;
             posY = 20;
             nodes = xml.GetElementsByTagName("Report");
-            var node2 = nodes[0].Clone();
+            var reportNode = nodes[0].Clone();
             // Only the first child of Report is left out of the header.
-            node2.RemoveChild(node2.FirstChild);
-            AddElementNodeToHeader(node2, ref posX, ref posY, rowHeigth);
+            reportNode.RemoveChild(reportNode.FirstChild);
+            AddElementNodeToHeader(reportNode, ref posX, ref posY, rowHeigth);
 
 
             posX = 500;
             posY = 20;
             nodes = xml.GetElementsByTagName("Data");
-            var node3 = nodes[0].Clone();
-            while (node3.ChildNodes.Count > 0) node3.RemoveChild(node3.FirstChild);
-            AddElementNodeToHeader(node3, ref posX, ref posY, rowHeigth);
+            var dataNode = nodes[0].Clone();
+            while (dataNode.ChildNodes.Count > 0) dataNode.RemoveChild(dataNode.FirstChild);
+            AddElementNodeToHeader(dataNode, ref posX, ref posY, rowHeigth);
 
 
             #endregion
