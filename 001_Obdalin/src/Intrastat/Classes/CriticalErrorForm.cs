@@ -56,10 +56,10 @@ namespace Intrastat.Classes
         {
             // The log is rewritten on each click under CompagnyPath\INTRASTAT, which must already
             // exist or WriteAllText throws.
-            string str = Path.Combine(properties.CompagnyPath, "INTRASTAT", "log.txt");
-            if (File.Exists(str)) File.Delete(str);
-            File.WriteAllText(str, checkData.GetFaultsMessage());
-            System.Diagnostics.Process.Start("notepad.exe", str);
+            string logFile = Path.Combine(properties.CompagnyPath, "INTRASTAT", "log.txt");
+            if (File.Exists(logFile)) File.Delete(logFile);
+            File.WriteAllText(logFile, checkData.GetFaultsMessage());
+            System.Diagnostics.Process.Start("notepad.exe", logFile);
         }
 
         private void bContinue_Click(object sender, EventArgs e)
