@@ -122,8 +122,7 @@ namespace Intrastat.UserControls {
             return Obdalin.Intrastat.Program.GetLanguageText(key, usedProperties.cultureInfo);
         }
         public void UpdateLanguage() {
-            System.Globalization.CultureInfo culture = usedProperties.cultureInfo;
-            Obdalin.Intrastat.Program.SetLanguageText(tableLayoutPanelMain, culture);
+            Obdalin.Intrastat.Program.SetLanguageText(tableLayoutPanelMain, usedProperties.cultureInfo);
             comboNatureOfTransaction.DataSource = usedProperties.dtTransactionType;
             comboRegion.DataSource = usedProperties.dtRegion;
             comboModeOfTransport.DataSource = usedProperties.dtFret;

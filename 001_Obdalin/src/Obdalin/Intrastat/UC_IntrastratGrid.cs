@@ -806,8 +806,7 @@ namespace Obdalin.Intrastat
 
 		public void UpdateLanguage()
 		{
-			CultureInfo cultureInfo = properties.cultureInfo;
-			Program.SetLanguageText(this.tableLayoutPanel, cultureInfo);
+			Program.SetLanguageText(this.tableLayoutPanel, properties.cultureInfo);
 			ucIntrastatCodeSelect.UpdateLanguage();
 			string labelText = string.Empty;
 

@@ -395,8 +395,7 @@ public class SharedProperties : INotifyPropertyChanged
         string iniFile = Path.Combine(Application.StartupPath, "Config.ini");
         if (File.Exists(iniFile))
         {
-            string[] lines = File.ReadAllLines(iniFile);
-            foreach (string item in lines)
+            foreach (string item in File.ReadAllLines(iniFile))
             {
                 string[] splittedCfg = item.Split('=');
                 // Keys match case-insensitively; unknown lines are ignored.
