@@ -465,7 +465,7 @@ public class SharedProperties : INotifyPropertyChanged
     {
         List<string> temp = new();
         string value = string.Empty;
-        string valueInt = string.Empty;
+        string valueId = string.Empty;
         // Columns and key are created on the first call only; later calls, for example after a
         // culture change, refresh Text in the existing rows.
         if (dt.Columns.Count == 0)
@@ -482,13 +482,13 @@ public class SharedProperties : INotifyPropertyChanged
 
             if (attr != null)
             {
-                valueInt = SetValue ? ((int)foundItem).ToString() : foundItem.ToString();
-                value = valueInt + " - " + Program.rm.GetString(attr.Description, cultureInfo);
+                valueId = SetValue ? ((int)foundItem).ToString() : foundItem.ToString();
+                value = valueId + " - " + Program.rm.GetString(attr.Description, cultureInfo);
                 temp.Add(((int)foundItem).ToString() + " - " + value);
                 // An existing row keeps its position and only its Text is updated, so saved
                 // indices stay valid.
-                if (!dt.Rows.Contains(valueInt)) dt.Rows.Add(valueInt, foundItem, value);
-                else dt.Rows.Find(valueInt)["Text"] = value;
+                if (!dt.Rows.Contains(valueId)) dt.Rows.Add(valueId, foundItem, value);
+                else dt.Rows.Find(valueId)["Text"] = value;
             }
         }
         // Only the view is sorted; Rows keeps enum declaration order, and the stored indices refer
