@@ -198,12 +198,12 @@ namespace Intrastat.Classes
         internal string WarningCheckData()
         {
             bool goodTr6 = true;
-            bool quatInfValNeg = true;
-            bool kgEmpty = true;
+            bool qtyAmountNotNegative = true;
+            bool kgFilled = true;
             bool intraNat = true;
-            bool originEmpty = true;
-            bool originEU = true;
-            bool vatEmpty = true;
+            bool originFilled = true;
+            bool originNotEU = true;
+            bool vatFilled = true;
 
             // Columns.Contains ignores case, so "Origin" also finds an "origin" column.
             var have_origin_10dec = this.data.dataTable.Columns.Contains("Origin");
@@ -223,13 +223,13 @@ namespace Intrastat.Classes
                 if ((decimal)row["qty"] < 0
                               || (decimal)row["amount"] < 0)
                 {
-                    quatInfValNeg = false;
+                    qtyAmountNotNegative = false;
                 }
 
                 if (properties.IsCodeWithWeight(row["statid"].ToString())
                    && (decimal)row["weight"] <= 0)
                 {
-                    kgEmpty = false;
+                    kgFilled = false;
                 }
                 if (have_origin_10dec)
                 {
@@ -243,10 +243,10 @@ namespace Intrastat.Classes
 
                     if (properties.IsOlderThan2019())
                     {
-                        if (string.IsNullOrEmpty(row["origin"].ToString())) originEmpty = false;
-                        if (row["origin"].ToString().Equals("EU", StringComparison.InvariantCultureIgnoreCase)) originEU = false;
+                        if (string.IsNullOrEmpty(row["origin"].ToString())) originFilled = false;
+                        if (row["origin"].ToString().Equals("EU", StringComparison.InvariantCultureIgnoreCase)) originNotEU = false;
 
-                        if (string.IsNullOrEmpty(row["vatnumber"].ToString())) vatEmpty = false;
+                        if (string.IsNullOrEmpty(row["vatnumber"].ToString())) vatFilled = false;
                     }
                 }
 
@@ -257,26 +257,26 @@ namespace Intrastat.Classes
             {
                 sb.AppendLine(GetText("msgTransac6NotValid"));
             }
-            if (!quatInfValNeg)
+            if (!qtyAmountNotNegative)
             {
                 sb.AppendLine(GetText("msgQtyAmountNotValid"));
             }
-            if (!kgEmpty)
+            if (!kgFilled)
             {
                 sb.AppendLine(GetText("msgWeightNotValid"));
             }
-            if (!intraNat || !originEmpty)
+            if (!intraNat || !originFilled)
             {
                 sb.AppendLine(GetText("msgOriginEmptyNotValid"));
-                if (!originEmpty)
+                if (!originFilled)
                     sb.AppendLine(string.Format(GetText("msgDontKnowCode"), "QU"));
             }
-            if (!originEU)
+            if (!originNotEU)
             {
                 sb.AppendLine(GetText("msgOriginEUNotValid"));
             }
 
-            if (!vatEmpty)
+            if (!vatFilled)
             {
                 sb.AppendLine(GetText("msgVatEmptyNotValid"));
                 sb.AppendLine(string.Format(GetText("msgDontKnowCode"), VatCheck.K_UNKNOWN_COUNTERPARTY));
